@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ipra.Models
+{
+    public class DicMedicalMultiProfiles
+    {
+        public DicMedicalMultiProfiles()
+        {
+            DicExecutorMedMultiProfiles = new HashSet<DicExecutorMedMultiProfiles>();
+        }
+
+        [System.ComponentModel.DataAnnotations.Display(Name = "Код")]
+        [Column("id")]
+        [Required]
+        public int Id { get; set; }
+        [System.ComponentModel.DataAnnotations.Display(Name = "Наименование")]
+        [Column("name")]
+        [Required]
+        public string Name { get; set; }
+
+        public virtual ICollection<DicExecutorMedMultiProfiles> DicExecutorMedMultiProfiles { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ipra.Models
+{
+    [Table("DicRecipientTypеs")]
+    public class DicRecipientTypеs
+    {
+        public DicRecipientTypеs()
+        {
+            RecipientOrgs = new HashSet<RecipientOrgs>();
+        }
+
+        [Display(Name = "Код")]
+        [Column("id")]
+        public int Id { get; set; }
+        [Display(Name = "Значение")]
+        [Column("value")]
+        public string Value { get; set; }
+
+        public virtual ICollection<RecipientOrgs> RecipientOrgs { get; set; }
+    }
+}

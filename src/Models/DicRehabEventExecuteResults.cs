@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ipra.Models
+{
+    public class DicRehabEventExecuteResults
+    {
+        public DicRehabEventExecuteResults()
+        {
+            RehabEventExecutes = new HashSet<RehabEventExecutes>();
+        }
+
+        [Display(Name = "Код")]
+        [Column("id")]
+        public int Id { get; set; }
+        [Display(Name = "Краткое наименование")]
+        [Column("shname")]
+        public string Shname { get; set; }
+        [Display(Name = "Полное наименование")]
+        [Column("name")]
+        public string Name { get; set; }
+
+        public virtual ICollection<RehabEventExecutes> RehabEventExecutes { get; set; }
+    }
+}

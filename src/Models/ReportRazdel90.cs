@@ -1,0 +1,66 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using Microsoft.EntityFrameworkCore;
+using System;
+
+#nullable disable
+
+namespace ipra.Models
+{
+    public class ReportRazdel90
+    {
+
+        [Display(Name = "Код")]
+        [Column("id")]
+        [Required]
+        public int Id { get; set; }
+
+        [Display(Name = "Пользователь модификации")]
+        [Column("modifyuser")]
+        [Required]
+        public int Modifyuser { get; set; }
+
+        [Display(Name = "Дата модификации")]
+        [Column("modifydate")]
+        [Required]
+        public DateTime Modifydate { get; set; }
+
+        [Display(Name = "Учетный период")]
+        [Column("accountingperiod")]
+        [Required]
+        public int Accountingperiod { get; set; }
+
+        [Display(Name = "Тип: 0 - запись, 1 - чтение")]
+        [Column("type")]
+        [Required]
+        public short Type { get; set; }
+
+        [Display(Name = "Организация")]
+        [Column("executor")]
+        [Required]
+        public int Executor { get; set; }
+
+        [Display(Name = "Контингент инвалидов")]
+        [Column("invalidcontingent")]
+        [Required]
+        public int Invalidcontingent { get; set; }
+
+        [Display(Name = "Количество инвалидов, получивших услуги (мероприятия) (инвалиды в возрасте 18 лет и старше)")]
+        [Column("cntpers_serv_adult")]
+        [Required]
+        public int CntpersServAdult { get; set; }
+
+        [Display(Name = "Количество инвалидов, получивших услуги (мероприятия) (дети-инвалиды)")]
+        [Column("cntpers_serv_child")]
+        [Required]
+        public int CntpersServChild { get; set; }
+
+        public virtual AccountingPeriods AccountingperiodNavigation { get; set; }
+
+        public virtual DicExecutors ExecutorNavigation { get; set; }
+
+        public virtual DicInvalidContingents InvalidcontingentNavigation { get; set; }
+
+        public virtual DicUsers ModifyuserNavigation { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ipra.Models
+{
+    public class ReportSubjectAll_model
+    {
+        public int Id { get; set; }
+
+        public int Accountingperiod { get; set; }
+
+    }
+}

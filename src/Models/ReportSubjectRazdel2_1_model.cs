@@ -1,0 +1,29 @@
+namespace ipra.Models
+{
+    public class ReportSubjectRazdel2_1_model
+    {
+        public int Id { get; set; }
+
+        public int Accountingperiod { get; set; }
+
+        public int Indexrepsubrazdel2_1 { get; set; }
+
+        public int Region { get; set; }
+
+        public int CntAllAdult { get; set; }
+
+        public int CntStac1Adult { get; set; }
+
+        public int CntStac2Adult { get; set; }
+
+        public int CntStac3Adult { get; set; }
+
+        public int CntAllChild { get; set; }
+
+        public int CntStac1Child { get; set; }
+
+        public int CntStac2Child { get; set; }
+
+        public int CntStac3Child { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ipra.Models
+{
+    public class ReportSubjectRazdel4_3_model
+    {
+        public int Id { get; set; }
+
+        public int Accountingperiod { get; set; }
+
+        public int Indexrepsubrazdel4_3 { get; set; }
+
+        public int Region { get; set; }
+
+        public int CntAll { get; set; }
+
+        public int CntFiliall { get; set; }
+
+    }
+}
