@@ -30,6 +30,7 @@ namespace ipra
 
         public void ConfigureServices(IServiceCollection services)
         {
+            AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true); // DateTime.Now пишется в timestamp без часового пояса
             services.AddDbContext<IpraDbContext>(options => options.
                 UseLazyLoadingProxies(true).
                 UseNpgsql(Configuration.GetConnectionString("conn")), ServiceLifetime.Scoped, ServiceLifetime.Scoped);

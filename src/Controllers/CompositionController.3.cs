@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Authorization;
 using System.Security.Claims;
 using Microsoft.EntityFrameworkCore;
 using ipra.Models;
-using ipra.Classes;
 using Microsoft.AspNetCore.Routing;
 using ipra.Models.Pagination;
 using Microsoft.AspNetCore.StaticFiles;

@@ -1,10 +1,7 @@
 #pragma warning disable CA1416
 
 using ipra.Models;
-using ipra.Models.Helpers;
-using ipra.Models.Interfaces;
 using ipra.Models.Pagination;
-using ipra.Models.ViewModels;
 using livestock.Filters;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;

@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using ipra.Models.Pagination;
-using ipra.LogMachine;
-using ipra.Models.Dictionary;
 using Npgsql;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;

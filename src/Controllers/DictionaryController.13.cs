@@ -12,7 +12,6 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authorization;
 using OfficeOpenXml;
 using Microsoft.AspNetCore.Hosting;
-using ipra.Filters;
 using Microsoft.EntityFrameworkCore;
 using System.Net.Http;
 

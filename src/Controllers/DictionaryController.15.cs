@@ -5,7 +5,6 @@ using ipra.Models;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.EntityFrameworkCore;
-using ipra.Filters;
 
 namespace ipra.Controllers
 {

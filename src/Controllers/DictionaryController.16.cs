@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using OfficeOpenXml;
 using ipra.Models;
-using ipra.Location;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace ipra.Controllers

@@ -187,5 +187,21 @@ namespace ipra.Controllers
                 return true;
             }
         }
+
+        // удаление строк отчетов организации по видам, с которых снята отметка
+        public void Executor_reports_unchecked_kinds_clear(List<Models.DicExecutorKinds> kinds)
+        {
+            if (kinds.Count == 0)
+                return;
+            int executor = kinds[0].Pid;
+            int[] Checked(int form) => kinds.Where(x => x.Propertyform == form).Select(x => x.Organizationkind).ToArray();
+            int[] med = Checked(1), soc = Checked(2), edu = Checked(3), cult = Checked(5), sport = Checked(6);
+            _db.ReportRazdel3.RemoveRange(_db.ReportRazdel3.Where(x => x.Executor == executor && !med.Contains(x.Medicalorganizationkind)));
+            _db.ReportRazdel31.RemoveRange(_db.ReportRazdel31.Where(x => x.Executor == executor && !soc.Contains(x.Socprotectorganizationkind)));
+            _db.ReportRazdel32.RemoveRange(_db.ReportRazdel32.Where(x => x.Executor == executor && !edu.Contains(x.Educationorganizationkind)));
+            _db.ReportRazdel34.RemoveRange(_db.ReportRazdel34.Where(x => x.Executor == executor && !cult.Contains(x.Cultureorganizationkind)));
+            _db.ReportRazdel35.RemoveRange(_db.ReportRazdel35.Where(x => x.Executor == executor && !sport.Contains(x.Sportorganizationkind)));
+            _db.SaveChanges();
+        }
     }
 }

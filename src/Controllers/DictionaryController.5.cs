@@ -11,7 +11,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
 using ipra.Models;
 using ipra.Models.Pagination;
-using ipra.Models.AdmMedPomMaket;
 using Newtonsoft.Json.Linq;
 using System.Xml.Serialization;
 using OfficeOpenXml;

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using ipra.Models;
-using ipra.Location;
 using ipra.Models.Pagination;
 using OfficeOpenXml;
 using Microsoft.Extensions.DependencyInjection;

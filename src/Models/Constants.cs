@@ -28,5 +28,13 @@ namespace ipra.Models
         Error = 3
     }
 
+    public static class EnumMtbContainer
+    {
+        public enum PeriodItemType : int
+        {
+            Main = 0 // редактируемые записи (Type = 0)
+        }
+    }
+
     #endregion
 }

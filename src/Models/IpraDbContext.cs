@@ -6,6 +6,109 @@ namespace ipra.Models
 {
     public partial class IpraDbContext : DbContext
     {
+        public IpraDbContext(DbContextOptions<IpraDbContext> options)
+            : base(options)
+        {
+        }
+
+        public virtual DbSet<AccountingPeriods> AccountingPeriods { get; set; }
+        public virtual DbSet<DicCitizenships> DicCitizenships { get; set; }
+        public virtual DbSet<DicCultureOrganizationKinds> DicCultureOrganizationKinds { get; set; }
+        public virtual DbSet<DicDisabilityCauses> DicDisabilityCauses { get; set; }
+        public virtual DbSet<DicDisabilityGroups> DicDisabilityGroups { get; set; }
+        public virtual DbSet<DicDistricts> DicDistricts { get; set; }
+        public virtual DbSet<DicEducationOrganizationKinds> DicEducationOrganizationKinds { get; set; }
+        public virtual DbSet<DicExecutorKinds> DicExecutorKinds { get; set; }
+        public virtual DbSet<DicExecutors> DicExecutors { get; set; }
+        public virtual DbSet<DicGradeLifeRestrictions> DicGradeLifeRestrictions { get; set; }
+        public virtual DbSet<DicGradeRehabResults> DicGradeRehabResults { get; set; }
+        public virtual DbSet<DicGroupTsrs> DicGroupTsrs { get; set; }
+        public virtual DbSet<DicHelpCategorys> DicHelpCategorys { get; set; }
+        public virtual DbSet<DicIndexRepSubRazd100> DicIndexRepSubRazd100 { get; set; }
+        public virtual DbSet<DicLaborKinds> DicLaborKinds { get; set; }
+        public virtual DbSet<DicMedicalOrganizationKinds> DicMedicalOrganizationKinds { get; set; }
+        public virtual DbSet<DicOiv> DicOiv { get; set; }
+        public virtual DbSet<DicPersonAddressTypes> DicPersonAddressTypes { get; set; }
+        public virtual DbSet<DicPersonDocTypes> DicPersonDocTypes { get; set; }
+        public virtual DbSet<DicPlaceKinds> DicPlaceKinds { get; set; }
+        public virtual DbSet<DicPlaceTypes> DicPlaceTypes { get; set; }
+        public virtual DbSet<DicPropertyFormOrgs> DicPropertyFormOrgs { get; set; }
+        public virtual DbSet<DicPropertyForms> DicPropertyForms { get; set; }
+        public virtual DbSet<DicRecipientTypеs> DicRecipientTypеs { get; set; }
+        public virtual DbSet<DicRegions> DicRegions { get; set; }
+        public virtual DbSet<DicRehabEventExecuteResults> DicRehabEventExecuteResults { get; set; }
+        public virtual DbSet<DicRehabEventSubtypes> DicRehabEventSubtypes { get; set; }
+        public virtual DbSet<DicRehabEventTypes> DicRehabEventTypes { get; set; }
+        public virtual DbSet<DicRehabPotentials> DicRehabPotentials { get; set; }
+        public virtual DbSet<DicRehabPrognozs> DicRehabPrognozs { get; set; }
+        public virtual DbSet<DicRoles> DicRoles { get; set; }
+        public virtual DbSet<DicSectionTypes> DicSectionTypes { get; set; }
+        public virtual DbSet<DicSocProtectOrganizationKinds> DicSocProtectOrganizationKinds { get; set; }
+        public virtual DbSet<DicSportOrganizationKinds> DicSportOrganizationKinds { get; set; }
+        public virtual DbSet<DicStatuses> DicStatuses { get; set; }
+        public virtual DbSet<DicTerritorySubjects> DicTerritorySubjects { get; set; }
+        public virtual DbSet<DicTsrs> DicTsrs { get; set; }
+        public virtual DbSet<DicUnits> DicUnits { get; set; }
+        public virtual DbSet<DicUsers> DicUsers { get; set; }
+        public virtual DbSet<Inp2022> Inp2022 { get; set; }
+        public virtual DbSet<Props_app> Props_app { get; set; }
+        public virtual DbSet<ReportRazdel100> ReportRazdel100 { get; set; }
+        public virtual DbSet<ReportRazdel110> ReportRazdel110 { get; set; }
+        public virtual DbSet<ReportRazdel120> ReportRazdel120 { get; set; }
+        public virtual DbSet<ReportRazdel130> ReportRazdel130 { get; set; }
+        public virtual DbSet<ReportRazdel140> ReportRazdel140 { get; set; }
+        public virtual DbSet<ReportRazdel2> ReportRazdel2 { get; set; }
+        public virtual DbSet<ReportRazdel3> ReportRazdel3 { get; set; }
+        public virtual DbSet<ReportRazdel31> ReportRazdel31 { get; set; }
+        public virtual DbSet<ReportRazdel32> ReportRazdel32 { get; set; }
+        public virtual DbSet<ReportRazdel33> ReportRazdel33 { get; set; }
+        public virtual DbSet<ReportRazdel34> ReportRazdel34 { get; set; }
+        public virtual DbSet<ReportRazdel35> ReportRazdel35 { get; set; }
+        public virtual DbSet<ReportRazdel40> ReportRazdel40 { get; set; }
+        public virtual DbSet<ReportRazdel41> ReportRazdel41 { get; set; }
+        public virtual DbSet<ReportRazdel50> ReportRazdel50 { get; set; }
+        public virtual DbSet<ReportRazdel60> ReportRazdel60 { get; set; }
+        public virtual DbSet<ReportRazdel70> ReportRazdel70 { get; set; }
+        public virtual DbSet<ReportRazdel80> ReportRazdel80 { get; set; }
+        public virtual DbSet<ReportRazdel90> ReportRazdel90 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel10> ReportSubjectRazdel10 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel100> ReportSubjectRazdel100 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel101> ReportSubjectRazdel101 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel20> ReportSubjectRazdel20 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel21> ReportSubjectRazdel21 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel30> ReportSubjectRazdel30 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel40> ReportSubjectRazdel40 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel41> ReportSubjectRazdel41 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel42> ReportSubjectRazdel42 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel43> ReportSubjectRazdel43 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel431> ReportSubjectRazdel431 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel44> ReportSubjectRazdel44 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel50> ReportSubjectRazdel50 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel51> ReportSubjectRazdel51 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel52> ReportSubjectRazdel52 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel53> ReportSubjectRazdel53 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel54> ReportSubjectRazdel54 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel55> ReportSubjectRazdel55 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel551> ReportSubjectRazdel551 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel552> ReportSubjectRazdel552 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel553> ReportSubjectRazdel553 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel56> ReportSubjectRazdel56 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel57> ReportSubjectRazdel57 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel60> ReportSubjectRazdel60 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel61> ReportSubjectRazdel61 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel62> ReportSubjectRazdel62 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel70> ReportSubjectRazdel70 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel80> ReportSubjectRazdel80 { get; set; }
+        public virtual DbSet<ReportSubjectRazdel90> ReportSubjectRazdel90 { get; set; }
+        public virtual DbSet<Users_sessions> Users_sessions { get; set; }
+        public virtual DbSet<VHelpitemsAll> VHelpitemsAll { get; set; }
+        public virtual DbSet<VIpraAll> VIpraAll { get; set; }
+        public virtual DbSet<VRehabeventgroupsAll> VRehabeventgroupsAll { get; set; }
+        public virtual DbSet<VTsrAll> VTsrAll { get; set; }
+        public virtual DbSet<VXmlTmpAll> VXmlTmpAll { get; set; }
+        public virtual DbSet<Xml_tmp> Xml_tmp { get; set; }
+        public virtual DbSet<Xml_zag> Xml_zag { get; set; }
+
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             modelBuilder.Entity<AccountingPeriods>(entity =>
@@ -16,15 +119,6 @@ namespace ipra.Models
 
             modelBuilder.Entity<AdjustableIpra>(entity =>
             {
-                entity.HasOne(d => d.Executor)
-                    .WithMany(p => p.AdjustableIpra)
-                    .HasForeignKey(d => d.ExecutorId)
-                    .HasConstraintName("adjustable_ipra_executor_id_fkey");
-
-                entity.HasOne(d => d.Ipra)
-                    .WithMany(p => p.AdjustableIpra)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("adjustable_ipra_ipra_id_fkey");
             });
 
             modelBuilder.Entity<Buros>(entity =>
@@ -90,6 +184,10 @@ namespace ipra.Models
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_education_organization_kinds_pk");
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.InverseP)
+                    .HasForeignKey(d => d.Pid);
             });
 
             modelBuilder.Entity<DicExecuteStatuses>(entity =>
@@ -106,93 +204,76 @@ namespace ipra.Models
                     .HasName("dic_executor_kinds_pk");
 
                 entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
+                    .WithMany(p => p.DicExecutorKinds)
                     .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull)
                     .HasConstraintName("dic_executor_kinds_id");
+
+                entity.HasOne(d => d.PropertyformNavigation)
+                    .WithMany(p => p.DicExecutorKinds)
+                    .HasForeignKey(d => d.Propertyform)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicExecutorMedMultiProfiles>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_executor_med_multi_profiles_pk");
+
+                entity.HasOne(d => d.MedicalmultiprofileNavigation)
+                    .WithMany(p => p.DicExecutorMedMultiProfiles)
+                    .HasForeignKey(d => d.Medicalmultiprofile)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.DicExecutorMedMultiProfiles)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicExecutors>(entity =>
             {
-                entity.HasOne(d => d.Buro)
+                entity.HasOne(d => d.CultureorganizationkindNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.BuroId)
-                    .HasConstraintName("dic_executors_buro_id_fkey");
+                    .HasForeignKey(d => d.Cultureorganizationkind);
 
-                entity.HasOne(d => d.District)
+                entity.HasOne(d => d.DistrictNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.DistrictId)
+                    .HasForeignKey(d => d.District)
                     .HasConstraintName("executors_district_id");
 
-                entity.HasOne(d => d.ExecutorCulture)
+                entity.HasOne(d => d.EducationorganizationkindNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ExecutorCultureId)
-                    .HasConstraintName("dic_executors_culture_kind_id");
+                    .HasForeignKey(d => d.Educationorganizationkind);
 
-                entity.HasOne(d => d.ExecutorMfc)
+                entity.HasOne(d => d.LastaccountingperiodNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ExecutorMfcId)
-                    .HasConstraintName("dic_executors_mfc_id_fkey");
-
-                entity.HasOne(d => d.ExecutorSocIns)
-                    .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ExecutorSocInsId)
-                    .HasConstraintName("dic_executors_soc_ins_id_fkey");
-
-                entity.HasOne(d => d.ExecutorSport)
-                    .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ExecutorSportId)
-                    .HasConstraintName("dic_executors_sport_id_fkey");
-
-                entity.HasOne(d => d.ExecutorTrud)
-                    .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ExecutorTrudId)
-                    .HasConstraintName("dic_executors_trud_id_fkey");
-
-                entity.HasOne(d => d.M)
-                    .WithMany(p => p.InverseM)
-                    .HasForeignKey(d => d.Mid)
-                    .HasConstraintName("dic_executors_o_id_fkey");
-
-                entity.HasOne(d => d.OrgKindNavigation)
-                    .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.OrgKind)
-                    .HasConstraintName("dic_executors_org_kind_fkey");
+                    .HasForeignKey(d => d.Lastaccountingperiod);
 
                 entity.HasOne(d => d.P)
                     .WithMany(p => p.InverseP)
                     .HasForeignKey(d => d.Pid)
                     .HasConstraintName("dic_executors_id");
 
-                entity.HasOne(d => d.RecipientOrg)
+                entity.HasOne(d => d.PropertyformNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.RecipientOrgId)
-                    .HasConstraintName("dic_executors_recipientorg_id_fkey");
+                    .HasForeignKey(d => d.Propertyform);
 
-                entity.HasOne(d => d.ScreenEvnt)
+                entity.HasOne(d => d.PropertyformorgNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ScreenEvntId)
-                    .HasConstraintName("dic_executors_evnt_id_fkey");
+                    .HasForeignKey(d => d.Propertyformorg);
 
-                entity.HasOne(d => d.SendType)
+                entity.HasOne(d => d.RegionNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.SendTypeId)
-                    .HasConstraintName("send_type_id");
+                    .HasForeignKey(d => d.Region);
 
-                entity.HasOne(d => d.ServVibor)
+                entity.HasOne(d => d.SocprotectorganizationkindNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.ServViborId)
-                    .HasConstraintName("dic_executors_servvibor_id_fkey");
+                    .HasForeignKey(d => d.Socprotectorganizationkind);
 
-                entity.HasOne(d => d.TerritorySubject)
+                entity.HasOne(d => d.SportorganizationkindNavigation)
                     .WithMany(p => p.DicExecutors)
-                    .HasForeignKey(d => d.TerritorySubjectId)
-                    .HasConstraintName("dic_executors_territorysubject_id_fkey");
+                    .HasForeignKey(d => d.Sportorganizationkind);
             });
 
             modelBuilder.Entity<DicExecutorsTmp2>(entity =>
@@ -239,154 +320,82 @@ namespace ipra.Models
 
             modelBuilder.Entity<DicIndexRepSubRazd10>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd10_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd100>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd100_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd20>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd20_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd21>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd21_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd30>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd30_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd40>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd40_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd42>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd42_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd43>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd43_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd431>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd431_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd44>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd44_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd50>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd50_id");
+                entity.HasOne(d => d.PropertyformNavigation)
+                    .WithMany(p => p.DicIndexRepSubRazd50)
+                    .HasForeignKey(d => d.Propertyform)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd52>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd52_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd551>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd55_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd552>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd55_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd553>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd55_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd70>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd70_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd80>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd80_id");
             });
 
             modelBuilder.Entity<DicIndexRepSubRazd90>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_index_rep_sub_razd90_id");
             });
 
             modelBuilder.Entity<DicInvalidCategorys>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_invalid_categorys_id");
             });
 
             modelBuilder.Entity<DicInvalidContingents>(entity =>
@@ -398,14 +407,15 @@ namespace ipra.Models
                     .WithMany(p => p.InverseP)
                     .HasForeignKey(d => d.Pid)
                     .HasConstraintName("dic_invalid_contingents_fkey");
+
+                entity.HasOne(d => d.PropertyformNavigation)
+                    .WithMany(p => p.DicInvalidContingents)
+                    .HasForeignKey(d => d.Propertyform)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicLaborKinds>(entity =>
             {
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_labor_kinds_id");
             });
 
             modelBuilder.Entity<DicMedicalActivityKinds>(entity =>
@@ -424,6 +434,10 @@ namespace ipra.Models
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_medical_org_pkey");
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.InverseP)
+                    .HasForeignKey(d => d.Pid);
             });
 
             modelBuilder.Entity<DicOiv>(entity =>
@@ -436,22 +450,12 @@ namespace ipra.Models
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_person_address_types_pkey");
-
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_person_address_types_id");
             });
 
             modelBuilder.Entity<DicPersonDocTypes>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_person_doc_types_pkey");
-
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_person_doc_types_id");
             });
 
             modelBuilder.Entity<DicPlaceKinds>(entity =>
@@ -470,22 +474,12 @@ namespace ipra.Models
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_property_form_orgs_pk");
-
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_property_form_orgs_id");
             });
 
             modelBuilder.Entity<DicPropertyForms>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_property_forms_pk");
-
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_property_forms_id");
             });
 
             modelBuilder.Entity<DicRecipientTypеs>(entity =>
@@ -496,9 +490,9 @@ namespace ipra.Models
 
             modelBuilder.Entity<DicRegions>(entity =>
             {
-                entity.HasOne(d => d.County)
+                entity.HasOne(d => d.CountyNavigation)
                     .WithMany(p => p.DicRegions)
-                    .HasForeignKey(d => d.CountyId)
+                    .HasForeignKey(d => d.County)
                     .OnDelete(DeleteBehavior.ClientSetNull)
                     .HasConstraintName("dic_regions_county_id_fkey");
             });
@@ -507,6 +501,10 @@ namespace ipra.Models
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_rehab_direction_equipments_pkey");
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.InverseP)
+                    .HasForeignKey(d => d.Pid);
             });
 
             modelBuilder.Entity<DicRehabDirections>(entity =>
@@ -534,10 +532,10 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("dic_rehab_event_subtypes_pk");
 
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_rehab_event_subtypes_id");
+                entity.HasOne(d => d.TypeNavigation)
+                    .WithMany(p => p.DicRehabEventSubtypes)
+                    .HasForeignKey(d => d.Type)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicRehabEventTypes>(entity =>
@@ -545,10 +543,13 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("dic_rehab_event_types_pk");
 
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_rehab_event_types_id");
+                entity.HasOne(d => d.RehabdirectionNavigation)
+                    .WithMany(p => p.DicRehabEventTypes)
+                    .HasForeignKey(d => d.Rehabdirection);
+
+                entity.HasOne(d => d.RhbTypeNavigation)
+                    .WithMany(p => p.DicRehabEventTypes)
+                    .HasForeignKey(d => d.RhbType);
             });
 
             modelBuilder.Entity<DicRehabEvents>(entity =>
@@ -556,10 +557,10 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("dic_rehab_events_pk");
 
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("dic_rehab_events_id");
+                entity.HasOne(d => d.GroupNavigation)
+                    .WithMany(p => p.DicRehabEvents)
+                    .HasForeignKey(d => d.Group)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicRehabPotentials>(entity =>
@@ -582,16 +583,16 @@ namespace ipra.Models
 
             modelBuilder.Entity<DicSectionTypes>(entity =>
             {
-                entity.HasOne(d => d.DicService)
-                    .WithMany(p => p.DicSectionTypes)
-                    .HasForeignKey(d => d.DicServiceId)
-                    .HasConstraintName("dic_service_id");
             });
 
             modelBuilder.Entity<DicSocProtectOrganizationKinds>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_soc_protect_organization_kinds_pk");
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.InverseP)
+                    .HasForeignKey(d => d.Pid);
             });
 
             modelBuilder.Entity<DicSportOrganizationKinds>(entity =>
@@ -619,10 +620,10 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("dictsrs_pk");
 
-                entity.HasOne(d => d.Group)
+                entity.HasOne(d => d.GrouptsrNavigation)
                     .WithMany(p => p.DicTsrs)
-                    .HasForeignKey(d => d.GroupId)
-                    .HasConstraintName("dictsrs_groups_fkey");
+                    .HasForeignKey(d => d.Grouptsr)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<DicUnits>(entity =>
@@ -633,23 +634,54 @@ namespace ipra.Models
 
             modelBuilder.Entity<DicUsers>(entity =>
             {
-                entity.HasOne(d => d.DefaultTerritoryNavigation)
+                entity.HasOne(d => d.ExecutorNavigation)
                     .WithMany(p => p.DicUsers)
-                    .HasForeignKey(d => d.DefaultTerritory)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_dic_users_dic_territory_subjects");
+                    .HasForeignKey(d => d.Executor);
+
+                entity.HasOne(d => d.OivNavigation)
+                    .WithMany(p => p.DicUsers)
+                    .HasForeignKey(d => d.Oiv);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.DicUsers)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RoleNavigation)
+                    .WithMany(p => p.DicUsers)
+                    .HasForeignKey(d => d.Role)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Divisions>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("divisions_pkey");
+
+                entity.HasOne(d => d.H)
+                    .WithMany(p => p.InverseH)
+                    .HasForeignKey(d => d.Hid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<HelpItems>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("helpitems_pkey");
+
+                entity.HasOne(d => d.HelpcategoryNavigation)
+                    .WithMany(p => p.HelpItems)
+                    .HasForeignKey(d => d.Helpcategory)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.HelpItems)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabexecuteNavigation)
+                    .WithMany(p => p.HelpItems)
+                    .HasForeignKey(d => d.Rehabexecute);
             });
 
             modelBuilder.Entity<Inp2022>(entity =>
@@ -659,220 +691,303 @@ namespace ipra.Models
 
             modelBuilder.Entity<Ipra>(entity =>
             {
-                entity.HasOne(d => d.Executor)
-                    .WithMany(p => p.IpraExecutor)
-                    .HasForeignKey(d => d.ExecutorId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
+                entity.HasOne(d => d.BuroNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Buro);
+
+                entity.HasOne(d => d.CountyNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.County)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.DetailsadjustableNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Detailsadjustable);
+
+                entity.HasOne(d => d.DisabilitycauseNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Disabilitycause);
+
+                entity.HasOne(d => d.DisabilitygroupNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Disabilitygroup)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.IpraExecutorNavigation)
+                    .HasForeignKey(d => d.Executor)
                     .HasConstraintName("fk_ipra_dic_executors");
 
-                entity.HasOne(d => d.ExecutorUser)
+                entity.HasOne(d => d.ExecutorP)
+                    .WithMany(p => p.IpraExecutorP)
+                    .HasForeignKey(d => d.ExecutorPid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.H)
+                    .WithMany(p => p.InverseH)
+                    .HasForeignKey(d => d.Hid);
+
+                entity.HasOne(d => d.LiferestrictionsNavigation)
                     .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.ExecutorUserId)
+                    .HasForeignKey(d => d.Liferestrictions);
+
+                entity.HasOne(d => d.OivNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Oiv)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.PersonNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Person)
                     .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_dic_users_2");
-
-                entity.HasOne(d => d.FinishStatus)
-                    .WithMany(p => p.IpraFinishStatus)
-                    .HasForeignKey(d => d.FinishStatusId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_dic_statuses_finish");
-
-                entity.HasOne(d => d.LastpositionDepartment)
-                    .WithMany(p => p.IpraLastpositionDepartment)
-                    .HasForeignKey(d => d.LastpositionDepartmentId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_divisions");
-
-                entity.HasOne(d => d.Lggs)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.LggsId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_life_restrictions");
-
-                entity.HasOne(d => d.LogUser)
-                    .WithMany(p => p.IpraLogUser)
-                    .HasForeignKey(d => d.LogUserId)
-                    .HasConstraintName("fk_ipra_dic_users");
-
-                entity.HasOne(d => d.MhDisability)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.MhDisabilityId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("ipra_dic_disability_groups_mh");
-
-                entity.HasOne(d => d.PfrDisability)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.PfrDisabilityId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("ipra_dic_disability_groups_pfr");
-
-                entity.HasOne(d => d.PfrF13Ref)
-                    .WithMany(p => p.IpraNavigation)
-                    .HasForeignKey(d => d.PfrF13Id)
-                    .HasConstraintName("fk_ipra_tempgrants");
-
-                entity.HasOne(d => d.Prognoz)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.PrognozId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_rehab_prognozs");
-
-                entity.HasOne(d => d.RecomLaborKind)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.RecomLaborKindId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("ipra_rec_kinds_fk");
-
-                entity.HasOne(d => d.Rehablvl)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.RehablvlId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_lvl");
-
-                entity.HasOne(d => d.RehabPotencial)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.RehabPotencialId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("ipra_dic_rehab_potentials");
-
-                entity.HasOne(d => d.RepPerson)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.RepPersonId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_reppersons");
-
-                entity.HasOne(d => d.SecondEducationLevel)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.SecondEducationLevelId)
-                    .HasConstraintName("fk_second_education_levels_id");
-
-                entity.HasOne(d => d.SecondLaborkind)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.SecondLaborkindId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_labor_kind");
-
-                entity.HasOne(d => d.SecondLaborkind2)
-                    .WithMany(p => p.IpraNavigation)
-                    .HasForeignKey(d => d.SecondLaborkind2Id)
-                    .HasConstraintName("fk_ipra_labor_kind_2");
-
-                entity.HasOne(d => d.SecondLabourConditions)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.SecondLabourConditionsId)
-                    .HasConstraintName("fk_second_labour_conditions_id");
-
-                entity.HasOne(d => d.SecondSpecialist)
-                    .WithMany(p => p.IpraNavigation)
-                    .HasForeignKey(d => d.SecondSpecialistId)
-                    .HasConstraintName("ipra_second_users_specialist");
-
-                entity.HasOne(d => d.Person)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.PersonId)
                     .HasConstraintName("fk_ipra_persons");
 
-                entity.HasOne(d => d.SocialStatus3EducationLevel)
-                    .WithMany(p => p.IpraNavigation)
-                    .HasForeignKey(d => d.SocialStatus3EducationLevelId)
-                    .HasConstraintName("fk_social_status3_education_levels_id");
-
-                entity.HasOne(d => d.SocialStatus3Laborkind)
+                entity.HasOne(d => d.RecipientNavigation)
                     .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.SocialStatus3LaborkindId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("ipra_dic_labor_kinds_fkey");
+                    .HasForeignKey(d => d.Recipient);
 
-                entity.HasOne(d => d.Status)
-                    .WithMany(p => p.IpraStatus)
-                    .HasForeignKey(d => d.StatusId)
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabpotentialNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Rehabpotential);
+
+                entity.HasOne(d => d.RehabprognozNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Rehabprognoz);
+
+                entity.HasOne(d => d.RepresentativeNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Representative);
+
+                entity.HasOne(d => d.StatusNavigation)
+                    .WithMany(p => p.Ipra)
+                    .HasForeignKey(d => d.Status)
                     .OnDelete(DeleteBehavior.ClientSetNull)
                     .HasConstraintName("fk_ipra_dic_statuses");
 
-                entity.HasOne(d => d.Tsritems)
+                entity.HasOne(d => d.TuserNavigation)
                     .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.TsritemsId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_tsritems");
-
-                entity.HasOne(d => d.UpdateStatus)
-                    .WithMany(p => p.IpraUpdateStatus)
-                    .HasForeignKey(d => d.UpdateStatusId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_dic_statuses_update");
-
-                entity.HasOne(d => d.UpdateUser)
-                    .WithMany(p => p.IpraUpdateUser)
-                    .HasForeignKey(d => d.UpdateUserId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_dic_users_update");
-
-                entity.HasOne(d => d.Zboz)
-                    .WithMany(p => p.Ipra)
-                    .HasForeignKey(d => d.ZbozId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_dic_disability_causes");
+                    .HasForeignKey(d => d.Tuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<LifeRestrictions>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
-                    .WithMany(p => p.LifeRestrictions)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("life_restrictions_ipra_id_fkey");
+                entity.HasOne(d => d.BehaviorcontrolNavigation)
+                    .WithMany(p => p.LifeRestrictionsBehaviorcontrolNavigation)
+                    .HasForeignKey(d => d.Behaviorcontrol);
+
+                entity.HasOne(d => d.CommunicationNavigation)
+                    .WithMany(p => p.LifeRestrictionsCommunicationNavigation)
+                    .HasForeignKey(d => d.Communication);
+
+                entity.HasOne(d => d.LearnNavigation)
+                    .WithMany(p => p.LifeRestrictionsLearnNavigation)
+                    .HasForeignKey(d => d.Learn);
+
+                entity.HasOne(d => d.MovingNavigation)
+                    .WithMany(p => p.LifeRestrictionsMovingNavigation)
+                    .HasForeignKey(d => d.Moving);
+
+                entity.HasOne(d => d.OrientationNavigation)
+                    .WithMany(p => p.LifeRestrictionsOrientationNavigation)
+                    .HasForeignKey(d => d.Orientation);
+
+                entity.HasOne(d => d.SelfcareNavigation)
+                    .WithMany(p => p.LifeRestrictionsSelfcareNavigation)
+                    .HasForeignKey(d => d.Selfcare);
+
+                entity.HasOne(d => d.WorkNavigation)
+                    .WithMany(p => p.LifeRestrictionsWorkNavigation)
+                    .HasForeignKey(d => d.Work);
             });
 
             modelBuilder.Entity<NonRecommLaborKinds>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.BloodandimmuneNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsBloodandimmuneNavigation)
+                    .HasForeignKey(d => d.Bloodandimmune);
+
+                entity.HasOne(d => d.BloodcirculationNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsBloodcirculationNavigation)
+                    .HasForeignKey(d => d.Bloodcirculation);
+
+                entity.HasOne(d => d.BottomlimbsNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsBottomlimbsNavigation)
+                    .HasForeignKey(d => d.Bottomlimbs);
+
+                entity.HasOne(d => d.DigestiveNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsDigestiveNavigation)
+                    .HasForeignKey(d => d.Digestive);
+
+                entity.HasOne(d => d.DysfunctiondigestiveNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsDysfunctiondigestiveNavigation)
+                    .HasForeignKey(d => d.Dysfunctiondigestive);
+
+                entity.HasOne(d => d.DysfunctionexcretoryNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsDysfunctionexcretoryNavigation)
+                    .HasForeignKey(d => d.Dysfunctionexcretory);
+
+                entity.HasOne(d => d.DysfunctionrespiratoryNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsDysfunctionrespiratoryNavigation)
+                    .HasForeignKey(d => d.Dysfunctionrespiratory);
+
+                entity.HasOne(d => d.ExcretoryNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsExcretoryNavigation)
+                    .HasForeignKey(d => d.Excretory);
+
+                entity.HasOne(d => d.HearingNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsHearingNavigation)
+                    .HasForeignKey(d => d.Hearing);
+
+                entity.HasOne(d => d.IntellectNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsIntellectNavigation)
+                    .HasForeignKey(d => d.Intellect);
+
+                entity.HasOne(d => d.LingualNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsLingualNavigation)
+                    .HasForeignKey(d => d.Lingual);
+
+                entity.HasOne(d => d.MetabolismNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsMetabolismNavigation)
+                    .HasForeignKey(d => d.Metabolism);
+
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.NonRecommLaborKinds)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("fk_nonrecommlaborkinds_ipra_id");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RespiratoryNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsRespiratoryNavigation)
+                    .HasForeignKey(d => d.Respiratory);
+
+                entity.HasOne(d => d.SkinNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsSkinNavigation)
+                    .HasForeignKey(d => d.Skin);
+
+                entity.HasOne(d => d.UpperlimbsNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsUpperlimbsNavigation)
+                    .HasForeignKey(d => d.Upperlimbs);
+
+                entity.HasOne(d => d.VisionNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsVisionNavigation)
+                    .HasForeignKey(d => d.Vision);
+
+                entity.HasOne(d => d.VisionandhearingNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsVisionandhearingNavigation)
+                    .HasForeignKey(d => d.Visionandhearing);
+
+                entity.HasOne(d => d.WheelchairNavigation)
+                    .WithMany(p => p.NonRecommLaborKindsWheelchairNavigation)
+                    .HasForeignKey(d => d.Wheelchair);
             });
 
             modelBuilder.Entity<PersonAddress>(entity =>
             {
-                entity.HasOne(d => d.Person)
+                entity.HasOne(d => d.DistrictNavigation)
                     .WithMany(p => p.PersonAddress)
-                    .HasForeignKey(d => d.PersonId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("person_address_person_id_fkey");
+                    .HasForeignKey(d => d.District);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.PersonAddress)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.PlacekindNavigation)
+                    .WithMany(p => p.PersonAddress)
+                    .HasForeignKey(d => d.Placekind);
+
+                entity.HasOne(d => d.PlacetypeNavigation)
+                    .WithMany(p => p.PersonAddress)
+                    .HasForeignKey(d => d.Placetype);
+
+                entity.HasOne(d => d.TerritorysubjectNavigation)
+                    .WithMany(p => p.PersonAddress)
+                    .HasForeignKey(d => d.Territorysubject);
+
+                entity.HasOne(d => d.TypeNavigation)
+                    .WithMany(p => p.PersonAddress)
+                    .HasForeignKey(d => d.Type)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<PersonDocs>(entity =>
             {
-                entity.HasOne(d => d.Person)
+                entity.HasOne(d => d.TypeNavigation)
                     .WithMany(p => p.PersonDocs)
-                    .HasForeignKey(d => d.PersonId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("person_docs_person_id_fkey");
+                    .HasForeignKey(d => d.Type)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<PersonPhones>(entity =>
             {
-                entity.HasOne(d => d.Person)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.PersonPhones)
-                    .HasForeignKey(d => d.PersonId)
-                    .HasConstraintName("person_phones_person_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Persons>(entity =>
             {
-                entity.HasOne(d => d.Citizenship)
+                entity.HasOne(d => d.CitizenshipNavigation)
                     .WithMany(p => p.Persons)
-                    .HasForeignKey(d => d.CitizenshipId)
+                    .HasForeignKey(d => d.Citizenship)
                     .HasConstraintName("fk_persons_citizenship");
 
-                entity.HasOne(d => d.District)
+                entity.HasOne(d => d.IdentitydocNavigation)
                     .WithMany(p => p.Persons)
-                    .HasForeignKey(d => d.DistrictId)
-                    .HasConstraintName("persons_district_id_fkey");
+                    .HasForeignKey(d => d.Identitydoc);
             });
 
             modelBuilder.Entity<PrognozResults>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("prognoz_results_pkey");
+
+                entity.HasOne(d => d.BehaviorcontrolNavigation)
+                    .WithMany(p => p.PrognozResultsBehaviorcontrolNavigation)
+                    .HasForeignKey(d => d.Behaviorcontrol);
+
+                entity.HasOne(d => d.CommunicateNavigation)
+                    .WithMany(p => p.PrognozResultsCommunicateNavigation)
+                    .HasForeignKey(d => d.Communicate);
+
+                entity.HasOne(d => d.FunccompensationNavigation)
+                    .WithMany(p => p.PrognozResultsFunccompensationNavigation)
+                    .HasForeignKey(d => d.Funccompensation);
+
+                entity.HasOne(d => d.FuncrecoveryNavigation)
+                    .WithMany(p => p.PrognozResultsFuncrecoveryNavigation)
+                    .HasForeignKey(d => d.Funcrecovery);
+
+                entity.HasOne(d => d.LearningNavigation)
+                    .WithMany(p => p.PrognozResultsLearningNavigation)
+                    .HasForeignKey(d => d.Learning);
+
+                entity.HasOne(d => d.MoveindependentlyNavigation)
+                    .WithMany(p => p.PrognozResultsMoveindependentlyNavigation)
+                    .HasForeignKey(d => d.Moveindependently);
+
+                entity.HasOne(d => d.OrientateNavigation)
+                    .WithMany(p => p.PrognozResultsOrientateNavigation)
+                    .HasForeignKey(d => d.Orientate);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.PrognozResults)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SelfserviceNavigation)
+                    .WithMany(p => p.PrognozResultsSelfserviceNavigation)
+                    .HasForeignKey(d => d.Selfservice);
+
+                entity.HasOne(d => d.WorkNavigation)
+                    .WithMany(p => p.PrognozResultsWorkNavigation)
+                    .HasForeignKey(d => d.Work);
             });
 
             modelBuilder.Entity<RecipientOrgs>(entity =>
@@ -880,86 +995,104 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("dic_recipient_orgs_pk");
 
-                entity.HasOne(d => d.P)
-                    .WithMany(p => p.InverseP)
-                    .HasForeignKey(d => d.Pid)
-                    .HasConstraintName("recipient_orgs_id");
+                entity.HasOne(d => d.RecipienttypeNavigation)
+                    .WithMany(p => p.RecipientOrgs)
+                    .HasForeignKey(d => d.Recipienttype);
             });
 
             modelBuilder.Entity<RecommLaborConditions>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.RecommLaborConditions)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("recomm_labor_conditions_ipra_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RehabEventExecutes>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.CreateuserNavigation)
+                    .WithMany(p => p.RehabEventExecutesCreateuserNavigation)
+                    .HasForeignKey(d => d.Createuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
                     .WithMany(p => p.RehabEventExecutes)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("rehab_event_executes_ipra_id_fkey");
+                    .HasForeignKey(d => d.Executor);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.RehabEventExecutesModifyuserNavigation)
+                    .HasForeignKey(d => d.Modifyuser);
+
+                entity.HasOne(d => d.ResultNavigation)
+                    .WithMany(p => p.RehabEventExecutes)
+                    .HasForeignKey(d => d.Result);
+
+                entity.HasOne(d => d.StatusNavigation)
+                    .WithMany(p => p.RehabEventExecutes)
+                    .HasForeignKey(d => d.Status)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SubtypeNavigation)
+                    .WithMany(p => p.RehabEventExecutes)
+                    .HasForeignKey(d => d.Subtype);
+
+                entity.HasOne(d => d.TypeNavigation)
+                    .WithMany(p => p.RehabEventExecutes)
+                    .HasForeignKey(d => d.Type);
             });
 
             modelBuilder.Entity<RehabEventGroups>(entity =>
             {
-                entity.HasOne(d => d.R)
-                    .WithMany(p => p.InverseR)
-                    .HasForeignKey(d => d.Rid)
-                    .HasConstraintName("rehab_event_groups_ipra_id_fkey");
+                entity.HasOne(d => d.GrouptypeNavigation)
+                    .WithMany(p => p.RehabEventGroups)
+                    .HasForeignKey(d => d.Grouptype)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.RehabEventGroups)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabexecuteNavigation)
+                    .WithMany(p => p.RehabEventGroups)
+                    .HasForeignKey(d => d.Rehabexecute);
             });
 
             modelBuilder.Entity<RehabEventMedSectionDop>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.RehabEventMedSectionDop)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("rehab_event_med_section_dop_ipra_id_fkey");
-
-                entity.HasOne(d => d.Tsrtypes)
-                    .WithMany(p => p.RehabEventMedSectionDop)
-                    .HasForeignKey(d => d.TsrtypesId)
-                    .HasConstraintName("rehab_event_med_section_dop_tsrtypes_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RehabEventProfSectionDop>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.RehabEventProfSectionDop)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("rehab_event_prof_section_dop_ipra_id_fkey");
-
-                entity.HasOne(d => d.Tsrtypes)
-                    .WithMany(p => p.RehabEventProfSectionDop)
-                    .HasForeignKey(d => d.TsrtypesId)
-                    .HasConstraintName("rehab_event_prof_section_dop_tsrtypes_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RehabEventSections>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.RehabEventSections)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("rehab_event_sections_ipra_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.Section)
+                entity.HasOne(d => d.TypeNavigation)
                     .WithMany(p => p.RehabEventSections)
-                    .HasForeignKey(d => d.SectionId)
-                    .HasConstraintName("rehab_event_sections_section_id_fkey");
+                    .HasForeignKey(d => d.Type)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RehabEventSocSectionDop>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.RehabEventSocSectionDop)
-                    .HasForeignKey(d => d.IpraId)
-                    .HasConstraintName("rehab_event_soc_section_dop_ipra_id_fkey");
-
-                entity.HasOne(d => d.Tsrtypes)
-                    .WithMany(p => p.RehabEventSocSectionDop)
-                    .HasForeignKey(d => d.TsrtypesId)
-                    .HasConstraintName("rehab_event_soc_section_dop_tsrtypes_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RehabServiceGroups>(entity =>
@@ -967,533 +1100,1140 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("rehab_service_groups_pk");
 
-                entity.HasOne(d => d.TerritorySubject)
+                entity.HasOne(d => d.GrouptypeNavigation)
                     .WithMany(p => p.RehabServiceGroups)
-                    .HasForeignKey(d => d.TerritorySubjectId)
-                    .HasConstraintName("rehab_service_groups_territory_subject_id_fkey");
+                    .HasForeignKey(d => d.Grouptype)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.RehabServiceGroups)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabexecuteNavigation)
+                    .WithMany(p => p.RehabServiceGroups)
+                    .HasForeignKey(d => d.Rehabexecute);
             });
 
             modelBuilder.Entity<RepPersons>(entity =>
             {
-                entity.HasOne(d => d.Citizenship)
+                entity.HasOne(d => d.AuthoritydocNavigation)
+                    .WithMany(p => p.RepPersonsAuthoritydocNavigation)
+                    .HasForeignKey(d => d.Authoritydoc);
+
+                entity.HasOne(d => d.CitizenshipNavigation)
                     .WithMany(p => p.RepPersons)
-                    .HasForeignKey(d => d.CitizenshipId)
+                    .HasForeignKey(d => d.Citizenship)
                     .HasConstraintName("fk_reppersons_citizenship");
 
-                entity.HasOne(d => d.Person)
-                    .WithMany(p => p.RepPersons)
-                    .HasForeignKey(d => d.PersonId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_reppersons_person");
+                entity.HasOne(d => d.IdentitydocNavigation)
+                    .WithMany(p => p.RepPersonsIdentitydocNavigation)
+                    .HasForeignKey(d => d.Identitydoc);
             });
 
             modelBuilder.Entity<ReportRazdel100>(entity =>
             {
-                entity.HasOne(d => d.IdsubNavigation)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel100)
-                    .HasForeignKey(d => d.Idsub)
-                    .HasConstraintName("dic_disease_main_classes_id");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.DiseasemainclassNavigation)
                     .WithMany(p => p.ReportRazdel100)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel100_ipra_id_fkey");
+                    .HasForeignKey(d => d.Diseasemainclass)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.IpraIdsubNavigation)
-                    .WithMany(p => p.ReportRazdel100Navigation)
-                    .HasForeignKey(d => d.IpraIdsub)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipraidsub_100");
-
-                entity.HasOne(d => d.Prognoz)
+                entity.HasOne(d => d.ExecutorNavigation)
                     .WithMany(p => p.ReportRazdel100)
-                    .HasForeignKey(d => d.PrognozId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_prognoz_100");
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel100)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel110>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel110)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel110_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel110)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel110)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel120>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel120)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel120_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel120)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel120)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SpecialistpostNavigation)
+                    .WithMany(p => p.ReportRazdel120)
+                    .HasForeignKey(d => d.Specialistpost)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel130>(entity =>
             {
-                entity.HasOne(d => d.Tsr)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel130)
-                    .HasForeignKey(d => d.TsrId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_report_razdel130_tsr");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel130)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel130)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SpecialistpostNavigation)
+                    .WithMany(p => p.ReportRazdel130)
+                    .HasForeignKey(d => d.Specialistpost)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel140>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel140)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel140_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.RehabPotancial)
+                entity.HasOne(d => d.ExecutorNavigation)
                     .WithMany(p => p.ReportRazdel140)
-                    .HasForeignKey(d => d.RehabPotancialId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel140_ipra_id_fkey1");
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel140)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabdirectionequipmentNavigation)
+                    .WithMany(p => p.ReportRazdel140)
+                    .HasForeignKey(d => d.Rehabdirectionequipment)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel2>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel2)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_19");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel2)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel2)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.PropertyformNavigation)
+                    .WithMany(p => p.ReportRazdel2)
+                    .HasForeignKey(d => d.Propertyform)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel3>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel3)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_195");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel3)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.MedicalorganizationkindNavigation)
+                    .WithMany(p => p.ReportRazdel3)
+                    .HasForeignKey(d => d.Medicalorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel3)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel31>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel31)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel31_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel31)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SocprotectorganizationkindNavigation)
+                    .WithMany(p => p.ReportRazdel31)
+                    .HasForeignKey(d => d.Socprotectorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel31)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel32>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel32)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel32_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.EducationorganizationkindNavigation)
+                    .WithMany(p => p.ReportRazdel32)
+                    .HasForeignKey(d => d.Educationorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel32)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel32)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel33>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel33)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel33_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel33)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.IndexnameNavigation)
+                    .WithMany(p => p.ReportRazdel33)
+                    .HasForeignKey(d => d.Indexname)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel33)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel34>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel34)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel34_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.Type)
+                entity.HasOne(d => d.CultureorganizationkindNavigation)
                     .WithMany(p => p.ReportRazdel34)
-                    .HasForeignKey(d => d.TypeId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel34_type_id_fkey");
+                    .HasForeignKey(d => d.Cultureorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel34)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel34)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel35>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel35)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel35_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel35)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SportorganizationkindNavigation)
+                    .WithMany(p => p.ReportRazdel35)
+                    .HasForeignKey(d => d.Sportorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel35)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel40>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel40)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel40_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel40)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel40)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel41>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel41)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel41_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel41)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.InvalidcategoryNavigation)
+                    .WithMany(p => p.ReportRazdel41)
+                    .HasForeignKey(d => d.Invalidcategory)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel41)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel50>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel50)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel50_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel50)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.MedicalactivitykindNavigation)
+                    .WithMany(p => p.ReportRazdel50)
+                    .HasForeignKey(d => d.Medicalactivitykind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel50)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel60>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel60)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel60_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.EducationlevelNavigation)
+                    .WithMany(p => p.ReportRazdel60)
+                    .HasForeignKey(d => d.Educationlevel)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel60)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel60)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel70>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel70)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel70_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel70)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel70)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabdirectionNavigation)
+                    .WithMany(p => p.ReportRazdel70)
+                    .HasForeignKey(d => d.Rehabdirection)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel80>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel80)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_razdel80_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel80)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel80)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportRazdel90>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportRazdel90)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_191");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ExecutorNavigation)
+                    .WithMany(p => p.ReportRazdel90)
+                    .HasForeignKey(d => d.Executor)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.InvalidcontingentNavigation)
+                    .WithMany(p => p.ReportRazdel90)
+                    .HasForeignKey(d => d.Invalidcontingent)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportRazdel90)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel10>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel10)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel10_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel10Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel10)
+                    .HasForeignKey(d => d.Indexrepsubrazdel10)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel10)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel10)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel100>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel100)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel100_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel100Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel100)
+                    .HasForeignKey(d => d.Indexrepsubrazdel100)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel100)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel100)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel101>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel101)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_17_");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.J)
+                entity.HasOne(d => d.Indexrepsubrazdel100Navigation)
                     .WithMany(p => p.ReportSubjectRazdel101)
-                    .HasForeignKey(d => d.Jid)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel101_j_id_fkey");
+                    .HasForeignKey(d => d.Indexrepsubrazdel100)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel101)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel101)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel20>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel20)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_17");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel20Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel20)
+                    .HasForeignKey(d => d.Indexrepsubrazdel20)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel20)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel20)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel21>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel21)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel21_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel21Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel21)
+                    .HasForeignKey(d => d.Indexrepsubrazdel21)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel21)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel21)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel30>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel30)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel30_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel30Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel30)
+                    .HasForeignKey(d => d.Indexrepsubrazdel30)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel30)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel30)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel40>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel40)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_15");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel40Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel40)
+                    .HasForeignKey(d => d.Indexrepsubrazdel40)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel40)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel40)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel41>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel41)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_14");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.J)
+                entity.HasOne(d => d.DiseasemainclassNavigation)
                     .WithMany(p => p.ReportSubjectRazdel41)
-                    .HasForeignKey(d => d.Jid)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel41_j_id_fkey");
+                    .HasForeignKey(d => d.Diseasemainclass)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel41)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel41)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel42>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel42)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel42_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel42Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel42)
+                    .HasForeignKey(d => d.Indexrepsubrazdel42)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel42)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel42)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel43>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel43)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_12");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.J)
+                entity.HasOne(d => d.Indexrepsubrazdel43Navigation)
                     .WithMany(p => p.ReportSubjectRazdel43)
-                    .HasForeignKey(d => d.Jid)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel43_j_id_fkey");
+                    .HasForeignKey(d => d.Indexrepsubrazdel43)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel43)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel43)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel431>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel431)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel431_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel431Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel431)
+                    .HasForeignKey(d => d.Indexrepsubrazdel431)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel431)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel431)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel44>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel44)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel44_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel44Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel44)
+                    .HasForeignKey(d => d.Indexrepsubrazdel44)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel44)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel44)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel50>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel50)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel50_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel50Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel50)
+                    .HasForeignKey(d => d.Indexrepsubrazdel50)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel50)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel50)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel51>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel51)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_11");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel50Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel51)
+                    .HasForeignKey(d => d.Indexrepsubrazdel50)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel51)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel51)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel52>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel52)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel52_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel52Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel52)
+                    .HasForeignKey(d => d.Indexrepsubrazdel52)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel52)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel52)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel53>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel53)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_10");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.MedicalorganizationkindNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel53)
+                    .HasForeignKey(d => d.Medicalorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel53)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel53)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+            });
+
+            modelBuilder.Entity<ReportSubjectRazdel54>(entity =>
+            {
+                entity.HasKey(e => e.Id);
+
+                entity.HasOne(d => d.AccountingperiodNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel54)
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel54)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel54)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SocprotectorganizationkindNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel54)
+                    .HasForeignKey(d => d.Socprotectorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel55>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel55)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel55_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.EducationorganizationkindNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel55)
+                    .HasForeignKey(d => d.Educationorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel55)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel55)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel551>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel551)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_8");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel551Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel551)
+                    .HasForeignKey(d => d.Indexrepsubrazdel551)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel551)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel551)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel552>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel552)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel552_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel552Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel552)
+                    .HasForeignKey(d => d.Indexrepsubrazdel552)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel552)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel552)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel553>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel553)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_5");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel553Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel553)
+                    .HasForeignKey(d => d.Indexrepsubrazdel553)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel553)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel553)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel56>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel56)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("fk_ipra_9");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
 
-                entity.HasOne(d => d.Type)
+                entity.HasOne(d => d.CultureorganizationkindNavigation)
                     .WithMany(p => p.ReportSubjectRazdel56)
-                    .HasForeignKey(d => d.TypeId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel56_type_id_fkey");
+                    .HasForeignKey(d => d.Cultureorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel56)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel56)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel57>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel57)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel57_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel57)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel57)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SportorganizationkindNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel57)
+                    .HasForeignKey(d => d.Sportorganizationkind)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel60>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel60)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel60_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel60)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel60)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SpecialistpostNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel60)
+                    .HasForeignKey(d => d.Specialistpost)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel61>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel61)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel61_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel61)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel61)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SpecialistpostNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel61)
+                    .HasForeignKey(d => d.Specialistpost)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel62>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel62)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel62_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel62)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel62)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.SpecialistpostNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel62)
+                    .HasForeignKey(d => d.Specialistpost)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel70>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel70)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel70_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel70Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel70)
+                    .HasForeignKey(d => d.Indexrepsubrazdel70)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel70)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel70)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel80>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel80)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel80_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel80Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel80)
+                    .HasForeignKey(d => d.Indexrepsubrazdel80)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel80)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel80)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ReportSubjectRazdel90>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.AccountingperiodNavigation)
                     .WithMany(p => p.ReportSubjectRazdel90)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("report_subject_razdel90_ipra_id_fkey");
+                    .HasForeignKey(d => d.Accountingperiod)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.Indexrepsubrazdel90Navigation)
+                    .WithMany(p => p.ReportSubjectRazdel90)
+                    .HasForeignKey(d => d.Indexrepsubrazdel90)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.ModifyuserNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel90)
+                    .HasForeignKey(d => d.Modifyuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RegionNavigation)
+                    .WithMany(p => p.ReportSubjectRazdel90)
+                    .HasForeignKey(d => d.Region)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RhbDic>(entity =>
             {
-                entity.HasKey(e => e.RehabTypeId)
+                entity.HasKey(e => e.Id)
                     .HasName("rhb_dic_pkey");
-
-                entity.HasOne(d => d.RehabType)
-                    .WithOne(p => p.RhbDic)
-                    .HasForeignKey<RhbDic>(d => d.RehabTypeId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("rhb_dic_rehab_type_id_fkey");
             });
 
             modelBuilder.Entity<RhbEvnt>(entity =>
             {
-                entity.HasOne(d => d.Ipra)
+                entity.HasOne(d => d.Type)
                     .WithMany(p => p.RhbEvnt)
-                    .HasForeignKey(d => d.IpraId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("rhb_evnt_ipra_id_fkey");
-
-                entity.HasOne(d => d.Rehabevnt)
-                    .WithMany(p => p.RhbEvnt)
-                    .HasForeignKey(d => d.RehabevntId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("rhb_evnt_rehabevnt_id_fkey");
-
-                entity.HasOne(d => d.Rehabstatus)
-                    .WithMany(p => p.RhbEvnt)
-                    .HasForeignKey(d => d.RehabstatusId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("rhb_evnt_rehabstatus_id_fkey");
+                    .HasForeignKey(d => d.Typeid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<RhbType>(entity =>
@@ -1501,65 +2241,66 @@ namespace ipra.Models
                 entity.HasKey(e => e.Id)
                     .HasName("rhb_type_pkey");
 
-                entity.HasOne(d => d.Type)
-                    .WithOne(p => p.RhbType)
-                    .HasForeignKey<RhbType>(d => d.Id)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("rhb_type_id_fkey");
+                entity.HasOne(d => d.Grp)
+                    .WithMany(p => p.RhbType)
+                    .HasForeignKey(d => d.Grpid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Sections>(entity =>
             {
-                entity.HasOne(d => d.DicService)
-                    .WithMany(p => p.Sections)
-                    .HasForeignKey(d => d.DicServiceId)
-                    .HasConstraintName("sections_diс_services_id_fkey");
-
-                entity.HasOne(d => d.Type)
-                    .WithMany(p => p.Sections)
-                    .HasForeignKey(d => d.TypeId)
-                    .HasConstraintName("sections_section_types_id_fkey");
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.InverseP)
+                    .HasForeignKey(d => d.Pid);
             });
 
             modelBuilder.Entity<TempGrants>(entity =>
             {
-                entity.HasOne(d => d.Zag)
-                    .WithMany(p => p.InverseZag)
-                    .HasForeignKey(d => d.Zagid)
-                    .HasConstraintName("fk_tempgrants_zag");
+                entity.HasNoKey();
             });
 
             modelBuilder.Entity<Tsritems>(entity =>
             {
                 entity.ToTable("TSRitems");
 
-                entity.HasOne(d => d.Group)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.Tsritems)
-                    .HasForeignKey(d => d.GroupId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("tsritems_group_id_fkey");
-
-                entity.HasOne(d => d.Tsrtype)
-                    .WithMany(p => p.Tsritems)
-                    .HasForeignKey(d => d.TsrtypeId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("tsritems_tsrtype_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<TsritemsFedDop>(entity =>
             {
                 entity.ToTable("Tsritems_fed_dop");
 
-                entity.HasOne(d => d.Tsritems)
+                entity.HasOne(d => d.P)
                     .WithMany(p => p.TsritemsFedDop)
-                    .HasForeignKey(d => d.TsritemsId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("tsritems_fed_dop_tsritems_id_fkey");
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Tsrtypes>(entity =>
             {
                 entity.ToTable("TSRtypes");
+
+                entity.HasOne(d => d.P)
+                    .WithMany(p => p.Tsrtypes)
+                    .HasForeignKey(d => d.Pid)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.RehabexecuteNavigation)
+                    .WithMany(p => p.Tsrtypes)
+                    .HasForeignKey(d => d.Rehabexecute);
+
+                entity.HasOne(d => d.TsrNavigation)
+                    .WithMany(p => p.Tsrtypes)
+                    .HasForeignKey(d => d.Tsr)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
+
+                entity.HasOne(d => d.UnitNavigation)
+                    .WithMany(p => p.Tsrtypes)
+                    .HasForeignKey(d => d.Unit)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<VIpraAll>(entity =>
@@ -1589,24 +2330,28 @@ namespace ipra.Models
 
             modelBuilder.Entity<Xml_tmp>(entity =>
             {
-                entity.HasKey(e => e.NXml)
+                entity.HasKey(e => e.Id)
                     .HasName("XML_tmp_pk");
 
                 entity.ToTable("XML_tmp");
 
-                entity.HasOne(d => d.XmlZag)
-                    .WithMany(p => p.XmlTmp)
-                    .HasForeignKey(d => d.XmlZagId)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
-                    .HasConstraintName("XML_tmp_XML_zag_FK");
+                entity.HasOne(d => d.TuserNavigation)
+                    .WithMany(p => p.Xml_tmp)
+                    .HasForeignKey(d => d.Tuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Xml_zag>(entity =>
             {
-                entity.HasKey(e => e.NZag)
+                entity.HasKey(e => e.Id)
                     .HasName("XML_zag_pk");
 
                 entity.ToTable("XML_zag");
+
+                entity.HasOne(d => d.TuserNavigation)
+                    .WithMany(p => p.Xml_zag)
+                    .HasForeignKey(d => d.Tuser)
+                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             OnModelCreatingPartial(modelBuilder);

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace ipra.Models
 {
-    public class Pagination
+    namespace Pagination
     {
         #region Users
         public class UsersViewFilter : Pagination.BaseViewFilter
