@@ -49,7 +49,7 @@ namespace ipra.Controllers
 
                             sheetInWork.Cells[r, 79].Value = answer.IsEvaluation;
 
-                            sheetInWork.Cells[r, 80].Value = answer.DateFactevaluation.Value.ToString("dd.MM.yyyy");
+                            sheetInWork.Cells[r, 80].Value = answer.DateFactevaluation?.ToString("dd.MM.yyyy");
                             sheetInWork.Cells[r, 81].Value = answer.CntBal.ToString();
                         }
                     }

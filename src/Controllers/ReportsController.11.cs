@@ -769,7 +769,7 @@ namespace ipra.Controllers
                                    
 
                                     worksheet.Cells[(rs.Indexrepsubrazdel80 + 4), 79].Value = rs.IsEvaluation;
-                                    worksheet.Cells[(rs.Indexrepsubrazdel80 + 4), 80].Value = rs.DateFactevaluation.Value.ToString("dd.MM.yyyy");
+                                    worksheet.Cells[(rs.Indexrepsubrazdel80 + 4), 80].Value = rs.DateFactevaluation?.ToString("dd.MM.yyyy");
                                     worksheet.Cells[(rs.Indexrepsubrazdel80 + 4), 81].Value = rs.CntBal.ToString();
                                 }
                                 break;
