@@ -523,6 +523,7 @@ namespace ipra.Controllers
                                 }
 
 
+                                _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_5_form({0},{1},{2})", authInfo.User_id, period_id, region_id);
                                 var reportSubject18 = _db.ReportSubjectRazdel55.Where(x => x.Region == region_id)
                                          .Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
                                 var listReportSubject18 = reportSubject18.OrderBy(c => c.Educationorganizationkind).ToList();

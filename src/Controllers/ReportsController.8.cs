@@ -178,7 +178,7 @@ namespace ipra.Controllers {
                 for (int i = 0; i < package.Workbook.Worksheets.Count; i++) {
                     ExcelWorksheet worksheet = package.Workbook.Worksheets[i];
                     if (worksheet.Name == "стр.17") {
-
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_5_form({0},{1},{2})", authinfo.User_id, period_id, region_id);
                         var rodUMFlist = _db.ReportSubjectRazdel55.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
 
