@@ -61,6 +61,7 @@ CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_0_Form(p_user integer, p_period 
 RETURNS integer LANGUAGE plpgsql AS $$
 BEGIN
     PERFORM ReportSubjectRazdel6_0_Create(p_user, p_period, p_region);
+    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel60" t SET
         cntpers_total_plan = s.p, cntpers_total_employed = s.e, cntpers_total_fact = s.f,
         cntpers_adult_plan = s.ap, cntpers_adult_employed = s.ae, cntpers_adult_fact = s.af,
@@ -81,7 +82,8 @@ BEGIN
             FROM "ReportRazdel120" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
+      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
     IF p_type <> 0 THEN
         PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel60', p_user, p_period, p_region);
     END IF;
@@ -100,6 +102,7 @@ CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_1_Form(p_user integer, p_period 
 RETURNS integer LANGUAGE plpgsql AS $$
 BEGIN
     PERFORM ReportSubjectRazdel6_1_Create(p_user, p_period, p_region);
+    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel61" t SET
         cntpers_total_need = s.n, cntpers_total_centr_need = s.nm,
         cntpers_adult_need = s.a, cntpers_adult_centr_need = s.am,
@@ -113,7 +116,8 @@ BEGIN
             FROM "ReportRazdel120" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
+      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
     IF p_type <> 0 THEN
         PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel61', p_user, p_period, p_region);
     END IF;
@@ -132,6 +136,7 @@ CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_2_Form(p_user integer, p_period 
 RETURNS integer LANGUAGE plpgsql AS $$
 BEGIN
     PERFORM ReportSubjectRazdel6_2_Create(p_user, p_period, p_region);
+    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel62" t SET
         cntpers_all = s.k + s.p, cntpers_centr_all = s.km + s.pm,
         cntpers_kvalif = s.k, cntpers_centr_kvalif = s.km,
@@ -142,7 +147,8 @@ BEGIN
             FROM "ReportRazdel130" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
+      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
     IF p_type <> 0 THEN
         PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel62', p_user, p_period, p_region);
     END IF;

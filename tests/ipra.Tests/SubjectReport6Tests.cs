@@ -81,6 +81,9 @@ INSERT INTO ""ReportRazdel130"" (modifyuser, modifydate, accountingperiod, type,
             app.Sql(@"UPDATE ""ReportSubjectRazdel60"" SET cntpers_total_plan = 42 WHERE type = 0 AND region = 64 AND accountingperiod = 701");
             await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=701&region_id=64&part=6_0");
             Assert.Equal("1:42 2:15", app.Scalar(@"SELECT string_agg(specialistpost || ':' || cntpers_total_plan, ' ' ORDER BY specialistpost) FROM ""ReportSubjectRazdel60"" WHERE type = 0 AND region = 64 AND accountingperiod = 701"));
+            // закрытый период не пересчитывается
+            await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=702&region_id=64&part=6_0");
+            Assert.Equal(0L, app.Scalar(@"SELECT sum(cntpers_total_plan) FROM ""ReportSubjectRazdel60"" WHERE type = 0 AND region = 64 AND accountingperiod = 702"));
         }
 
         [Fact]
