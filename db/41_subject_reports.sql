@@ -1,6 +1,6 @@
 -- Отчет субъекта РФ, разделы 1.0–4.4 и формирование всех разделов.
 -- X_Create(user, period, region): строки type 0 региона за период, по одной на строку справочника раздела (имеющиеся сохраняются).
--- X_Form(user, period, region, type = 1): строки type 0 есть и вычислимые графы пересчитаны; при type <> 0 буфер type 1 собран заново.
+-- X_Form(user, period, region, type = 1): строки type 0 есть и вычислимые графы пересчитаны (кроме закрытого периода); при type <> 0 буфер type 1 собран заново.
 -- Общие reportsubjectrazdel_make_rows / reportsubjectrazdel_make_buffer – в 44_subject_reports_6.sql.
 
 -- Create и Form раздела part по общему образцу: строки по справочнику dic (графа key), расчет fill(user, period, region) или без расчета
@@ -25,7 +25,8 @@ BEGIN
             RETURN 0;
         END $b$;$f$,
         part, tbl, key, dic,
-        CASE WHEN fill IS NULL THEN '' ELSE format('PERFORM %s(p_user, p_period, p_region);', fill) END);
+        CASE WHEN fill IS NULL THEN '' ELSE format(
+            'IF NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close) THEN PERFORM %s(p_user, p_period, p_region); END IF;', fill) END);
 END $$;
 
 SELECT reportsubjectrazdel_define(part, tbl, key, dic, fill) FROM (VALUES
