@@ -135,6 +135,7 @@ namespace ipra.Controllers
             ViewBag.Socprotectorgkinds = select_orgs_kinds;
             ViewBag.Educationorgkinds = select_education_orgs_kinds;
             ViewBag.Sportorgkinds = select_sport_orgs_kinds;
+            ViewBag.Accountingperiods = new SelectList(_db.AccountingPeriods, "Id", "Code");
             return PartialView("DicExecutors/DicExecutor_edit", model);
         }
 
