@@ -204,7 +204,10 @@ namespace ipra.Controllers
         {
             if (uploadedFile != null)
             {
-                Xml_tmp xml_file = new Xml_tmp();
+                Xml_zag xml_zag1 = new Xml_zag { Tuser = new UserAuthInfo(_db, User.Identity.Name).User_id, Createdate = DateTime.Now };
+                _db.Xml_zag.Add(xml_zag1);
+                await _db.SaveChangesAsync();
+                Xml_tmp xml_file = new Xml_tmp { Pid = xml_zag1.Id, Tuser = xml_zag1.Tuser, Createdate = xml_zag1.Createdate, File_name = uploadedFile.FileName };
 
                 using (var memoryStream = new MemoryStream())
                 {
@@ -224,7 +227,8 @@ namespace ipra.Controllers
             foreach (IFormFile formFile in Request.Form.Files)
             {
                 Xml_zag xml_zag1 = new Xml_zag();
-                xml_zag1.Tuser = 4;
+                xml_zag1.Tuser = new UserAuthInfo(_db, User.Identity.Name).User_id;
+                xml_zag1.Createdate = DateTime.Now;
                 _db.Xml_zag.Add(xml_zag1);
                 await _db.SaveChangesAsync();
 
@@ -235,6 +239,7 @@ namespace ipra.Controllers
                     await formFile.CopyToAsync(memoryStream);
                     xml_file.Pid = xml_zag1.Id;
                     xml_file.Tuser = xml_zag1.Tuser;
+                    xml_file.Createdate = xml_zag1.Createdate;
 
                     xml_file.Xml_data_field = memoryStream.ToArray();
                     xml_file.File_name = formFile.FileName;

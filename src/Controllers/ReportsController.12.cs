@@ -40,7 +40,7 @@ namespace ipra.Controllers
                         oWorksheet.Cells[i, 2].Value = result.Surname;
                         oWorksheet.Cells[i, 3].Value = result.Name;
                         oWorksheet.Cells[i, 4].Value = result.Secname;
-                        oWorksheet.Cells[i, 5].Value = result.Birthdate.Value.ToString("dd.MM.yyyy");
+                        oWorksheet.Cells[i, 5].Value = result.Birthdate?.ToString("dd.MM.yyyy");
                         oWorksheet.Cells[i, 6].Value = result.Snils;
                         oWorksheet.Cells[i, 7].Value = result.Servcode;
                         oWorksheet.Cells[i, 8].Value = result.Log;
