@@ -147,6 +147,9 @@ namespace ipra.Tests
                 Assert.Equal("files64", s.Cells[4, 2].Value);
                 Assert.Equal("Записей: 1, загружено: 0, не загружено: 1", s.Cells[6, 6].Value);
             }
+            string day(int d) => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd");
+            Assert.Contains("list_a", await App.Page(await App.Post(c, "/Files/Upload", Filter(("FileName5", "list_"), ("Createdate05", day(0)), ("Createdate15", day(0))))));
+            Assert.DoesNotContain("list_a", await App.Page(await App.Post(c, "/Files/Upload", Filter(("FileName5", "list_"), ("Createdate15", day(-1))))));
         }
     }
 }
