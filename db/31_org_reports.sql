@@ -250,11 +250,11 @@ BEGIN
 END;
 $$;
 
--- Раздел 8.0: одна строка (вид деятельности 1)
+-- Раздел 8.0: по видам деятельности (1 – методологическая, 2 – научно-методическая)
 CREATE OR REPLACE FUNCTION reportrazdel8_0_create(p_user integer, p_period integer, p_executor integer)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM orgrep_rows('ReportRazdel80', 'activitykind', ARRAY[1],
+    PERFORM orgrep_rows('ReportRazdel80', 'activitykind', ARRAY[1, 2],
         '{is_subdiv_1,is_subdiv_2,is_subdiv_3,is_subdiv_4}', p_user, p_period, p_executor);
 END;
 $$;

@@ -24,6 +24,43 @@ namespace ipra.Controllers
     {
         #region СПРАВОЧНИКИ ИСПОЛНИТЕЛЕЙ РАбОТ/ Сохранение сведений подразделения (1.0/100)    (начало)
         [HttpPost]
+        public IActionResult ReportRazdel10_0_get(ReportRazdel10_0_ViewFilter filter)
+        {
+            var model = new ReportRazdel10_0_ViewModel { Filter = filter };
+            loadingTime.ToStart();
+
+            UserAuthInfo auth = new UserAuthInfo(_db, User.Identity.Name);
+            _db.Database.ExecuteSqlInterpolated($"select reportrazdel10_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},{0})");
+
+            var records = _db.ReportRazdel100
+                .Where(x => x.Executor == filter.Executor_id)
+                .Where(x => x.Accountingperiod == filter.Period_id)
+                .Where(x => x.Type == 0)
+                .AsQueryable();
+
+            WorkSession session = new WorkSession(HttpContext, "reprazd10_0_groups");
+            if (HttpContext.Request.Method == "POST")
+            {
+                session.Set("Id", filter.Id);
+            }
+            else
+            {
+                filter.Id = session.Get("Id");
+            }
+
+            if (filter.Id != null)
+            {
+                var isNumber = int.TryParse(filter.Id, out var val);
+                records = records.Where(x => x.Id == val);
+            }
+
+            model.Filter.Period_close = _db.AccountingPeriods.Where(x => x.Id == model.Filter.Period_id).Any(x => x.IsClose);
+            model.Records = records.OrderBy(c => c.Diseasemainclass).ToList();
+            loadingTime.ToEnd();
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "ReportRazdel_10_0_get");
+            return PartialView("DicExecutors/Reports/ReportRazdel_10_0_get", model);
+        }
+        [HttpPost]
         public IActionResult ReportRazdel10_0_edit(IEnumerable<ReportRazdel10_0_model> model)
         {
             var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
