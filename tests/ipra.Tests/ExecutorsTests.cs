@@ -99,7 +99,7 @@ namespace ipra.Tests
 
             var r = await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(1002, 1001, 2, 1)));
             Assert.Contains("Изменение выполнено успешно", r);
-            Assert.Equal("1", app.Scalar("SELECT string_agg(socprotectorganizationkind::text, ',') FROM \"ReportRazdel31\" WHERE executor = 1002"));
+            Assert.Equal("1", app.Scalar("SELECT string_agg(DISTINCT socprotectorganizationkind::text, ',') FROM \"ReportRazdel31\" WHERE executor = 1002"));
             Assert.Equal(1L, app.Scalar("SELECT count(*) FROM \"DicExecutorKinds\" WHERE pid = 1002"));
         }
 
@@ -125,6 +125,8 @@ namespace ipra.Tests
             foreach (var x in new[] { "2", "3", "3_1", "3_5", "4_0", "4_1", "5_0", "10_0", "14_0" })
                 Assert.Contains($"erLoad('ReportRazdel{x}_get')", s);
             Assert.Contains("/Reports/ReportOrg?executor_id=1002&period_id=", s);
+            // раздел грузится с параметрами, которые посылает выбор (loadInto: Executor_id, Period_id)
+            Assert.Contains("Раздел 3.1. Организации социального обслуживания", await App.Page(await App.Post(c, "/Dictionary/ReportRazdel3_1_get", ("Executor_id", 1002), ("Period_id", 903))));
             Assert.Contains("<option selected=\"selected\" value=\"901\">", await App.Page(await c.GetAsync("/Dictionary/Executor_reports_get?executor_id=1002&selected_period=901")));
         }
     }

@@ -19,7 +19,7 @@ namespace ipra.Tests
                 INSERT INTO ""DicOiv"" (id, name) VALUES (1, 'Минсоц') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (1, 'I') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicSectionTypes"" (id, value) VALUES (1, 'Социальная реабилитация') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicRehabEventTypes"" (id, value, servcode) VALUES (101, 'Соцбыт', 'S01'), (102, 'Соцпсих', 'S02'), (103, 'Соцсреда', 'S03');
+                INSERT INTO ""DicRehabEventTypes"" (id, value, servcode) VALUES (101, 'Соцбыт', 'S01'), (102, 'Соцпсих', 'S02'), (103, 'Соцсреда', 'S03') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicExecutors"" (id, region, code, code_esrn, inn, kpp, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
                     VALUES (2001, 64, 'ORG1', 'E1', '6400000001', '640001001', 'Центр Надежда', false, false, false, false, false, false, now());
                 INSERT INTO ""Persons"" (id, mseid, lastname, firstname, years, snils) VALUES (3001, gen_random_uuid(), 'Иванов', 'Иван', 40, '123-456-789 01');
