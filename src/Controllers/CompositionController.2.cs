@@ -267,6 +267,7 @@ namespace ipra.Controllers
                          .Where(x => x.Executedate <= value);
             }
 
+            if (filter.Ipra_id3 != null) records = records.Where(x => x.IId == filter.Ipra_id3);
             if (filter.Typeofsubmission3 != null)
             {
                 records = records

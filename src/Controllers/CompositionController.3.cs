@@ -230,6 +230,7 @@ namespace ipra.Controllers
             {
                 rows = rows.Where(x => x.Executedate <= Convert.ToDateTime(filter.Executedate14));
             }
+            if (filter.Ipra_id4 != null) rows = rows.Where(x => x.IId == filter.Ipra_id4);
             if (filter.Typeofsubmission4 != null)
             {
                 rows = rows.Where(x => x.Typeofsubmission.ToLower().Contains(filter.Typeofsubmission4.ToLower()));

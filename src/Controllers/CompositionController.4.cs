@@ -203,6 +203,7 @@ namespace ipra.Controllers
                 records = records.Where(x => x.Executedate.Value <= Convert.ToDateTime(filter.Executedate15)).AsQueryable();
             }
 
+            if (filter.Ipra_id5 != null) records = records.Where(x => x.IId == filter.Ipra_id5);
             if (filter.Typeofsubmission5 != null)
             {
                 records = records.Where(x => x.Typeofsubmission.ToLower().Contains(filter.Typeofsubmission5.ToLower())).AsQueryable();
