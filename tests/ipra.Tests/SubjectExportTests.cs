@@ -17,7 +17,7 @@ namespace ipra.Tests
                 // Период 801 (по 31.12.2026); организация региона 64 (контингент не указан — «одновременно») с должностью 2
                 app.Sql(@"
 INSERT INTO ""AccountingPeriods"" (id, code, begin_date, end_date, is_close, is_access) VALUES (801, '2026', '2026-01-01', '2026-12-31', false, true);
-INSERT INTO ""DicSpecialistPosts"" (id, pid, name) VALUES (1, NULL, 'Врачи'), (2, 1, 'Врач по лечебной физкультуре') ON CONFLICT (id) DO NOTHING;
+INSERT INTO ""DicSpecialistPosts"" (id, pid, name) VALUES (1, NULL, 'Врач по медицинской реабилитации'), (2, NULL, 'Врач по лечебной физкультуре') ON CONFLICT (id) DO NOTHING;
 INSERT INTO ""DicExecutors"" (id, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
     (801, 64, '801', 'Организация', false, false, false, false, false, false, now());
 INSERT INTO ""DicUsers"" (id, username, userpass, fullname, role, region) VALUES (801, 'exp8', 'p8', 'Ведомство', 3, 64);

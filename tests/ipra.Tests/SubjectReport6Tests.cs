@@ -11,7 +11,7 @@ namespace ipra.Tests
             app.Sql(@"
 INSERT INTO ""AccountingPeriods"" (id, code, begin_date, end_date, is_close, is_access) VALUES
     (701, '2026', '2026-01-01', '2026-12-31', false, true), (702, '2025', '2025-01-01', '2025-12-31', true, true) ON CONFLICT (id) DO NOTHING;
-INSERT INTO ""DicSpecialistPosts"" (id, pid, name) VALUES (1, NULL, 'Врачи'), (2, 1, 'Врач по лечебной физкультуре') ON CONFLICT (id) DO NOTHING;
+INSERT INTO ""DicSpecialistPosts"" (id, pid, name) VALUES (1, NULL, 'Врач по медицинской реабилитации'), (2, NULL, 'Врач по лечебной физкультуре') ON CONFLICT (id) DO NOTHING;
 INSERT INTO ""DicPropertyForms"" (id, type, name) VALUES (1, 1, 'Государственная') ON CONFLICT (id) DO NOTHING;
 INSERT INTO ""DicInvalidContingents"" (id, propertyform, name) VALUES (1, 1, 'Инвалиды') ON CONFLICT (id) DO NOTHING;
 INSERT INTO ""DicExecutors"" (id, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
@@ -30,9 +30,9 @@ INSERT INTO ""ReportRazdel130"" (modifyuser, modifydate, accountingperiod, type,
             App.Post(c, "/Dictionary/ReportSubjectRazdel" + section + "_get", ("Region_id", 64), ("Period_id", period));
 
         [Theory]
-        [InlineData("6_0", "60", "CntpersAdultPlan", "cntpers_adult_plan", "7", "Врачи")]
+        [InlineData("6_0", "60", "CntpersAdultPlan", "cntpers_adult_plan", "7", "Врач по медицинской реабилитации")]
         [InlineData("6_1", "61", "CntpersChildNeed", "cntpers_child_need", "3", "Врач по лечебной физкультуре")]
-        [InlineData("6_2", "62", "CntpersProf", "cntpers_prof", "4", "Врачи")]
+        [InlineData("6_2", "62", "CntpersProf", "cntpers_prof", "4", "Врач по медицинской реабилитации")]
         [InlineData("7_0", "70", "CntExtra", "cnt_extra", "5", "повышение квалификации")]
         [InlineData("8_0", "80", "CntBal", "cnt_bal", "7.5", "детей-инвалидов")]
         [InlineData("9_0", "90", "NormAkt", "norm_akt", "Закон № 1", "«дорожной карты»")]
@@ -80,7 +80,7 @@ INSERT INTO ""ReportRazdel130"" (modifyuser, modifydate, accountingperiod, type,
             // пост без сведений организаций сохраняет введенное, пост со сведениями пересчитывается
             app.Sql(@"UPDATE ""ReportSubjectRazdel60"" SET cntpers_total_plan = 42 WHERE type = 0 AND region = 64 AND accountingperiod = 701");
             await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=701&region_id=64&part=6_0");
-            Assert.Equal("1:42 2:15", app.Scalar(@"SELECT string_agg(specialistpost || ':' || cntpers_total_plan, ' ' ORDER BY specialistpost) FROM ""ReportSubjectRazdel60"" WHERE type = 0 AND region = 64 AND accountingperiod = 701"));
+            Assert.Equal("1:42 2:15", app.Scalar(@"SELECT string_agg(specialistpost || ':' || cntpers_total_plan, ' ' ORDER BY specialistpost) FROM ""ReportSubjectRazdel60"" WHERE type = 0 AND region = 64 AND accountingperiod = 701 AND specialistpost < 3"));
             // закрытый период не пересчитывается
             await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=702&region_id=64&part=6_0");
             Assert.Equal(0L, app.Scalar(@"SELECT sum(cntpers_total_plan) FROM ""ReportSubjectRazdel60"" WHERE type = 0 AND region = 64 AND accountingperiod = 702"));
