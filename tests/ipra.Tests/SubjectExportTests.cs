@@ -31,7 +31,31 @@ UPDATE ""ReportSubjectRazdel90"" SET is_need = 1 WHERE indexrepsubrazdel9_0 = 1;
 UPDATE ""ReportSubjectRazdel90"" SET norm_akt = 'Закон 90' WHERE indexrepsubrazdel9_0 = 2;
 UPDATE ""ReportSubjectRazdel100"" SET name_oiv = 'Минсоцразвития' WHERE indexrepsubrazdel10_0 = 1;
 UPDATE ""ReportSubjectRazdel100"" SET name_oiv = 'Минздрав' WHERE indexrepsubrazdel10_0 = 2 AND number = 2;
-UPDATE ""ReportSubjectRazdel101"" SET name_norm_akt = 'Постановление 101' WHERE indexrepsubrazdel10_0 = 4;");
+UPDATE ""ReportSubjectRazdel101"" SET name_norm_akt = 'Постановление 101' WHERE indexrepsubrazdel10_0 = 4;
+-- 1.0–5.7: графы ввода и сведения организации, из которых разделы считаются
+INSERT INTO ""ReportRazdel70"" (modifyuser, modifydate, accountingperiod, type, executor, rehabdirection, cntpers_serv_adult, cntpers_serv_child, cntserv_adult, cntserv_child) VALUES (1, now(), 801, 0, 801, 2, 6, 0, 0, 0);
+INSERT INTO ""ReportRazdel33"" (modifyuser, modifydate, accountingperiod, type, executor, indexname, cnt_extracts, cntpers_serv_adult, cntpers_serv_child) VALUES (1, now(), 801, 0, 801, 1, 0, 5, 0);
+INSERT INTO ""ReportRazdel3"" (modifyuser, modifydate, accountingperiod, type, executor, medicalorganizationkind, cntbeds_11, cntbeds_12, cntbeds_13, cntbeds_21, cntbeds_22, cntbeds_23) VALUES (1, now(), 801, 0, 801, 2, 10, 0, 0, 0, 0, 0);
+INSERT INTO ""ReportRazdel31"" (modifyuser, modifydate, accountingperiod, type, executor, socprotectorganizationkind, cntpers_serv_adult, cntpers_serv_child, cnt_beds_adult, cnt_beds_child, cnt_visits_adult, cnt_visits_child) VALUES (1, now(), 801, 0, 801, 2, 5, 0, 0, 0, 0, 0);
+INSERT INTO ""ReportRazdel34"" (modifyuser, modifydate, accountingperiod, type, executor, cultureorganizationkind, cntpers_serv_adult, cntpers_serv_child) VALUES (1, now(), 801, 0, 801, 2, 2, 2);
+INSERT INTO ""ReportRazdel35"" (modifyuser, modifydate, accountingperiod, type, executor, sportorganizationkind, cntpers_serv_adult, cntpers_serv_child) VALUES (1, now(), 801, 0, 801, 2, 1, 0);
+SELECT reportsubjectrazdel_form_all(1, 801, 64);
+-- 5.5 после формирования всех: выгрузки формируют его сами
+INSERT INTO ""ReportRazdel32"" (modifyuser, modifydate, accountingperiod, type, executor, educationorganizationkind, cntpers_serv_adult, cntpers_serv_child, cnt_beds_adult, cnt_beds_child, cnt_visits_adult, cnt_visits_child) VALUES (1, now(), 801, 0, 801, 2, 0, 3, 0, 0, 0, 0);
+UPDATE ""ReportSubjectRazdel10"" SET cnt_woman_all = 30, cnt_man_all = 20 WHERE indexrepsubrazdel1_0 = 2;
+UPDATE ""ReportSubjectRazdel20"" SET cnt_all = 70 WHERE indexrepsubrazdel2_0 = 2;
+UPDATE ""ReportSubjectRazdel21"" SET cnt_all_adult = 5 WHERE indexrepsubrazdel2_1 = 1;
+UPDATE ""ReportSubjectRazdel30"" SET cnt_all_child = 4 WHERE indexrepsubrazdel3_0 = 6;
+UPDATE ""ReportSubjectRazdel41"" SET cnthospital3_adult = 9 WHERE diseasemainclass = 1;
+UPDATE ""ReportSubjectRazdel42"" SET cnt_funds_1_adult = 3 WHERE indexrepsubrazdel4_2 = 1;
+UPDATE ""ReportSubjectRazdel43"" SET cnt_all = 2 WHERE indexrepsubrazdel4_3 = 1;
+UPDATE ""ReportSubjectRazdel431"" SET cnt_adult = 1, cnt_child = 2 WHERE indexrepsubrazdel4_3_1 = 1;
+UPDATE ""ReportSubjectRazdel50"" SET cnt_fed = 2 WHERE indexrepsubrazdel5_0 = 1;
+UPDATE ""ReportSubjectRazdel51"" SET cnt_all_plan = 3 WHERE indexrepsubrazdel5_0 = 1;
+UPDATE ""ReportSubjectRazdel52"" SET cnt_reg_adult = 4 WHERE indexrepsubrazdel5_2 = 1;
+UPDATE ""ReportSubjectRazdel551"" SET cnt_all = 2 WHERE indexrepsubrazdel5_5_1 = 1;
+UPDATE ""ReportSubjectRazdel552"" SET cnt_ppr_all = 3 WHERE indexrepsubrazdel5_5_2 = 1;
+UPDATE ""ReportSubjectRazdel553"" SET cnt_all = 4 WHERE indexrepsubrazdel5_5_3 = 1;");
             }
         }
 
@@ -57,8 +81,49 @@ UPDATE ""ReportSubjectRazdel101"" SET name_norm_akt = 'Постановлени�
             }
         }
 
-        // 6.0–10.1: строки по должности/показателю, буфер type 1 сформирован выгрузкой
+        const string Sections = "стр.2!8,79=50; стр.2!8,80=30|стр.3!8,79=70|стр.4!7,140=5|стр.5!12,144=4|стр.6!8,80=6; стр.6!8,79=6|стр.7!8,85=9|стр.9!6,79=3|стр.10!5,79=2|стр.11!6,79=3|стр.12!7,81=5|"
+            + "стр.13!7,81=2|стр.14!7,80=3|стр.15!7,80=4|стр.16!7,67=10|стр.17!7,79=1|стр.18!6,119=2|стр.19!6,119=3|стр.20!5,72=4|стр.21!7,81=1; стр.21!6,81=1";
+
+        // Каждый раздел в общем отчете (разделы 5.5 и 5.7 — на листах 5.4 и 5.6 ниже своих строк), титульный лист — период и регион
+        [Fact]
+        public async Task General_report_holds_every_section()
+        {
+            var x = await Download("ReportSub");
+            Assert.Equal(29, x.Workbook.Worksheets.Count);
+            Check(x, Sections.Replace('|', ';') + "; стр.17!25,80=1; стр.20!5,72=4; стр.21!20,79=1; стр.1!8,32=Саратовская область; стр.22!8,58=11; стр.23!7,79=4; стр.24!8,79=5; "
+                + "стр.25!6,80=6; стр.26!5,80=20.05.2026; стр.27!6,140=Закон 90; стр.28!9,12=Минздрав; стр.29!14,2=Постановление 101");
+            Assert.Contains("2026", Cell(x, "стр.1", 7, 27));
+        }
+
+        // Разделы по отдельности: строки по показателю/виду/должности, буфер type 1 сформирован выгрузкой
         [Theory]
+        [InlineData("ReportSub10", 0)]
+        [InlineData("ReportSub20", 1)]
+        [InlineData("ReportSub21", 2)]
+        [InlineData("ReportSub30", 3)]
+        [InlineData("ReportSub40", 4)]
+        [InlineData("ReportSub41", 5)]
+        [InlineData("ReportSub42", 6)]
+        [InlineData("ReportSub43", 7)]
+        [InlineData("ReportSub431", 8)]
+        [InlineData("ReportSub44", 9)]
+        [InlineData("ReportSub50", 10)]
+        [InlineData("ReportSub51", 11)]
+        [InlineData("ReportSub52", 12)]
+        [InlineData("ReportSub53", 13)]
+        [InlineData("ReportSub54", 14)]
+        [InlineData("ReportSub551", 15)]
+        [InlineData("ReportSub552", 16)]
+        [InlineData("ReportSub553", 17)]
+        [InlineData("ReportSub56", 18)]
+        public async Task Section_export_of_1_to_5_holds_the_figures(string report, int section)
+        {
+            Check(await Download(report), Sections.Split('|')[section]);
+        }
+
+        [Theory]
+        [InlineData("ReportSub55", "стр.17!7,80=1")]
+        [InlineData("ReportSub57", "стр.21!7,79=1; стр.21!6,79=1")]
         [InlineData("ReportSub60", "стр.22!8,58=11; стр.22!8,60=8; стр.22!8,73=11; стр.22!8,61=0")]
         [InlineData("ReportSub61", "стр.23!7,79=4; стр.23!7,85=4")]
         [InlineData("ReportSub62", "стр.24!8,79=5; стр.24!8,81=3; стр.24!8,83=2")]
