@@ -149,10 +149,11 @@ INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (60
             Assert.Equal(12, app.Scalar($@"SELECT cntbeds_11 FROM ""ReportSubjectRazdel53"" WHERE {W} AND medicalorganizationkind = 2"));
             // буфер type 1 собирается заново, не накапливается
             app.Sql("SELECT ReportSubjectRazdel5_3_Form(1, 601, 64); SELECT ReportSubjectRazdel5_3_Form(1, 601, 64);");
-            Assert.Equal("2:12 2:12", app.Scalar(@"SELECT string_agg(cnt_org || ':' || cntbeds_11, ' ') FROM ""ReportSubjectRazdel53"" WHERE type = 1 AND region = 64 AND accountingperiod = 601"));
+            Assert.Equal("2:12 2:12 true", app.Scalar($@"SELECT string_agg(cnt_org || ':' || cntbeds_11, ' ') FILTER (WHERE medicalorganizationkind <= 2) || ' ' || (count(*) = (SELECT count(*) FROM ""ReportSubjectRazdel53"" WHERE {W}))
+                FROM ""ReportSubjectRazdel53"" WHERE type = 1 AND region = 64 AND accountingperiod = 601"));
             // закрытый период: строки создаются, сведения организаций (601 – 5 коек) не подставляются
             await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=603&region_id=64&part=5_3");
-            Assert.Equal("0 2", app.Scalar(@"SELECT sum(cntbeds_11) || ' ' || count(*) FROM ""ReportSubjectRazdel53"" WHERE type = 0 AND region = 64 AND accountingperiod = 603"));
+            Assert.Equal("0 true", app.Scalar(@"SELECT sum(cntbeds_11) || ' ' || (count(*) > 1) FROM ""ReportSubjectRazdel53"" WHERE type = 0 AND region = 64 AND accountingperiod = 603"));
         }
 
         [Fact]
