@@ -226,9 +226,9 @@ namespace ipra.Controllers
                             worksheet.Cells[i, 79].Value = item.CntpersServAdult + item.CntpersServChild;
                             worksheet.Cells[i, 80].Value = item.CntpersServAdult;
                             worksheet.Cells[i, 81].Value = item.CntpersServChild;
-                            worksheet.Cells[i, 79].Value = item.CntservAdult + item.CntservChild;
-                            worksheet.Cells[i, 80].Value = item.CntservAdult;
-                            worksheet.Cells[i, 81].Value = item.CntservChild;
+                            worksheet.Cells[i, 82].Value = item.CntservAdult + item.CntservChild;
+                            worksheet.Cells[i, 83].Value = item.CntservAdult;
+                            worksheet.Cells[i, 84].Value = item.CntservChild;
                         }
                     }
                 }
