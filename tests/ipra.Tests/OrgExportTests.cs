@@ -106,6 +106,13 @@ namespace ipra.Tests
         }
 
         [Fact]
+        public async Task Test_page_shows_the_report_folder()
+        {
+            var page = await App.Page(await (await Client()).GetAsync("/Reports/Test"));
+            Assert.Contains(Path.Combine(App.Root, "src", "wwwroot") + "/reports/default/1.txt", page);
+        }
+
+        [Fact]
         public async Task Whole_report_holds_the_card_and_every_section()
         {
             var c = await Client();
