@@ -348,11 +348,15 @@ namespace ipra.Controllers
             {
                 session.Set("Id", filter.Id);
                 session.Set("Value", filter.Value);
+                session.Set("Code", filter.Code);
+                session.Set("Name", filter.Name);
             }
             else
             {
                 filter.Id = session.Get("Id");
                 filter.Value = session.Get("Value");
+                filter.Code = session.Get("Code");
+                filter.Name = session.Get("Name");
             } // Filter
 
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }

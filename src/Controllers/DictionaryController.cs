@@ -521,6 +521,7 @@ namespace ipra.Controllers
             if (this.HttpContext.Request.Method == "POST")
             {
                 workSession.Set("Id", filter.Id);
+                workSession.Set("Value", filter.Value);
             }
             else
             {

@@ -9,10 +9,10 @@ namespace ipra.Tests
         public AdminTests(App app)
         {
             this.app = app;
-            app.Sql(@"INSERT INTO ""DicOiv"" (id, shname, name) VALUES (9001, 'ОИВ', 'Министерство') ON CONFLICT (id) DO NOTHING;
+            app.Sql(@"INSERT INTO ""DicOiv"" (id, shname, name) VALUES (95001, 'ОИВ', 'Министерство') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicExecutors"" (id, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
-                (9001, 'D1', 'Ведомство-исп', false, false, false, false, true, false, now()),
-                (9002, 'O1', 'Организация-исп', false, false, false, false, false, false, now()) ON CONFLICT (id) DO NOTHING");
+                (95001, 'D1', 'Ведомство-исп', false, false, false, false, true, false, now()),
+                (95002, 'O1', 'Организация-исп', false, false, false, false, false, false, now()) ON CONFLICT (id) DO NOTHING");
         }
 
         // Администратор входит заново в каждом тесте: его прежняя сессия (1 минута) иначе заняла бы лицензию
@@ -26,7 +26,7 @@ namespace ipra.Tests
         {
             string token = App.Token(await c.GetStringAsync("/Account/User_edit"));
             var r = await App.Post(c, "/Account/User_edit", ("Id", id), ("Name", name), ("Fullname", fullname), ("Password", "p"), ("ConfirmPassword", "p"),
-                ("RoleId", role), ("RegionId", region), ("OivId", 9001), ("ExecutorId", executor), ("__RequestVerificationToken", token));
+                ("RoleId", role), ("RegionId", region), ("OivId", 95001), ("ExecutorId", executor), ("__RequestVerificationToken", token));
             Assert.Equal(HttpStatusCode.OK, r.StatusCode);
             return await App.Page(r);
         }
@@ -40,14 +40,14 @@ namespace ipra.Tests
             Assert.Contains("Организация-исп", exec);
             Assert.DoesNotContain("Ведомство-исп", exec);
 
-            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, 0, "org1", 4, 64, 9002));
-            int id = (int)app.Scalar("SELECT id FROM \"DicUsers\" WHERE username = 'org1' AND executor = 9002 AND role = 4");
+            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, 0, "org1", 4, 64, 95002));
+            int id = (int)app.Scalar("SELECT id FROM \"DicUsers\" WHERE username = 'org1' AND executor = 95002 AND role = 4");
             var form = await App.Page(await c.GetAsync("/Account/User_edit/" + id));
             Assert.Contains("value=\"org1\"", form);
             Assert.Contains("value=\"p\"", form); // пароль сохраняется при правке
             Assert.Contains("<td>org1</td>", await App.Page(await c.GetAsync("/Account/Users")));
 
-            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, id, "org1", 4, 64, 9002, "Петров П.П."));
+            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, id, "org1", 4, 64, 95002, "Петров П.П."));
             Assert.Equal("Петров П.П.", app.Scalar($"SELECT fullname FROM \"DicUsers\" WHERE id = {id}"));
 
             Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Account/User_remove/" + id)));
@@ -63,14 +63,14 @@ namespace ipra.Tests
             Assert.Contains("Необходимо выбрать организацию исполнителя пользователя для данной роли", page);
             Assert.Contains("<form", page);
             Assert.Contains("Пользователь с таким логином уже существует", await SaveUser(c, 0, "admin", 1, 64, ""));
-            Assert.Contains("Необходимо выбрать регион пользователя", await SaveUser(c, 0, "org3", 4, 0, 9002));
+            Assert.Contains("Необходимо выбрать регион пользователя", await SaveUser(c, 0, "org3", 4, 0, 95002));
             Assert.Equal(count, app.Scalar("SELECT count(*) FROM \"DicUsers\""));
         }
 
         [Fact]
         public async Task Admin_filters_sessions_and_removes_another_users_session_only()
         {
-            app.Sql("INSERT INTO \"DicUsers\" (username, userpass, fullname, role, region, oiv, executor) VALUES ('orguser', 'p', 'Орг', 4, 64, 9001, 9002)");
+            app.Sql("INSERT INTO \"DicUsers\" (username, userpass, fullname, role, region, oiv, executor) VALUES ('orguser', 'p', 'Орг', 4, 64, 95001, 95002)");
             await app.Login("orguser", "p");
             var c = await Admin();
             var all = await App.Page(await c.GetAsync("/Account/Users_sessions"));

@@ -13,7 +13,7 @@ namespace ipra.Tests
             app.Sql("INSERT INTO \"DicUsers\" (id, username, userpass, fullname, role, region) VALUES (9101, 'dicuser', 'p', 'Справочники', 4, 64) ON CONFLICT (id) DO NOTHING");
         }
 
-        // справочник, таблица; у DicLaborKinds и DicTsrs свои столбцы
+        // справочники с полем value; у DicLaborKinds и DicTsrs свои столбцы
         static readonly string[] Simple = { "DicCitizenships", "DicDisabilityCauses", "DicDisabilityGroups", "DicDistricts", "DicGradeLifeRestrictions",
             "DicGroupTsrs", "DicHelpCategorys", "DicPersonAddressTypes", "DicPersonDocTypes", "DicPlaceKinds", "DicPlaceTypes", "DicRecipientTypеs",
             "DicRehabEventTypes", "DicRehabPotentials", "DicRehabPrognozs", "DicSectionTypes", "DicTerritorySubjects", "DicUnits", "DicGradeRehabResults" };
@@ -21,13 +21,11 @@ namespace ipra.Tests
         [Fact]
         public async Task Every_dictionary_opens_with_rows_filters_and_pages()
         {
+            // строки теста с id 95001..95032 идут после любых других строк справочника
             foreach (var d in Simple)
-            {
-                string table = d == "DicGradeRehabResults" ? "dic_grade_rehab_results" : d;
-                app.Sql($"INSERT INTO \"{table}\" (id, value) SELECT g, '{d} №' || g || '.' FROM generate_series(1, 32) g");
-            }
-            app.Sql(@"INSERT INTO ""DicLaborKinds"" (id, islimitationoffunctions, comment) SELECT g, true, 'DicLaborKinds №' || g || '.' FROM generate_series(1, 32) g;
-                INSERT INTO ""DicTsrs"" (id, grouptsr, code, name) SELECT g, 2, 'C' || g || '.', 'DicTsrs №' || g || '.' FROM generate_series(1, 32) g");
+                app.Sql($"INSERT INTO \"{Table(d)}\" (id, value) SELECT 95000 + g, '{d} №' || g || '.' FROM generate_series(1, 32) g");
+            app.Sql(@"INSERT INTO ""DicLaborKinds"" (id, islimitationoffunctions, comment) SELECT 95000 + g, true, 'DicLaborKinds №' || g || '.' FROM generate_series(1, 32) g;
+                INSERT INTO ""DicTsrs"" (id, grouptsr, code, name) SELECT 95000 + g, 95002, 'C' || g || '.', 'DicTsrs №' || g || '.' FROM generate_series(1, 32) g");
             var c = await app.Login("dicuser", "p");
             var index = await App.Page(await c.GetAsync("/Dictionary/Index"));
             Assert.Contains("/Dictionary/AccountingPeriods", index);
@@ -36,15 +34,18 @@ namespace ipra.Tests
             {
                 string url = "/Dictionary/" + Uri.EscapeDataString(d);
                 Assert.Contains("href=\"" + url + "\"", index);
+                string col = d == "DicTsrs" ? "name" : d == "DicLaborKinds" ? "comment" : "value";
+                long n = (long)app.Scalar($"SELECT count(*) FROM \"{Table(d)}\"");
+                var top = app.Scalar($"SELECT {col} FROM \"{Table(d)}\" ORDER BY id LIMIT 1");
                 var first = await App.Page(await c.GetAsync(url));
-                Assert.True(first.Contains($"{d} №1.") && first.Contains("Записей: 32") && !first.Contains($"{d} №31."), d);
-                var second = await App.Page(await c.GetAsync(url + "?page=2"));
-                Assert.True(second.Contains($"{d} №31.") && !second.Contains($"{d} №1."), d);
+                Assert.True(first.Contains($"<td>{top}</td>") && first.Contains($"Записей: {n}") && !first.Contains($"{d} №32."), d);
+                var last = await App.Page(await c.GetAsync(url + "?page=" + (n + 29) / 30));
+                Assert.True(last.Contains($"{d} №32.") && !last.Contains($"<td>{top}</td>"), d);
 
-                string field = d == "DicTsrs" ? "Name" : "Value";
-                var byValue = await App.Page(await App.Post(c, url, (field, $"{d} №7.".ToUpper())));
+                var byValue = await App.Page(await App.Post(c, url, (d == "DicTsrs" ? "Name" : "Value", $"{d} №7.".ToUpper())));
                 Assert.True(byValue.Contains($"{d} №7.") && byValue.Contains("Записей: 1"), d);
-                var byId = await App.Page(await App.Post(c, url, ("Id", 12)));
+                Assert.True((await App.Page(await c.GetAsync(url + "?page=1"))).Contains("Записей: 1"), d + ": фильтр хранится в сессии для пейджера");
+                var byId = await App.Page(await App.Post(c, url, ("Id", 95012)));
                 Assert.True(byId.Contains($"{d} №12.") && byId.Contains("Записей: 1"), d);
             }
             // ТСР: код и группа (значение связанной записи)
@@ -54,10 +55,12 @@ namespace ipra.Tests
             Assert.Contains("<td>DicGroupTsrs №2.</td>", tsr);
         }
 
+        static string Table(string d) => d == "DicGradeRehabResults" ? "dic_grade_rehab_results" : d;
+
         [Fact]
         public async Task Accounting_period_is_created_edited_filtered_by_partial_date_and_removed()
         {
-            app.Sql("INSERT INTO \"AccountingPeriods\" (id, code, begin_date, end_date, is_close, is_access) VALUES (9001, 'Год 2023', '2023-01-01', '2023-12-31', true, false)");
+            app.Sql("INSERT INTO \"AccountingPeriods\" (code, begin_date, end_date, is_close, is_access) VALUES ('Год 2023', '2023-01-01', '2023-12-31', true, false)");
             var c = await app.Login("dicuser", "p");
             Assert.Contains("name=\"Code\"", await App.Page(await c.GetAsync("/Dictionary/AccountingPeriod_edit")));
             Task<HttpResponseMessage> Save(object id, string code) => App.Post(c, "/Dictionary/AccountingPeriod_edit", ("Id", id), ("Code", code),
