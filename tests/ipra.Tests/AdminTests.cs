@@ -15,12 +15,8 @@ namespace ipra.Tests
                 (95002, 'O1', 'Организация-исп', false, false, false, false, false, false, now()) ON CONFLICT (id) DO NOTHING");
         }
 
-        // Администратор входит заново в каждом тесте: его прежняя сессия (1 минута) иначе заняла бы лицензию
-        async Task<HttpClient> Admin()
-        {
-            app.Sql("DELETE FROM \"Users_sessions\" WHERE \"UserId\" = 1");
-            return await app.Login("admin", "admin");
-        }
+        // Администратор входит заново в каждом тесте (прежний его клиент выходит)
+        Task<HttpClient> Admin() => app.Login("admin", "admin");
 
         static async Task<string> SaveUser(HttpClient c, int id, string name, int role, int region, object executor, string fullname = "Иванов И.И.")
         {

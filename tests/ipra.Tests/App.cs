@@ -86,12 +86,18 @@ namespace ipra.Tests
             }));
         }
 
+        readonly Dictionary<string, HttpClient> signedIn = new();
+
+        // Вход пользователя; его прежний клиент сначала выходит, освобождая место по лицензии.
         public async Task<HttpClient> Login(string name, string password, string agent = null)
         {
+            if (signedIn.Remove(name, out var previous))
+                await previous.GetAsync("/Account/Logout");
             var client = Browser(agent ?? "browser-" + name);
             var r = await LoginAs(client, name, password);
             if (r.StatusCode != HttpStatusCode.Redirect)
                 throw new Exception("login failed: " + Text(await r.Content.ReadAsStringAsync()));
+            signedIn[name] = client;
             return client;
         }
 
