@@ -103,6 +103,7 @@ namespace ipra.Models
         public virtual DbSet<Users_sessions> Users_sessions { get; set; }
         public virtual DbSet<VHelpitemsAll> VHelpitemsAll { get; set; }
         public virtual DbSet<VIpraAll> VIpraAll { get; set; }
+        public virtual DbSet<VIpraAllExecutor> VIpraAllExecutor { get; set; }
         public virtual DbSet<VRehabeventgroupsAll> VRehabeventgroupsAll { get; set; }
         public virtual DbSet<VTsrAll> VTsrAll { get; set; }
         public virtual DbSet<VXmlTmpAll> VXmlTmpAll { get; set; }
@@ -2311,6 +2312,12 @@ namespace ipra.Models
             modelBuilder.Entity<VIpraAllTemp>(entity =>
             {
                 entity.ToView("V_ipra_All_Temp");
+            });
+
+            modelBuilder.Entity<VIpraAllExecutor>(entity =>
+            {
+                entity.HasNoKey();
+                entity.ToView("V_ipra_All_executor");
             });
 
             modelBuilder.Entity<VRehabeventgroupsAll>(entity =>
