@@ -105,9 +105,9 @@ namespace ipra.Controllers
                 p.SetValue(filter, p.PropertyType == typeof(OrderCol) ? ws.GetTypeOrder(p.Name)
                                  : p.PropertyType == typeof(int?) ? ws.GetIntNull(p.Name) : ws.Get(p.Name));
             }
-            object V(string name) => filter.GetType().GetProperty(name + n).GetValue(filter);
-            string S(string name) => (string)V(name);
-            OrderCol O(string name) => (OrderCol)V(name + "_order");
+            object V(string name) => filter.GetType().GetProperty(name).GetValue(filter);
+            string S(string name) => (string)V(name + n);
+            OrderCol O(string name) => (OrderCol)V(name + n + "_order");
 
             string id = S("Id");
             if (id != null)
@@ -130,19 +130,19 @@ namespace ipra.Controllers
             string protocolnum = S("Protocolnum");
             if (protocolnum != null)
                 records = records.Where(x => x.Protocolnum.ToLower().Contains(protocolnum.ToLower()));
-            int? status = (int?)V("Status");
+            int? status = (int?)V("Status" + n);
             if (status != null)
                 records = records.Where(x => x.StatusId == status);
-            int? child = (int?)V("IsForChild");
+            int? child = (int?)V("IsForChild" + n);
             if (child != null)
             {
                 bool result = child == 1;
                 records = records.Where(x => x.Isforchild == result);
             }
-            int? group = (int?)V("Disability_groups");
+            int? group = (int?)V("Disability_groups" + n);
             if (group != null)
                 records = records.Where(x => x.DisabilitygroupId == group);
-            int? cause = (int?)V("Disability_causes");
+            int? cause = (int?)V("Disability_causes" + n);
             if (cause != null)
                 records = records.Where(x => x.DisabilitycauseId == cause);
             string delayed = S("Delayed");
