@@ -140,12 +140,12 @@ INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (60
         {
             var c = await User();
             const string q = "?selected_period=601&region_id=64&part=";
-            Assert.Contains("Init_report()", await c.GetStringAsync("/Dictionary/Subject_report_create" + q + "4_2"));
+            Assert.Contains("window['Init_report']", await c.GetStringAsync("/Dictionary/Subject_report_create" + q + "4_2"));
             app.Sql($@"UPDATE ""ReportSubjectRazdel42"" SET cnt_funds_1_adult = 9 WHERE {W} AND indexrepsubrazdel4_2 = 1");
             await c.GetStringAsync("/Dictionary/Subject_report_create" + q + "4_2");
             Assert.Equal("1:9 2:0", app.Scalar($@"SELECT string_agg(indexrepsubrazdel4_2 || ':' || cnt_funds_1_adult, ' ' ORDER BY id) FROM ""ReportSubjectRazdel42"" WHERE {W}"));
 
-            Assert.Contains("Init_report()", await c.GetStringAsync("/Dictionary/Subject_report_form" + q + "5_3"));
+            Assert.Contains("window['Init_report']", await c.GetStringAsync("/Dictionary/Subject_report_form" + q + "5_3"));
             Assert.Equal(12, app.Scalar($@"SELECT cntbeds_11 FROM ""ReportSubjectRazdel53"" WHERE {W} AND medicalorganizationkind = 2"));
             // буфер type 1 собирается заново, не накапливается
             app.Sql("SELECT ReportSubjectRazdel5_3_Form(1, 601, 64); SELECT ReportSubjectRazdel5_3_Form(1, 601, 64);");
