@@ -160,7 +160,7 @@ INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (60
         public async Task Form_counts_the_region_ipra_by_group_sex_and_age_and_executed_events()
         {
             var c = await User();
-            Assert.Contains("Init_report()", await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=601&region_id=64&part=2_0"));
+            Assert.Contains("window['Init_report']", await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=601&region_id=64&part=2_0"));
             // 3 – взрослые с ИПРА: всего, I, II, III, женщины, женщины 18–59, мужчины, мужчины 18–59; 5 – дети: всего, мальчики 4–7
             Assert.Equal("3:2 1 1 0 1 1 1 0 0|5:1 0 0 0 0 0 1 0 1", app.Scalar($@"SELECT string_agg(indexrepsubrazdel2_0 || ':' || concat_ws(' ', cnt_all, cnt_stac_1, cnt_stac_2, cnt_stac_3,
                 cnt_woman_all, cnt_woman_18_59, cnt_man_all, cnt_man_18_59, cnt_child_man_4_7), '|' ORDER BY indexrepsubrazdel2_0) FROM ""ReportSubjectRazdel20"" WHERE {W} AND indexrepsubrazdel2_0 IN (3, 5)"));
