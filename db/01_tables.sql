@@ -821,7 +821,7 @@ CREATE TABLE "DicExecutorKinds" (
     organizationkind integer NOT NULL,
     CONSTRAINT dic_executor_kinds_pk PRIMARY KEY (id),
     CONSTRAINT "FK_DicExecutorKinds_DicPropertyForms_propertyform" FOREIGN KEY (propertyform) REFERENCES "DicPropertyForms" (id),
-    CONSTRAINT dic_executor_kinds_id FOREIGN KEY (pid) REFERENCES "DicExecutors" (id)
+    CONSTRAINT dic_executor_kinds_id FOREIGN KEY (pid) REFERENCES "DicExecutors" (id) ON DELETE CASCADE
 );
 
 

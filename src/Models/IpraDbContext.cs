@@ -207,7 +207,6 @@ namespace ipra.Models
                 entity.HasOne(d => d.P)
                     .WithMany(p => p.DicExecutorKinds)
                     .HasForeignKey(d => d.Pid)
-                    .OnDelete(DeleteBehavior.ClientSetNull)
                     .HasConstraintName("dic_executor_kinds_id");
 
                 entity.HasOne(d => d.PropertyformNavigation)

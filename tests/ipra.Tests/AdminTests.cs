@@ -9,10 +9,9 @@ namespace ipra.Tests
         public AdminTests(App app)
         {
             this.app = app;
-            app.Sql(@"INSERT INTO ""DicOiv"" (id, shname, name) VALUES (95001, 'ОИВ', 'Министерство') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicExecutors"" (id, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
-                (95001, 'D1', 'Ведомство-исп', false, false, false, false, true, false, now()),
-                (95002, 'O1', 'Организация-исп', false, false, false, false, false, false, now()) ON CONFLICT (id) DO NOTHING");
+            // ОИВ 1 и ведомство 1 (Правительство Саратовской области) – из db/02_data.sql
+            app.Sql(@"INSERT INTO ""DicExecutors"" (id, pid, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
+                (95002, 1, 'O1', 'Организация-исп', false, false, false, false, false, false, now()) ON CONFLICT (id) DO NOTHING");
         }
 
         // Администратор входит заново в каждом тесте (прежний его клиент выходит)
@@ -22,7 +21,7 @@ namespace ipra.Tests
         {
             string token = App.Token(await c.GetStringAsync("/Account/User_edit"));
             var r = await App.Post(c, "/Account/User_edit", ("Id", id), ("Name", name), ("Fullname", fullname), ("Password", "p"), ("ConfirmPassword", "p"),
-                ("RoleId", role), ("RegionId", region), ("OivId", 95001), ("ExecutorId", executor), ("__RequestVerificationToken", token));
+                ("RoleId", role), ("RegionId", region), ("OivId", 1), ("ExecutorId", executor), ("__RequestVerificationToken", token));
             Assert.Equal(HttpStatusCode.OK, r.StatusCode);
             return await App.Page(r);
         }
@@ -34,7 +33,7 @@ namespace ipra.Tests
             Assert.Contains("<td>admin</td>", await App.Page(await c.GetAsync("/Account/Users")));
             var exec = await App.Page(await c.GetAsync("/Account/Dic_executors_userrole_get?role_id=4"));
             Assert.Contains("Организация-исп", exec);
-            Assert.DoesNotContain("Ведомство-исп", exec);
+            Assert.DoesNotContain("Правительство Саратовской области", exec);
 
             Assert.Contains("Изменение выполнено успешно", await SaveUser(c, 0, "org1", 4, 64, 95002));
             int id = (int)app.Scalar("SELECT id FROM \"DicUsers\" WHERE username = 'org1' AND executor = 95002 AND role = 4");
@@ -66,7 +65,7 @@ namespace ipra.Tests
         [Fact]
         public async Task Admin_filters_sessions_and_removes_another_users_session_only()
         {
-            app.Sql("INSERT INTO \"DicUsers\" (username, userpass, fullname, role, region, oiv, executor) VALUES ('orguser', 'p', 'Орг', 4, 64, 95001, 95002)");
+            app.Sql("INSERT INTO \"DicUsers\" (username, userpass, fullname, role, region, oiv, executor) VALUES ('orguser', 'p', 'Орг', 4, 64, 1, 95002)");
             await app.Login("orguser", "p");
             var c = await Admin();
             var all = await App.Page(await c.GetAsync("/Account/Users_sessions"));

@@ -21,10 +21,9 @@ namespace ipra.Tests
                 INSERT INTO ""AccountingPeriods"" (id, code, begin_date, end_date, is_close, is_access) VALUES (901, 'П-старый', '2020-01-01', '2020-12-31', true, true),
                     (902, 'П-скрытый', '2019-01-01', '2019-12-31', false, false);
                 INSERT INTO ""DicExecutors"" (id, pid, region, code, name, propertyform, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES
-                    (1001, NULL, 64, 'M64', 'Министерство-64', NULL, false, false, false, false, true, false, now()),
-                    (1002, 1001, 64, 'C64', 'Центр-64', 2, false, false, false, false, false, false, now()),
+                    (1002, 1, 64, 'C64', 'Центр-64', 2, false, false, false, false, false, false, now()),
                     (1003, NULL, 63, 'M63', 'Министерство-63', NULL, false, false, false, false, true, false, now()),
-                    (1004, 1001, 64, 'F64', 'Свободная-64', NULL, false, false, false, false, false, false, now());
+                    (1004, 1, 64, 'F64', 'Свободная-64', NULL, false, false, false, false, false, false, now());
                 INSERT INTO ""DicExecutorKinds"" (pid, propertyform, organizationkind) VALUES (1002, 2, 1), (1002, 2, 2);
                 INSERT INTO ""ReportRazdel31"" (modifyuser, modifydate, accountingperiod, type, executor, socprotectorganizationkind, cntpers_serv_adult, cntpers_serv_child,
                     cnt_beds_adult, cnt_beds_child, cnt_visits_adult, cnt_visits_child) VALUES (1, now(), 901, 0, 1002, 1, 1, 1, 1, 1, 1, 1), (1, now(), 901, 0, 1002, 2, 2, 2, 2, 2, 2, 2);
@@ -47,26 +46,26 @@ namespace ipra.Tests
         {
             var c = await Reg();
             var top = Table(await App.Page(await App.Post(c, "/Dictionary/DicExecutors", ("Current_top_level", ""))));
-            Assert.Contains("Министерство-64", top);
+            Assert.Contains("Правительство Саратовской области", top);
             Assert.DoesNotContain("Министерство-63", top);
             Assert.DoesNotContain("Центр-64", top);
 
-            await App.Post(c, "/Dictionary/DicExecutors", ("Current_top_level", 1001));
+            await App.Post(c, "/Dictionary/DicExecutors", ("Current_top_level", 1));
             var level = Table(await App.Page(await c.GetAsync("/Dictionary/DicExecutors")));   // уровень запомнен в сессии
             Assert.Contains("Центр-64", level);
-            Assert.DoesNotContain("Министерство-64", level);
+            Assert.DoesNotContain("Правительство Саратовской области", level);
 
-            var tree = await App.Page(await c.GetAsync("/Dictionary/DicExecutors_tree_get?current_top_level=1001"));
+            var tree = await App.Page(await c.GetAsync("/Dictionary/DicExecutors_tree_get?current_top_level=1"));
             Assert.Contains("Центр-64", tree);
             Assert.DoesNotContain("Министерство-63", tree);
-            Assert.Contains("goLevel('1001')\" class=\"active\">Центр-64", tree);
+            Assert.Contains("goLevel('1')\" class=\"active\">Центр-64", tree);
         }
 
         [Fact]
         public async Task New_executor_with_two_kinds_is_saved_and_reopened_checked()
         {
             var c = await Reg();
-            var r = await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1001, 2, 1, 2)));
+            var r = await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1, 2, 1, 2)));
             Assert.Contains("Изменение выполнено успешно", r);
             var id = (int)app.Scalar("SELECT id FROM \"DicExecutors\" WHERE code = 'N0-2-2'");
             Assert.Equal(2L, app.Scalar($"SELECT count(*) FROM \"DicExecutorKinds\" WHERE pid = {id} AND propertyform = 2 AND organizationkind IN (1, 2)"));
@@ -86,8 +85,8 @@ namespace ipra.Tests
             Assert.Contains("Необходимо выбрать вышестоящую организацию", r);
             Assert.Contains("id=\"executor_form\"", r);
             foreach (var form in new[] { 1, 2, 3, 6 })
-                Assert.Contains("Необходимо выбрать вид", await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1001, form))));
-            Assert.Contains("Изменение выполнено успешно", await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1001, 4))));
+                Assert.Contains("Необходимо выбрать вид", await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1, form))));
+            Assert.Contains("Изменение выполнено успешно", await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(0, 1, 4))));
         }
 
         [Fact]
@@ -97,20 +96,24 @@ namespace ipra.Tests
             Assert.Contains("По организации имеются данные отчетов", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_edit?id=1002")));
             Assert.DoesNotContain("имеются данные отчетов", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_edit?id=1004")));
 
-            var r = await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(1002, 1001, 2, 1)));
+            var r = await App.Page(await App.Post(c, "/Dictionary/DicExecutor_edit", Card(1002, 1, 2, 1)));
             Assert.Contains("Изменение выполнено успешно", r);
             Assert.Equal("1", app.Scalar("SELECT string_agg(DISTINCT socprotectorganizationkind::text, ',') FROM \"ReportRazdel31\" WHERE executor = 1002"));
             Assert.Equal(1L, app.Scalar("SELECT count(*) FROM \"DicExecutorKinds\" WHERE pid = 1002"));
         }
 
         [Fact]
-        public async Task Free_executor_is_removed_referenced_one_is_not()
+        public async Task Executor_with_kinds_is_removed_one_with_subordinates_or_report_rows_is_not()
         {
             var c = await Reg();
-            app.Sql("INSERT INTO \"DicExecutors\" (id, pid, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate) VALUES (1009, 1001, 64, 'D', 'Удаляемая', false, false, false, false, false, false, now())");
+            app.Sql(@"INSERT INTO ""DicExecutors"" (id, pid, region, code, name, propertyform, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
+                VALUES (1009, 1, 64, 'D', 'Удаляемая', 2, false, false, false, false, false, false, now());
+                INSERT INTO ""DicExecutorKinds"" (pid, propertyform, organizationkind) VALUES (1009, 2, 1), (1009, 2, 2)");
             Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1009")));
             Assert.Equal(0L, app.Scalar("SELECT count(*) FROM \"DicExecutors\" WHERE id = 1009"));
-            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1001")));
+            Assert.Equal(0L, app.Scalar("SELECT count(*) FROM \"DicExecutorKinds\" WHERE pid = 1009"));
+            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1002")));   // строки отчета
+            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1")));
         }
 
         [Fact]
