@@ -1,6 +1,6 @@
 -- Реестр ИПРА: представления V_ipra_All, V_ipra_All_Temp, V_ipra_All_executor
 -- (столбцы названы так, как EF отображает свойства VIpraAll / VIpraAllTemp / VIpraAllExecutor).
--- Исполнено = у записи исполнения (RehabEventExecutes) есть дата исполнения;
+-- Исполнено = запись исполнения (RehabEventExecutes) со статусом 1 «Выполнено» (отказ, статус 2, не исполнение);
 -- просрочено = не исполнено, а срок (periodto мероприятия или ТСР) прошел.
 
 CREATE VIEW "V_ipra_All" AS
@@ -173,7 +173,7 @@ LEFT JOIN "DicRehabPotentials" rpo ON rpo.id = a.rehabpotential
 LEFT JOIN "DicRehabPrognozs" rpr ON rpr.id = a.rehabprognoz
 CROSS JOIN LATERAL (
     SELECT count(*) AS cnt_all,
-           count(*) FILTER (WHERE e.executedate IS NOT NULL) AS cnt_ex,
+           count(*) FILTER (WHERE e.status = 1) AS cnt_ex,
            count(*) FILTER (WHERE e.executedate IS NULL AND g.periodto < current_date) AS cnt_delay
       FROM "RehabEventSections" s
       JOIN "RehabEventGroups" g ON g.pid = s.id
@@ -182,8 +182,8 @@ CROSS JOIN LATERAL (
 CROSS JOIN LATERAL (
     SELECT count(*) FILTER (WHERE ti.type = 1) AS cnt_all1,
            count(*) FILTER (WHERE ti.type <> 1) AS cnt_all2,
-           count(*) FILTER (WHERE ti.type = 1 AND e.executedate IS NOT NULL) AS cnt_ex1,
-           count(*) FILTER (WHERE ti.type <> 1 AND e.executedate IS NOT NULL) AS cnt_ex2,
+           count(*) FILTER (WHERE ti.type = 1 AND e.status = 1) AS cnt_ex1,
+           count(*) FILTER (WHERE ti.type <> 1 AND e.status = 1) AS cnt_ex2,
            count(*) FILTER (WHERE e.executedate IS NULL AND tt.periodto < current_date) AS cnt_delay
       FROM "TSRitems" ti
       JOIN "TSRtypes" tt ON tt.pid = ti.id
@@ -191,7 +191,7 @@ CROSS JOIN LATERAL (
      WHERE ti.pid = a.id) ts
 CROSS JOIN LATERAL (
     SELECT count(*) AS cnt_all,
-           count(*) FILTER (WHERE e.executedate IS NOT NULL) AS cnt_ex
+           count(*) FILTER (WHERE e.status = 1) AS cnt_ex
       FROM "HelpItems" h
       LEFT JOIN "RehabEventExecutes" e ON e.id = h.rehabexecute
      WHERE h.pid = a.id) hl;

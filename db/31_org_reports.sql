@@ -228,7 +228,7 @@ BEGIN
              JOIN "IPRA" i ON i.id = s.pid
              JOIN "DicRehabEventTypes" t ON t.id = coalesce(x.type, g.grouptype)
              JOIN "AccountingPeriods" p ON p.id = r.accountingperiod
-            WHERE x.executor = r.executor
+            WHERE x.executor = r.executor AND x.status = 1
               AND t.rehabdirection = r.rehabdirection
               AND x.executedate::date BETWEEN p.begin_date::date AND p.end_date::date)
      WHERE r.type = 0 AND r.accountingperiod = p_period AND r.executor = ANY(p_executors);

@@ -98,7 +98,7 @@ BEGIN
                    JOIN "DicRehabEventTypes" dt ON dt.id = g.grouptype
                    JOIN "RehabEventExecutes" e ON e.id = g.rehabexecute
                    JOIN "AccountingPeriods" ap ON ap.id = p_period
-                  WHERE sec.pid = p.ipra AND dt.rehabdirection = d.type
+                  WHERE sec.pid = p.ipra AND dt.rehabdirection = d.type AND e.status = 1
                     AND e.executedate BETWEEN ap.begin_date AND ap.end_date)
            WHERE d.type <> 0
            GROUP BY d.id) s

@@ -100,6 +100,23 @@ namespace ipra.Tests
             Assert.Equal(0L, app.Scalar($"SELECT count(*) FROM \"Inp2022\" WHERE pid = {bad}"));
         }
 
+        [Fact]
+        public async Task Refusal_is_not_counted_as_executed_in_the_registry()
+        {
+            var c = await User();
+            app.Sql(@"INSERT INTO ""Persons"" (id, mseid, lastname, firstname, years, snils) VALUES (3002, gen_random_uuid(), 'Отказов', 'Олег', 50, '222-333-444 55');
+                INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid, ""Guid"", isforchild, person, isfirst, isagreed, disabilitygroup,
+                    isdisabilitygroupprimary, isintramural, needcarconclusion, palliativecareneeded) VALUES (4002, 1, 1, 1, 1, 64, 1, 2001, gen_random_uuid(), false, 3002, true, true, 1, true, false, false, false);
+                INSERT INTO ""RehabEventSections"" (id, pid, type) VALUES (5002, 4002, 1);
+                INSERT INTO ""RehabEventGroups"" (id, pid, grouptype, need) VALUES (6004, 5002, 101, true), (6005, 5002, 102, true);");
+            await Upload(c, "mixed.csv", Head +
+                "Отказов;Олег;01.02.1976;22233344455;S01;1;E1;01.04.2026;10.04.2026;;;\n" +
+                "Отказов;Олег;01.02.1976;22233344455;S02;;E1;01.04.2026;15.04.2026;1;07;Отказ\n");
+            using var x = await App.Excel(await App.Post(c, "/Home/Index", ("Snils1", "222-333"), ("Print", "true")));
+            var ws = x.Workbook.Worksheets[0];
+            Assert.Equal((4002, 2L, 1L), (Convert.ToInt32(ws.Cells[5, 1].Value), Convert.ToInt64(ws.Cells[5, 8].Value), Convert.ToInt64(ws.Cells[5, 11].Value)));
+        }
+
         static (string, object)[] Filter(params (string, object)[] fields) =>
             fields.Concat(new[] { "Id5", "Tuser5", "FileName5", "FileExt5", "Createdate5", "Log5" }
                 .SelectMany(k => new (string, object)[] { (k + "_order.Active", true), (k + "_order.Order", k == "Id5" ? "Desc" : "Disabled") })).ToArray();

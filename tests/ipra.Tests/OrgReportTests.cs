@@ -142,7 +142,6 @@ namespace ipra.Tests
                 INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (9501, 'гр') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicStatuses"" (id, value) VALUES (9501, 'ст') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicSectionTypes"" (id, value) VALUES (9501, 'разд') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicExecuteStatuses"" (id, value) VALUES (9501, 'исп') ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""DicRehabEventTypes"" (id, value, rehabdirection) VALUES (9501, 'соц.-сред.', 5), (9502, 'мед.', 1) ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""Persons"" (id, mseid, years) VALUES (9501, gen_random_uuid(), 30), (9502, gen_random_uuid(), 40), (9503, gen_random_uuid(), 10);
                 INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid, ""Guid"", isforchild, person, isfirst, isagreed,
@@ -150,14 +149,14 @@ namespace ipra.Tests
                 SELECT 9500 + p, 1, 0, 9501, 1, 64, 9501, {exec}, gen_random_uuid(), p = 3, 9500 + p, true, true, 9501, true, false, false, false
                 FROM generate_series(1, 3) p;
                 INSERT INTO ""RehabEventSections"" (id, pid, type) SELECT 9500 + p, 9500 + p, 9501 FROM generate_series(1, 3) p;
-                -- (событие: ИПРА, тип, исполнитель, дата): дважды одно лицо, ребёнок, вне периода, чужой исполнитель, другое направление
+                -- (событие: ИПРА, тип, исполнитель, дата): дважды одно лицо, ребёнок, вне периода, чужой исполнитель, другое направление, отказ (статус 2)
                 INSERT INTO ""RehabEventExecutes"" (id, createuser, status, type, executor, executedate) VALUES
-                    (9501, 1, 9501, 9501, {exec}, '2026-02-01'), (9502, 1, 9501, 9501, {exec}, '2026-03-01'),
-                    (9503, 1, 9501, 9501, {exec}, '2026-04-01'), (9504, 1, 9501, 9501, {exec}, '2025-04-01'),
-                    (9505, 1, 9501, 9501, {other}, '2026-04-01'), (9506, 1, 9501, 9502, {exec}, '2026-04-01');
+                    (9501, 1, 1, 9501, {exec}, '2026-02-01'), (9502, 1, 1, 9501, {exec}, '2026-03-01'),
+                    (9503, 1, 1, 9501, {exec}, '2026-04-01'), (9504, 1, 1, 9501, {exec}, '2025-04-01'),
+                    (9505, 1, 1, 9501, {other}, '2026-04-01'), (9506, 1, 1, 9502, {exec}, '2026-04-01'), (9507, 1, 2, 9501, {exec}, '2026-04-01');
                 INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES
                     (9501, 9501, true, 9501), (9501, 9501, true, 9502), (9503, 9501, true, 9503),
-                    (9502, 9501, true, 9504), (9502, 9501, true, 9505), (9502, 9502, true, 9506);");
+                    (9502, 9501, true, 9504), (9502, 9501, true, 9505), (9502, 9502, true, 9506), (9502, 9501, true, 9507);");
             var c = await app.Login("org5", "p5");
             var page = await App.Page(await Open(c, "7_0", exec));
             string Col(int dir, string col) => Convert.ToString(app.Scalar($@"SELECT {col} FROM ""ReportRazdel70""

@@ -17,7 +17,6 @@ INSERT INTO ""DicOiv"" (id, shname, name) VALUES (901, 'ОИВ', 'Ведомст
 INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (901, 'Вторая');
 INSERT INTO ""DicExecutors"" (id, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
   VALUES (901, 901, 'E1', 'Центр 1', false, false, false, false, false, false, now()), (902, 901, 'E2', 'Центр 2', false, false, false, false, false, false, now());
-INSERT INTO ""DicExecuteStatuses"" (id, value) VALUES (901, 'Исполнено');
 INSERT INTO ""DicSectionTypes"" (id, value) VALUES (901, 'Медицинская');
 INSERT INTO ""DicRehabEventTypes"" (id, value) VALUES (901, 'Реабилитация');
 INSERT INTO ""DicGroupTsrs"" (id, value) VALUES (901, 'ТСР');
@@ -34,7 +33,7 @@ INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid
   (902, 1, 1, 901, 1, 901, 901, 901, NULL, gen_random_uuid(), false, 902, true, true, 901, true, false, false, true, '2024-02-10'),
   (903, 1, 1, 901, 1, 902, 901, 901, NULL, gen_random_uuid(), false, 903, true, true, 901, true, false, false, false, '2024-03-10');
 INSERT INTO ""RehabEventExecutes"" (id, createuser, status, executor, executedate) VALUES
-  (901, 1, 901, 902, '2024-04-01'), (902, 1, 901, 902, NULL), (903, 1, 901, 902, '2024-04-02'), (904, 1, 901, 901, '2024-04-03');
+  (901, 1, 1, 902, '2024-04-01'), (902, 1, 2, 902, NULL), (903, 1, 1, 902, '2024-04-02'), (904, 1, 1, 901, '2024-04-03');
 INSERT INTO ""RehabEventSections"" (id, pid, type) VALUES (901, 902, 901);
 INSERT INTO ""RehabEventGroups"" (id, pid, grouptype, need, periodto, rehabexecute) VALUES
   (901, 901, 901, true, '2024-12-31', 901), (902, 901, 901, true, '2020-01-01', 902);

@@ -51,8 +51,7 @@ INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid
       FROM (VALUES (601, 64, 2), (602, 64, 1), (603, 64, 4), (604, 65, 2)) x(p, r, g);
 INSERT INTO ""DicSectionTypes"" (id, value) VALUES (601, 'Мед') ON CONFLICT (id) DO NOTHING;
 INSERT INTO ""DicRehabEventTypes"" (id, value, rehabdirection) VALUES (601, 'Восстановительная терапия', 1) ON CONFLICT (id) DO NOTHING;
-INSERT INTO ""DicExecuteStatuses"" (id, value) VALUES (601, 'Исполнено') ON CONFLICT (id) DO NOTHING;
-INSERT INTO ""RehabEventExecutes"" (id, createuser, status, executedate, executor) VALUES (601, 1, 601, '2026-05-01', 601);
+INSERT INTO ""RehabEventExecutes"" (id, createuser, status, executedate, executor) VALUES (601, 1, 1, '2026-05-01', 601);
 INSERT INTO ""RehabEventSections"" (id, pid, type) VALUES (601, 1201, 601);
 INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (601, 601, true, 601);");
         }
