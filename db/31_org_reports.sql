@@ -195,21 +195,30 @@ BEGIN
 END;
 $$;
 
--- Раздел 5.0: по видам медицинской деятельности
+-- Раздел 5.0: по видам медицинской деятельности. Строки type 0 делает только экран (type 0; организации не здравоохранения
+-- с медицинской лицензией), выгрузки (type 1) лишь собирают буфер из имеющихся строк
 CREATE OR REPLACE FUNCTION reportrazdel5_0_form(p_user integer, p_period integer, p_executor integer, p_type integer DEFAULT 1)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM orgrep_form('ReportRazdel50', 'medicalactivitykind', ARRAY(SELECT id FROM "DicMedicalActivityKinds"),
-        '{}', '{is_adult,is_child}', p_user, p_period, p_executor, p_type);
+    IF p_type = 0 THEN
+        PERFORM orgrep_rows('ReportRazdel50', 'medicalactivitykind', ARRAY(SELECT id FROM "DicMedicalActivityKinds"),
+            '{is_adult,is_child}', p_user, p_period, p_executor);
+    ELSE
+        PERFORM orgrep_buffer('ReportRazdel50', 'medicalactivitykind', '{}', '{is_adult,is_child}', '{}', p_user, p_period, p_executor);
+    END IF;
 END;
 $$;
 
--- Раздел 6.0: по уровням образования
+-- Раздел 6.0: по уровням образования; строки – как в 5.0 (организации не образования с лицензией на образование)
 CREATE OR REPLACE FUNCTION reportrazdel6_0_form(p_user integer, p_period integer, p_executor integer, p_type integer DEFAULT 1)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM orgrep_form('ReportRazdel60', 'educationlevel', ARRAY(SELECT id FROM "DicEducationLevels"),
-        '{}', '{is_there}', p_user, p_period, p_executor, p_type);
+    IF p_type = 0 THEN
+        PERFORM orgrep_rows('ReportRazdel60', 'educationlevel', ARRAY(SELECT id FROM "DicEducationLevels"),
+            '{is_there}', p_user, p_period, p_executor);
+    ELSE
+        PERFORM orgrep_buffer('ReportRazdel60', 'educationlevel', '{}', '{is_there}', '{}', p_user, p_period, p_executor);
+    END IF;
 END;
 $$;
 

@@ -75,6 +75,7 @@ namespace ipra.Tests
             Assert.Equal(rows, Rows(page));
             Assert.Contains(first, page);
             Assert.Contains($"/Reports/ReportRazdel{sec.Replace("_", "")}?executor_id={exec}&period_id=9501", page);
+            Assert.DoesNotContain("].Educationlevel", page);   // 6.0: уровень образования – наименование строки, не графа
 
             Assert.Contains("Изменение выполнено успешно", await App.Page(await Save(c, sec, page, field, value)));
             page = await App.Page(await Open(c, sec, exec));
@@ -93,6 +94,15 @@ namespace ipra.Tests
             var r = await App.Page(await Save(c, "3", page, "Cntbeds11", 5));
             Assert.Contains("Закрытый отчетный период", r);
             Assert.Equal(0, app.Scalar($@"SELECT cntbeds_11 FROM ""ReportRazdel3"" WHERE executor = {exec}"));
+        }
+
+        [Fact]
+        public async Task Export_of_5_0_makes_no_rows_on_the_screen_of_a_medical_organisation()
+        {
+            int exec = Executor(1, new[] { 2 }, med: true);
+            var c = await app.Login("org5", "p5");
+            (await c.GetAsync($"/Reports/ReportRazdel50?executor_id={exec}&period_id=9501")).EnsureSuccessStatusCode();
+            Assert.Equal(0, Rows(await App.Page(await Open(c, "5_0", exec))));
         }
 
         [Fact]
