@@ -1,11 +1,14 @@
 -- Отчет субъекта РФ, разделы 5.0–5.7 (5.5.1–5.5.3 – ввод): Create и Form по образцу reportsubjectrazdel_define (41_subject_reports.sql).
 
+-- 5.4: строки – виды, которые показывает экран (ReportSubjectRazdel5_4_get: без 6, 13 и 15, у них нет своей строки в стр.17)
+CREATE VIEW "V_subject_5_4_kinds" AS SELECT id FROM "DicSocProtectOrganizationKinds" WHERE id NOT IN (6, 13, 15);
+
 SELECT reportsubjectrazdel_define(part, tbl, key, dic, fill) FROM (VALUES
     ('5_0', 'ReportSubjectRazdel50', 'indexrepsubrazdel5_0', 'DicIndexRepSubRazd50', 'reportsubjectrazdel5_0_fill'),
     ('5_1', 'ReportSubjectRazdel51', 'indexrepsubrazdel5_0', 'DicIndexRepSubRazd50', 'reportsubjectrazdel5_1_fill'),
     ('5_2', 'ReportSubjectRazdel52', 'indexrepsubrazdel5_2', 'DicIndexRepSubRazd52', 'reportsubjectrazdel5_2_fill'),
     ('5_3', 'ReportSubjectRazdel53', 'medicalorganizationkind', 'DicMedicalOrganizationKinds', 'reportsubjectrazdel5_3_fill'),
-    ('5_4', 'ReportSubjectRazdel54', 'socprotectorganizationkind', 'DicSocProtectOrganizationKinds', 'reportsubjectrazdel5_4_fill'),
+    ('5_4', 'ReportSubjectRazdel54', 'socprotectorganizationkind', 'V_subject_5_4_kinds', 'reportsubjectrazdel5_4_fill'),
     ('5_5', 'ReportSubjectRazdel55', 'educationorganizationkind', 'DicEducationOrganizationKinds', 'reportsubjectrazdel5_5_fill'),
     ('5_5_1', 'ReportSubjectRazdel551', 'indexrepsubrazdel5_5_1', 'DicIndexRepSubRazd551', NULL),
     ('5_5_2', 'ReportSubjectRazdel552', 'indexrepsubrazdel5_5_2', 'DicIndexRepSubRazd552', NULL),
@@ -14,12 +17,13 @@ SELECT reportsubjectrazdel_define(part, tbl, key, dic, fill) FROM (VALUES
     ('5_7', 'ReportSubjectRazdel57', 'Sportorganizationkind', 'DicSportOrganizationKinds', 'reportsubjectrazdel5_7_fill')
 ) v(part, tbl, key, dic, fill);
 
--- Организации региона, указавшие в разделе 2 за период сферу деятельности: (executor, propertyform)
+-- Организации региона, отметившие в разделе 2 за период сферу деятельности (дети, не дети или все): (executor, propertyform)
 CREATE OR REPLACE FUNCTION reportsubjectrazdel_org_spheres(p_period integer, p_region integer)
 RETURNS TABLE (executor integer, propertyform integer, countryside boolean, basic boolean, mpcentr boolean) LANGUAGE sql STABLE AS $$
     SELECT DISTINCT e.id, r.propertyform, e.is_countryside, e.is_ipra_basic, e.is_mpcentr
       FROM "ReportRazdel2" r JOIN "DicExecutors" e ON e.id = r.executor
      WHERE r.type = 0 AND r.accountingperiod = p_period AND e.region = p_region
+       AND greatest(r.isforchild, r.isfornotchild, r.isforall) > 0
 $$;
 
 -- 5.0: организации сферы строки – всего и в сельской местности
@@ -76,7 +80,8 @@ BEGIN
 END $$;
 
 -- 5.4–5.7: число организаций региона вида строки по разделу p_src (3.1, 3.2, 3.4, 3.5), обслуживших только взрослых (cnt_adult),
--- только детей (cnt_child), и тех и других (cnt_all); строка вида-группы (pid) – с подчиненными видами
+-- только детей (cnt_child), и тех и других (cnt_all); строка вида-группы (pid) – с подчиненными видами,
+-- организация в ней – один раз, по сумме своих видов
 CREATE OR REPLACE FUNCTION reportsubjectrazdel_orgkinds_fill(p_tbl text, p_key text, p_src text, p_srckey text, p_dic text,
                                                              p_user integer, p_period integer, p_region integer)
 RETURNS void LANGUAGE plpgsql AS $$
@@ -88,16 +93,18 @@ BEGIN
     END IF;
     EXECUTE format($q$
         UPDATE %1$I t SET cnt_adult = s.a, cnt_child = s.c, cnt_all = s.b, modifyuser = $1, modifydate = localtimestamp
-        FROM (SELECT d.id k,
-                     count(DISTINCT x.executor) FILTER (WHERE x.ad > 0 AND x.ch = 0)::int a,
-                     count(DISTINCT x.executor) FILTER (WHERE x.ch > 0 AND x.ad = 0)::int c,
-                     count(DISTINCT x.executor) FILTER (WHERE x.ad > 0 AND x.ch > 0)::int b
-                FROM %5$I d
-                LEFT JOIN (SELECT r.executor, r.%4$I k, sum(r.cntpers_serv_adult) ad, sum(r.cntpers_serv_child) ch
-                             FROM %3$I r JOIN "DicExecutors" e ON e.id = r.executor AND e.region = $3
-                            WHERE r.type = 0 AND r.accountingperiod = $2
-                            GROUP BY r.executor, r.%4$I) x ON (x.k = d.id%6$s)
-               GROUP BY d.id) s
+        FROM (SELECT y.k,
+                     count(*) FILTER (WHERE y.ad > 0 AND y.ch = 0)::int a,
+                     count(*) FILTER (WHERE y.ch > 0 AND y.ad = 0)::int c,
+                     count(*) FILTER (WHERE y.ad > 0 AND y.ch > 0)::int b
+                FROM (SELECT d.id k, x.executor, sum(x.ad) ad, sum(x.ch) ch
+                        FROM %5$I d
+                        LEFT JOIN (SELECT r.executor, r.%4$I k, sum(r.cntpers_serv_adult) ad, sum(r.cntpers_serv_child) ch
+                                     FROM %3$I r JOIN "DicExecutors" e ON e.id = r.executor AND e.region = $3
+                                    WHERE r.type = 0 AND r.accountingperiod = $2
+                                    GROUP BY r.executor, r.%4$I) x ON (x.k = d.id%6$s)
+                       GROUP BY d.id, x.executor) y
+               GROUP BY y.k) s
         WHERE t.type = 0 AND t.accountingperiod = $2 AND t.region = $3 AND t.%2$I = s.k$q$,
         p_tbl, p_key, p_src, p_srckey, p_dic, sub) USING p_user, p_period, p_region;
 END $$;

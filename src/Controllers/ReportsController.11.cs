@@ -141,7 +141,7 @@ namespace ipra.Controllers
                                         case 8:
                                         case 9:
                                             if (rs.Indexrepsubrazdel20 + 6 == 8)
-                                                sumCntWoman2 = rs.CntChildMan03 + rs.CntChildWoman03 + rs.CntChildMan47 + rs.CntChildWoman47 + rs.CntChildMan817 + rs.CntChildWoman817;
+                                                sumCntWoman1 = rs.CntWomanAll + rs.CntManAll;
 
                                             worksheet.Cells[(rs.Indexrepsubrazdel20 + 6), 79].Value = rs.CntAll;
                                             worksheet.Cells[(rs.Indexrepsubrazdel20 + 6), 80].Value = rs.CntStac1;
@@ -158,7 +158,7 @@ namespace ipra.Controllers
                                         case 10:
                                         case 11:
                                             if (rs.Indexrepsubrazdel20 + 6 == 10)
-                                                sumCntWoman1 = rs.CntWomanAll + rs.CntManAll;
+                                                sumCntWoman2 = rs.CntChildMan03 + rs.CntChildWoman03 + rs.CntChildMan47 + rs.CntChildWoman47 + rs.CntChildMan817 + rs.CntChildWoman817;
 
                                             worksheet.Cells[(rs.Indexrepsubrazdel20 + 6), 79].Value = rs.CntAll;
                                             worksheet.Cells[(rs.Indexrepsubrazdel20 + 6), 80].Value = rs.CntStac1;

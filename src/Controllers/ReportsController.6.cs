@@ -182,7 +182,7 @@ namespace ipra.Controllers
                             {
                             if (indexrepsubrazdel == 8)
                             {
-                                sumchil = c.CntChildMan03 + c.CntChildWoman03 + c.CntChildMan47 + c.CntChildWoman47 + c.CntChildMan817 + c.CntChildWoman817;
+                                sumadult = c.CntWomanAll + c.CntManAll;
                             }
                             //всего
                             excelWorksheet.Cells[indexrepsubrazdel, 79].Value = c.CntAll;
@@ -199,7 +199,7 @@ namespace ipra.Controllers
                             {
                             if (indexrepsubrazdel == 10)
                             {
-                                sumadult = c.CntWomanAll + c.CntManAll;
+                                sumchil = c.CntChildMan03 + c.CntChildWoman03 + c.CntChildMan47 + c.CntChildWoman47 + c.CntChildMan817 + c.CntChildWoman817;
                             }
                             //всего
                             excelWorksheet.Cells[indexrepsubrazdel, 79].Value = c.CntAll;

@@ -186,5 +186,61 @@ INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (60
             await Get(c, part, 601);
             Assert.Equal(expected, app.Scalar($@"SELECT concat_ws(' ', {columns}) FROM ""ReportSubjectRazdel{table}"" WHERE {W} AND {row}"));
         }
+
+        // Раздел формируется (Subject_report_form), затем выгружается в Excel: лист sheet
+        async Task<OfficeOpenXml.ExcelWorksheet> FormAndExport(HttpClient c, int period, string part, string report, string sheet)
+        {
+            Assert.Contains("window['Init_report']", await c.GetStringAsync($"/Dictionary/Subject_report_form?selected_period={period}&region_id=64&part={part}"));
+            return (await App.Excel(await c.GetAsync($"/Reports/{report}?region_id=64&period_id={period}"))).Workbook.Worksheets[sheet];
+        }
+
+        // ячейки строк row..rowTo и граф col..colTo через пробел
+        static string Cells(OfficeOpenXml.ExcelWorksheet ws, int row, int rowTo, int col = 79, int colTo = 79) => string.Join(" ",
+            from r in Enumerable.Range(row, rowTo - row + 1) from k in Enumerable.Range(col, colTo - col + 1) select Convert.ToString(ws.Cells[r, k].Value));
+
+        static string Period(int id) => $@"INSERT INTO ""AccountingPeriods"" (id, code, begin_date, end_date, is_close, is_access) VALUES ({id}, 'П{id}', '2026-01-01', '2026-12-31', false, true);";
+
+        [Fact]
+        public async Task Export_of_2_0_totals_the_adults_and_the_children()
+        {
+            var c = await User();
+            app.Sql(Period(611));
+            await c.GetStringAsync("/Dictionary/Subject_report_form?selected_period=611&region_id=64&part=2_0");
+            app.Sql(@"UPDATE ""ReportSubjectRazdel20"" SET cnt_woman_all = 95000, cnt_man_all = 75000 WHERE type = 0 AND accountingperiod = 611 AND indexrepsubrazdel2_0 = 2;
+                UPDATE ""ReportSubjectRazdel20"" SET cnt_child_man_0_3 = 4000, cnt_child_woman_8_17 = 6000 WHERE type = 0 AND accountingperiod = 611 AND indexrepsubrazdel2_0 = 4;");
+            Assert.Equal("180000", Cells(await FormAndExport(c, 611, "2_0", "ReportSub20", "стр.3"), 7, 7));
+            Assert.Equal("180000", Cells(await FormAndExport(c, 611, "2_0", "ReportSub", "стр.3"), 7, 7));
+        }
+
+        [Fact]
+        public async Task Sections_5_0_to_5_2_count_an_organisation_only_in_the_spheres_ticked_in_its_section_2()
+        {
+            // организации сфер 1–6 (центры – здравоохранения и образования): в разделе 2 строка на каждую сферу, отмечена только своя
+            app.Sql(Period(612) + @"
+                INSERT INTO ""DicExecutors"" (id, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
+                    SELECT 620 + f, 64, 'S' || f, 'Сфера ' || f, true, false, false, false, false, f IN (1, 3), now() FROM generate_series(1, 6) f;
+                INSERT INTO ""ReportRazdel2"" (modifyuser, modifydate, accountingperiod, type, executor, propertyform, isforchild, isfornotchild, isforall)
+                    SELECT 1, now(), 612, 0, 620 + f, p, 0, 0, (p = f)::int FROM generate_series(1, 6) f, generate_series(1, 7) p;");
+            var c = await User();
+            Assert.Equal("1 1 1 1 1 1 0", Cells(await FormAndExport(c, 612, "5_0", "ReportSub50", "стр.13"), 7, 13));
+            Assert.Equal("1 1 1 1 1 1 0", Cells(await FormAndExport(c, 612, "5_1", "ReportSub51", "стр.14"), 7, 13));
+            Assert.Equal("2 1 0 1", Cells(await FormAndExport(c, 612, "5_2", "ReportSub52", "стр.15"), 7, 10));
+        }
+
+        [Fact]
+        public async Task Section_5_4_has_rows_only_for_the_shown_kinds_and_counts_an_organisation_once_in_the_total()
+        {
+            // 631 – вид 5, только взрослые; 632 – вид 6, взрослые и дети; 633 – вид 2 только взрослые и вид 3 взрослые и дети
+            app.Sql(Period(613) + @"
+                INSERT INTO ""DicExecutors"" (id, region, code, name, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
+                    SELECT e, 64, e::text, 'Соцзащита ' || e, false, false, false, false, false, false, now() FROM generate_series(631, 633) e;
+                INSERT INTO ""ReportRazdel31"" (modifyuser, modifydate, accountingperiod, type, executor, socprotectorganizationkind, cntpers_serv_adult, cntpers_serv_child, cnt_beds_adult, cnt_beds_child, cnt_visits_adult, cnt_visits_child)
+                    SELECT 1, now(), 613, 0, e, k, a, ch, 0, 0, 0, 0 FROM (VALUES (631, 5, 4, 0), (632, 6, 3, 2), (633, 2, 5, 0), (633, 3, 1, 1)) v(e, k, a, ch);");
+            var c = await User();
+            var ws = await FormAndExport(c, 613, "5_4", "ReportSub54", "стр.17");
+            Assert.Equal("1 0 2", Cells(ws, 6, 6, 79, 81));     // всего: 631 – только взрослые, 632 и 633 – и те и другие
+            Assert.Equal("1 0 0", Cells(ws, 10, 10, 79, 81));   // вид 5 – строка 10, вид 6 ее не переписывает
+            Assert.Equal(0L, app.Scalar(@"SELECT count(*) FROM ""ReportSubjectRazdel54"" WHERE accountingperiod = 613 AND socprotectorganizationkind IN (6, 13, 15)"));
+        }
     }
 }
