@@ -94,12 +94,15 @@ END;
 $$;
 
 -- общий ход раздела: строки исполнителя, при type <> 0 – буфер
+-- p_screen_rows: строки type 0 делает только экран (type 0), выгрузка лишь собирает буфер
 CREATE OR REPLACE FUNCTION orgrep_form(p_table text, p_refcol text, p_items integer[], p_sum text[], p_flag text[],
                                        p_user integer, p_period integer, p_executor integer, p_type integer,
-                                       p_avg text[] DEFAULT '{}')
+                                       p_avg text[] DEFAULT '{}', p_screen_rows boolean DEFAULT false)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM orgrep_rows(p_table, p_refcol, p_items, p_sum || p_flag || p_avg, p_user, p_period, p_executor);
+    IF p_type = 0 OR NOT p_screen_rows THEN
+        PERFORM orgrep_rows(p_table, p_refcol, p_items, p_sum || p_flag || p_avg, p_user, p_period, p_executor);
+    END IF;
     IF p_type <> 0 THEN
         PERFORM orgrep_buffer(p_table, p_refcol, p_sum, p_flag, p_avg, p_user, p_period, p_executor);
     END IF;
@@ -200,12 +203,8 @@ $$;
 CREATE OR REPLACE FUNCTION reportrazdel5_0_form(p_user integer, p_period integer, p_executor integer, p_type integer DEFAULT 1)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    IF p_type = 0 THEN
-        PERFORM orgrep_rows('ReportRazdel50', 'medicalactivitykind', ARRAY(SELECT id FROM "DicMedicalActivityKinds"),
-            '{is_adult,is_child}', p_user, p_period, p_executor);
-    ELSE
-        PERFORM orgrep_buffer('ReportRazdel50', 'medicalactivitykind', '{}', '{is_adult,is_child}', '{}', p_user, p_period, p_executor);
-    END IF;
+    PERFORM orgrep_form('ReportRazdel50', 'medicalactivitykind', ARRAY(SELECT id FROM "DicMedicalActivityKinds"),
+        '{}', '{is_adult,is_child}', p_user, p_period, p_executor, p_type, '{}', true);
 END;
 $$;
 
@@ -213,12 +212,8 @@ $$;
 CREATE OR REPLACE FUNCTION reportrazdel6_0_form(p_user integer, p_period integer, p_executor integer, p_type integer DEFAULT 1)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    IF p_type = 0 THEN
-        PERFORM orgrep_rows('ReportRazdel60', 'educationlevel', ARRAY(SELECT id FROM "DicEducationLevels"),
-            '{is_there}', p_user, p_period, p_executor);
-    ELSE
-        PERFORM orgrep_buffer('ReportRazdel60', 'educationlevel', '{}', '{is_there}', '{}', p_user, p_period, p_executor);
-    END IF;
+    PERFORM orgrep_form('ReportRazdel60', 'educationlevel', ARRAY(SELECT id FROM "DicEducationLevels"),
+        '{}', '{is_there}', p_user, p_period, p_executor, p_type, '{}', true);
 END;
 $$;
 
