@@ -50,18 +50,9 @@ RETURNS TABLE (executor integer, a integer, c integer, b integer, m integer) LAN
 $$;
 
 -- 6.0 Специалисты (по должностям): суммы раздела 12.0 организаций региона
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_0_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
+CREATE OR REPLACE FUNCTION reportsubjectrazdel6_0_fill(p_user integer, p_period integer, p_region integer)
+RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel60', 'specialistpost', 'DicSpecialistPosts', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_0_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel6_0_Create(p_user, p_period, p_region);
-    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel60" t SET
         cntpers_total_plan = s.p, cntpers_total_employed = s.e, cntpers_total_fact = s.f,
         cntpers_adult_plan = s.ap, cntpers_adult_employed = s.ae, cntpers_adult_fact = s.af,
@@ -82,27 +73,13 @@ BEGIN
             FROM "ReportRazdel120" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
-      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel60', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
 END $$;
 
 -- 6.1 Потребность в специалистах: суммы потребности раздела 12.0
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_1_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
+CREATE OR REPLACE FUNCTION reportsubjectrazdel6_1_fill(p_user integer, p_period integer, p_region integer)
+RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel61', 'specialistpost', 'DicSpecialistPosts', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_1_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel6_1_Create(p_user, p_period, p_region);
-    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel61" t SET
         cntpers_total_need = s.n, cntpers_total_centr_need = s.nm,
         cntpers_adult_need = s.a, cntpers_adult_centr_need = s.am,
@@ -116,27 +93,13 @@ BEGIN
             FROM "ReportRazdel120" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
-      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel61', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
 END $$;
 
 -- 6.2 Специалисты, прошедшие обучение: суммы раздела 13.0
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_2_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
+CREATE OR REPLACE FUNCTION reportsubjectrazdel6_2_fill(p_user integer, p_period integer, p_region integer)
+RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel62', 'specialistpost', 'DicSpecialistPosts', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel6_2_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel6_2_Create(p_user, p_period, p_region);
-    -- данные закрытого периода не пересчитываются
     UPDATE "ReportSubjectRazdel62" t SET
         cntpers_all = s.k + s.p, cntpers_centr_all = s.km + s.pm,
         cntpers_kvalif = s.k, cntpers_centr_kvalif = s.km,
@@ -147,65 +110,18 @@ BEGIN
             FROM "ReportRazdel130" r JOIN reportsubjectrazdel6_executors(p_period, p_region) x ON x.executor = r.executor
            WHERE r.type = 0 AND r.accountingperiod = p_period
            GROUP BY r.specialistpost) s
-    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp
-      AND NOT EXISTS (SELECT 1 FROM "AccountingPeriods" ap WHERE ap.id = p_period AND ap.is_close);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel62', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
+    WHERE t.type = 0 AND t.accountingperiod = p_period AND t.region = p_region AND t.specialistpost = s.sp;
 END $$;
 
--- 7.0, 8.0, 9.0: строки по справочникам показателей, данные вводятся
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel7_0_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel70', 'indexrepsubrazdel7_0', 'DicIndexRepSubRazd70', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel7_0_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel7_0_Create(p_user, p_period, p_region);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel70', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel8_0_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel80', 'indexrepsubrazdel8_0', 'DicIndexRepSubRazd80', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel8_0_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel8_0_Create(p_user, p_period, p_region);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel80', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel9_0_Create(p_user integer, p_period integer, p_region integer)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM reportsubjectrazdel_make_rows('ReportSubjectRazdel90', 'indexrepsubrazdel9_0', 'DicIndexRepSubRazd90', p_user, p_period, p_region);
-    RETURN 0;
-END $$;
-
-CREATE OR REPLACE FUNCTION ReportSubjectRazdel9_0_Form(p_user integer, p_period integer, p_region integer, p_type integer DEFAULT 1)
-RETURNS integer LANGUAGE plpgsql AS $$
-BEGIN
-    PERFORM ReportSubjectRazdel9_0_Create(p_user, p_period, p_region);
-    IF p_type <> 0 THEN
-        PERFORM reportsubjectrazdel_make_buffer('ReportSubjectRazdel90', p_user, p_period, p_region);
-    END IF;
-    RETURN 0;
-END $$;
+-- Create и Form 6.0–9.0 (reportsubjectrazdel_define, 41_subject_reports.sql): 6.x пересчитываются, кроме закрытого периода; 7.0, 8.0, 9.0 вводятся
+SELECT reportsubjectrazdel_define(part, tbl, key, dic, fill) FROM (VALUES
+    ('6_0', 'ReportSubjectRazdel60', 'specialistpost', 'DicSpecialistPosts', 'reportsubjectrazdel6_0_fill'),
+    ('6_1', 'ReportSubjectRazdel61', 'specialistpost', 'DicSpecialistPosts', 'reportsubjectrazdel6_1_fill'),
+    ('6_2', 'ReportSubjectRazdel62', 'specialistpost', 'DicSpecialistPosts', 'reportsubjectrazdel6_2_fill'),
+    ('7_0', 'ReportSubjectRazdel70', 'indexrepsubrazdel7_0', 'DicIndexRepSubRazd70', NULL),
+    ('8_0', 'ReportSubjectRazdel80', 'indexrepsubrazdel8_0', 'DicIndexRepSubRazd80', NULL),
+    ('9_0', 'ReportSubjectRazdel90', 'indexrepsubrazdel9_0', 'DicIndexRepSubRazd90', NULL)
+) v(part, tbl, key, dic, fill);
 
 -- 10.0 / 10.1: по строке номер 1 на каждый показатель своего раздела справочника 100 (razdel 0 / 1); Add — следующая по номеру строка показателя
 CREATE OR REPLACE FUNCTION reportsubjectrazdel10_rows(p_table text, p_razdel integer, p_user integer, p_period integer, p_region integer, p_index integer)
