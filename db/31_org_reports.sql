@@ -239,15 +239,16 @@ BEGIN
 END;
 $$;
 
+-- type 1: строки type 0 есть у каждого исполнителя поддерева, как после открытия его экрана, – обслуженные считаются у всех
 CREATE OR REPLACE FUNCTION reportrazdel7_0_form(p_user integer, p_period integer, p_executor integer, p_type integer DEFAULT 1)
 RETURNS void LANGUAGE plpgsql AS $$
+DECLARE
+    v_executors integer[] := CASE WHEN p_type = 0 THEN ARRAY[p_executor] ELSE ARRAY(SELECT orgrep_subtree(p_executor)) END;
 BEGIN
     PERFORM orgrep_rows('ReportRazdel70', 'rehabdirection', ARRAY(SELECT id FROM "DicRehabDirections"),
-        '{cntpers_serv_adult,cntpers_serv_child,cntserv_adult,cntserv_child}', p_user, p_period, p_executor);
-    IF p_type = 0 THEN
-        PERFORM reportrazdel7_0_count(p_period, ARRAY[p_executor]);
-    ELSE
-        PERFORM reportrazdel7_0_count(p_period, ARRAY(SELECT orgrep_subtree(p_executor)));
+        '{cntpers_serv_adult,cntpers_serv_child,cntserv_adult,cntserv_child}', p_user, p_period, e) FROM unnest(v_executors) AS e;
+    PERFORM reportrazdel7_0_count(p_period, v_executors);
+    IF p_type <> 0 THEN
         PERFORM orgrep_buffer('ReportRazdel70', 'rehabdirection',
             '{cntpers_serv_adult,cntpers_serv_child,cntserv_adult,cntserv_child}', '{}', '{}', p_user, p_period, p_executor);
     END IF;

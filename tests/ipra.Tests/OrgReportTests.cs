@@ -102,7 +102,33 @@ namespace ipra.Tests
             int exec = Executor(1, new[] { 2 }, med: true);
             var c = await app.Login("org5", "p5");
             (await c.GetAsync($"/Reports/ReportRazdel50?executor_id={exec}&period_id=9501")).EnsureSuccessStatusCode();
-            Assert.Equal(0, Rows(await App.Page(await Open(c, "5_0", exec))));
+            var page = await App.Page(await Open(c, "5_0", exec));
+            Assert.Equal(0, Rows(page));
+            Assert.Contains("<th>Оказываемые детям-инвалидам (да - 1; нет - 0)</th>", page);   // названия граф и без строк
+        }
+
+        [Fact]
+        public async Task Export_of_7_0_counts_served_persons_of_a_subordinate_that_never_opened_its_screen()
+        {
+            int top = Executor(2);
+            int low = Executor(2, pid: Executor(2, pid: top));
+            app.Sql($@"
+                INSERT INTO ""DicOiv"" (id, name) VALUES (9501, 'ОИВ') ON CONFLICT (id) DO NOTHING;
+                INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (9501, 'гр') ON CONFLICT (id) DO NOTHING;
+                INSERT INTO ""DicStatuses"" (id, value) VALUES (9501, 'ст') ON CONFLICT (id) DO NOTHING;
+                INSERT INTO ""DicSectionTypes"" (id, value) VALUES (9501, 'разд') ON CONFLICT (id) DO NOTHING;
+                INSERT INTO ""DicRehabEventTypes"" (id, value, rehabdirection) VALUES (9507, 'напр. 7', 7);
+                INSERT INTO ""Persons"" (id, mseid, years) VALUES (9511, gen_random_uuid(), 10);
+                INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid, ""Guid"", isforchild, person, isfirst, isagreed,
+                    disabilitygroup, isdisabilitygroupprimary, isintramural, needcarconclusion, palliativecareneeded)
+                VALUES (9511, 1, 0, 9501, 1, 64, 9501, {low}, gen_random_uuid(), true, 9511, true, true, 9501, true, false, false, false);
+                INSERT INTO ""RehabEventSections"" (id, pid, type) VALUES (9511, 9511, 9501);
+                INSERT INTO ""RehabEventExecutes"" (id, createuser, status, type, executor, executedate) VALUES (9511, 1, 1, 9507, {low}, '2026-05-20');
+                INSERT INTO ""RehabEventGroups"" (pid, grouptype, need, rehabexecute) VALUES (9511, 9507, true, 9511);");
+            var c = await app.Login("org5", "p5");
+            using var x = await App.Excel(await c.GetAsync($"/Reports/ReportRazdel70?executor_id={top}&period_id=9501"));
+            var sheet = x.Workbook.Worksheets["стр.11"];
+            Assert.Equal(new object[] { 1, 0, 1 }, new[] { 79, 80, 81 }.Select(col => (object)Convert.ToInt32(sheet.Cells[12, col].Value)));
         }
 
         [Fact]
