@@ -39,6 +39,13 @@ namespace ipra.Tests
                 ("[0].Accountingperiod", Regex.Match(page, @"name=""\[0\]\.Accountingperiod"" value=""(\d+)""").Groups[1].Value),
                 ($"[0].{field}", value));
 
+        // справочники, на которые ссылаются ИПРА тестов 7.0
+        const string IpraDictionaries = @"
+            INSERT INTO ""DicOiv"" (id, name) VALUES (9501, 'ОИВ') ON CONFLICT (id) DO NOTHING;
+            INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (9501, 'гр') ON CONFLICT (id) DO NOTHING;
+            INSERT INTO ""DicStatuses"" (id, value) VALUES (9501, 'ст') ON CONFLICT (id) DO NOTHING;
+            INSERT INTO ""DicSectionTypes"" (id, value) VALUES (9501, 'разд') ON CONFLICT (id) DO NOTHING;";
+
         static int Rows(string page) => Regex.Matches(page, @"name=""\[\d+\]\.Id""").Count;
 
         // раздел, сфера исполнителя, виды, число строк, наименование первого пункта, правимая графа, значение, как оно видно
@@ -112,11 +119,7 @@ namespace ipra.Tests
         {
             int top = Executor(2);
             int low = Executor(2, pid: Executor(2, pid: top));
-            app.Sql($@"
-                INSERT INTO ""DicOiv"" (id, name) VALUES (9501, 'ОИВ') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (9501, 'гр') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicStatuses"" (id, value) VALUES (9501, 'ст') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicSectionTypes"" (id, value) VALUES (9501, 'разд') ON CONFLICT (id) DO NOTHING;
+            app.Sql(IpraDictionaries + $@"
                 INSERT INTO ""DicRehabEventTypes"" (id, value, rehabdirection) VALUES (9507, 'напр. 7', 7);
                 INSERT INTO ""Persons"" (id, mseid, years) VALUES (9511, gen_random_uuid(), 10);
                 INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid, ""Guid"", isforchild, person, isfirst, isagreed,
@@ -173,11 +176,7 @@ namespace ipra.Tests
         {
             int exec = Executor(2);
             int other = Executor(2);
-            app.Sql($@"
-                INSERT INTO ""DicOiv"" (id, name) VALUES (9501, 'ОИВ') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicDisabilityGroups"" (id, value) VALUES (9501, 'гр') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicStatuses"" (id, value) VALUES (9501, 'ст') ON CONFLICT (id) DO NOTHING;
-                INSERT INTO ""DicSectionTypes"" (id, value) VALUES (9501, 'разд') ON CONFLICT (id) DO NOTHING;
+            app.Sql(IpraDictionaries + $@"
                 INSERT INTO ""DicRehabEventTypes"" (id, value, rehabdirection) VALUES (9501, 'соц.-сред.', 5), (9502, 'мед.', 1) ON CONFLICT (id) DO NOTHING;
                 INSERT INTO ""Persons"" (id, mseid, years) VALUES (9501, gen_random_uuid(), 30), (9502, gen_random_uuid(), 40), (9503, gen_random_uuid(), 10);
                 INSERT INTO ""IPRA"" (id, tuser, type, status, county, region, oiv, executor_pid, ""Guid"", isforchild, person, isfirst, isagreed,
