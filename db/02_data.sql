@@ -10,8 +10,9 @@ INSERT INTO "DicCountys" (id, shname, name) VALUES (1, 'ПФО', 'Приволж
 
 INSERT INTO "DicRegions" (id, county, shname, name) VALUES (64, 1, '64', 'Саратовская область');
 
+-- userpass — хеш пароля (PasswordHasher, PBKDF2); здесь пароль admin
 INSERT INTO "DicUsers" (id, username, userpass, fullname, role, region) VALUES
-    (1, 'admin', 'admin', 'Администратор', 1, 64);
+    (1, 'admin', 'AQAAAAIAAYagAAAAEB1+JKIxFg62844dm4Spk+2UM3RSYw5NQSizch2lcBUaGhbA2SLNPRQr59A1VJ1jzQ==', 'Администратор', 1, 64);
 
 -- ОИВ региона 64 по сферам (id как у сфер DicPropertyForms 1–6); без них пользователь не сохраняется (RegisterModel.OivId)
 INSERT INTO "DicOiv" (id, shname, name) VALUES

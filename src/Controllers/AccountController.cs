@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.EntityFrameworkCore;
@@ -22,7 +23,8 @@ namespace ipra.Controllers
     [Authorize]
     public class AccountController : Controller
     {
-        static public PageLoadingTime loadingTime = new PageLoadingTime();
+        public PageLoadingTime loadingTime = new PageLoadingTime();
+        static readonly PasswordHasher<DicUsers> hasher = new PasswordHasher<DicUsers>(); // пароли хранятся хешем с солью
         public IConfiguration Configuration { get; }
         private readonly IpraDbContext _db;
         private readonly IServiceScopeFactory _serviceScopeFactory;
@@ -64,6 +66,17 @@ namespace ipra.Controllers
                 filter.RoleId = session.GetIntNull("RoleId");
                 filter.DateCreate = session.Get("DateCreate");
             }
+            if (filter.Id != null)
+                usersAsQ = usersAsQ.Where(c => c.Id.ToString().Contains(filter.Id));
+            if (filter.Name != null)
+                usersAsQ = usersAsQ.Where(c => c.Username.ToLower().Contains(filter.Name.ToLower()));
+            if (filter.User != null)
+                usersAsQ = usersAsQ.Where(c => c.Fullname.ToLower().Contains(filter.User.ToLower()));
+            if (filter.RegionUser != null)
+                usersAsQ = usersAsQ.Where(c => c.RegionNavigation.Name.ToLower().Contains(filter.RegionUser.ToLower()));
+            if (filter.RoleId != null)
+                usersAsQ = usersAsQ.Where(c => c.Role == filter.RoleId);
+            ViewBag.roles = _db.DicRoles.ToList();
             users.Records = usersAsQ.OrderBy(c => c.Id).Skip((filter.Page - 1) * users.PageInfo.PageSize).Take(users.PageInfo.PageSize).ToList(); //Обращения к бд они должны быть в конце блока формирования результата, после всех применения фильтров
             loadingTime.ToEnd();
             users.SetProps(usersAsQ.Count(), loadingTime, users.Records.Count(), users.Filter.Page, nameof(Users));
@@ -149,7 +162,7 @@ namespace ipra.Controllers
                         Role = model.RoleId.Value, //менять обязательно на значения в hidden "RoleId", которые соответствуют бд, кроме этого значения изменить требуется в asp.net классах в *.cs файлах : UserRoleType
                         Executor=model.ExecutorId,
                         Oiv=model.OivId,
-                        Userpass = model.Password,
+                        Userpass = hasher.HashPassword(null, model.Password),
                         Region = model.RegionId.HasValue ? model.RegionId.Value : 0
                     };
                     _db.DicUsers.Add(user);
@@ -173,7 +186,8 @@ namespace ipra.Controllers
                     user.Role = model.RoleId.Value; //менять обязательно на значения в hidden "RoleId", которые соответствуют бд, кроме этого значения изменить требуется в asp.net классах в *.cs файлах : UserRoleType
                     user.Executor = model.ExecutorId;
                     user.Oiv = model.OivId;
-                    user.Userpass = model.Password;
+                    if (model.Password != user.Userpass) // форма возвращает сохраненный хеш, если пароль не меняли
+                        user.Userpass = hasher.HashPassword(user, model.Password);
                     user.Region = model.RegionId.HasValue ? model.RegionId.Value : 0;
                     try
                     {
@@ -232,8 +246,8 @@ namespace ipra.Controllers
         {
             if (ModelState.IsValid)
             {
-                DicUsers user = await _db.DicUsers.FirstOrDefaultAsync(x => x.Username == model.Name && x.Userpass == model.Password);
-                if (user is null)
+                DicUsers user = await _db.DicUsers.FirstOrDefaultAsync(x => x.Username == model.Name);
+                if (user is null || hasher.VerifyHashedPassword(user, user.Userpass, model.Password) == PasswordVerificationResult.Failed)
                 {
                     ModelState.AddModelError("", "Некорректные логин и(или) пароль");
                     return View(model);
@@ -432,7 +446,8 @@ namespace ipra.Controllers
         }
 
         [Authorize(Roles = "ipra_admin")]
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Users_session_remove(int? id)
         {
             if (id == null)
@@ -460,7 +475,8 @@ namespace ipra.Controllers
         }
 
         [Authorize(Roles = "ipra_admin")]
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult User_remove(int id)
         {
             DicUsers user = _db.DicUsers.Find(id);

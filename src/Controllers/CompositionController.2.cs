@@ -213,28 +213,28 @@ namespace ipra.Controllers
                          .Where(x => x.SubtypeId == filter.Subtype3);
             }
 
-            if (filter.Periodfrom03 != null)
+            if (DateTime.TryParse(filter.Periodfrom03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Periodfrom03);
                 records = records
                          .Where(x => x.Periodfrom >= value);
             }
 
-            if (filter.Periodfrom13 != null)
+            if (DateTime.TryParse(filter.Periodfrom13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Periodfrom13);
                 records = records
                          .Where(x => x.Periodfrom <= value);
             }
 
-            if (filter.Periodto03 != null)
+            if (DateTime.TryParse(filter.Periodto03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Periodto03);
                 records = records
                          .Where(x => x.Periodto >= value);
             }
 
-            if (filter.Periodto13 != null)
+            if (DateTime.TryParse(filter.Periodto13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Periodto13);
                 records = records
@@ -253,14 +253,14 @@ namespace ipra.Controllers
                          .Where(x => x.ResultId == filter.Result3);
             }
 
-            if (filter.Executedate03 != null)
+            if (DateTime.TryParse(filter.Executedate03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Executedate03);
                 records = records
                          .Where(x => x.Executedate >= value);
             }
 
-            if (filter.Executedate13 != null)
+            if (DateTime.TryParse(filter.Executedate13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Executedate13);
                 records = records
@@ -296,14 +296,14 @@ namespace ipra.Controllers
                          .Where(x => x.Years <= number);
             }
 
-            if (filter.Birthdate03 != null)
+            if (DateTime.TryParse(filter.Birthdate03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Birthdate03);
                 records = records
                          .Where(x => x.Birthdate >= value);
             }
 
-            if (filter.Birthdate13 != null)
+            if (DateTime.TryParse(filter.Birthdate13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Birthdate13);
                 records = records
@@ -316,14 +316,14 @@ namespace ipra.Controllers
                          .Where(x => x.Address.ToLower().Contains(filter.PersonAddress3.ToLower()));
             }
 
-            if (filter.Enddate03 != null)
+            if (DateTime.TryParse(filter.Enddate03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Enddate03);
                 records = records
                          .Where(x => x.Enddate >= value);
             }
 
-            if (filter.Enddate13 != null)
+            if (DateTime.TryParse(filter.Enddate13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Enddate13);
                 records = records
@@ -361,28 +361,28 @@ namespace ipra.Controllers
                          .Where(x => x.Protocolnum.ToLower().Contains(filter.Protocolnum3.ToLower()));
             }
 
-            if (filter.Protocoldate03 != null)
+            if (DateTime.TryParse(filter.Protocoldate03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Protocoldate03);
                 records = records
                          .Where(x => x.Protocoldate >= value);
             }
 
-            if (filter.Protocoldate13 != null)
+            if (DateTime.TryParse(filter.Protocoldate13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Protocoldate13);
                 records = records
                          .Where(x => x.Protocoldate <= value);
             }
 
-            if (filter.Createdate03 != null)
+            if (DateTime.TryParse(filter.Createdate03, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Createdate03);
                 records = records
                             .Where(x => x.ICreatedate.Value.Date >= value);
             }
 
-            if (filter.Createdate13 != null)
+            if (DateTime.TryParse(filter.Createdate13, out _))
             {
                 DateTime value = Convert.ToDateTime(filter.Createdate13);
                 records = records

@@ -194,19 +194,19 @@ namespace ipra.Controllers
                 Int32.TryParse(filter.Quantity14, out int number);
                 rows = rows.Where(x => x.Quantity <= number);
             }
-            if (filter.Periodfrom04 != null)
+            if (DateTime.TryParse(filter.Periodfrom04, out _))
             {
                 rows = rows.Where(x => x.Periodfrom >= Convert.ToDateTime(filter.Periodfrom04));
             }
-            if (filter.Periodfrom14 != null)
+            if (DateTime.TryParse(filter.Periodfrom14, out _))
             {
                 rows = rows.Where(x => x.Periodfrom <= Convert.ToDateTime(filter.Periodfrom14));
             }
-            if (filter.Periodto04 != null)
+            if (DateTime.TryParse(filter.Periodto04, out _))
             {
                 rows = rows.Where(x => x.Periodto >= Convert.ToDateTime(filter.Periodto04));
             }
-            if (filter.Periodto14 != null)
+            if (DateTime.TryParse(filter.Periodto14, out _))
             {
                 rows = rows.Where(x => x.Periodto <= Convert.ToDateTime(filter.Periodto14));
             }
@@ -222,11 +222,11 @@ namespace ipra.Controllers
             {
                 rows = rows.Where(x => x.ResultId == filter.Result4);
             }
-            if (filter.Executedate04 != null)
+            if (DateTime.TryParse(filter.Executedate04, out _))
             {
                 rows = rows.Where(x => x.Executedate >= Convert.ToDateTime(filter.Executedate04));
             }
-            if (filter.Executedate14 != null)
+            if (DateTime.TryParse(filter.Executedate14, out _))
             {
                 rows = rows.Where(x => x.Executedate <= Convert.ToDateTime(filter.Executedate14));
             }
@@ -249,11 +249,11 @@ namespace ipra.Controllers
                 Int32.TryParse(filter.Age14, out int number);
                 rows = rows.Where(x => x.Years <= number);
             }
-            if (filter.Birthdate04 != null)
+            if (DateTime.TryParse(filter.Birthdate04, out _))
             {
                 rows = rows.Where(x => x.Birthdate >= Convert.ToDateTime(filter.Birthdate04));
             }
-            if (filter.Birthdate14 != null)
+            if (DateTime.TryParse(filter.Birthdate14, out _))
             {
                 rows = rows.Where(x => x.Birthdate <= Convert.ToDateTime(filter.Birthdate14));
             }
@@ -261,11 +261,11 @@ namespace ipra.Controllers
             {
                 rows = rows.Where(x => x.Address.ToLower().Contains(filter.PersonAddress4.ToLower()));
             }
-            if (filter.Enddate04 != null)
+            if (DateTime.TryParse(filter.Enddate04, out _))
             {
                 rows = rows.Where(x => x.Enddate >= Convert.ToDateTime(filter.Enddate04));
             }
-            if (filter.Enddate14 != null)
+            if (DateTime.TryParse(filter.Enddate14, out _))
             {
                 rows = rows.Where(x => x.Enddate <= Convert.ToDateTime(filter.Enddate14));
             }
@@ -290,19 +290,19 @@ namespace ipra.Controllers
             {
                 rows = rows.Where(x => x.Protocolnum.ToLower().Contains(filter.Protocolnum4.ToLower()));
             }
-             if (filter.Protocoldate04 != null)
+             if (DateTime.TryParse(filter.Protocoldate04, out _))
             {
                 rows = rows.Where(x => x.Protocoldate >= Convert.ToDateTime(filter.Protocoldate04));
             }
-            if (filter.Protocoldate14 != null)
+            if (DateTime.TryParse(filter.Protocoldate14, out _))
             {
                 rows = rows.Where(x => x.Protocoldate <= Convert.ToDateTime(filter.Protocoldate14));
             }
-            if (filter.Createdate04 != null)
+            if (DateTime.TryParse(filter.Createdate04, out _))
             {
                 rows = rows.Where(x => x.ICreatedate.Value.Date >= Convert.ToDateTime(filter.Createdate04));
             }
-            if (filter.Createdate14 != null)
+            if (DateTime.TryParse(filter.Createdate14, out _))
             {
                 rows = rows.Where(x => x.ICreatedate.Value.Date <= Convert.ToDateTime(filter.Createdate14));
             }

@@ -193,12 +193,12 @@ namespace ipra.Controllers
                 records = records.Where(x => x.ResultId == filter.Result5.Value).AsQueryable();
             }
 
-            if (filter.Executedate05 != null)
+            if (DateTime.TryParse(filter.Executedate05, out _))
             {
                 records = records.Where(x => x.Executedate.Value >= Convert.ToDateTime(filter.Executedate05)).AsQueryable();
             }
 
-            if (filter.Executedate15 != null)
+            if (DateTime.TryParse(filter.Executedate15, out _))
             {
                 records = records.Where(x => x.Executedate.Value <= Convert.ToDateTime(filter.Executedate15)).AsQueryable();
             }
@@ -228,12 +228,12 @@ namespace ipra.Controllers
                 records = records.Where(x => x.Years <= age).AsQueryable();
             }
 
-            if (filter.Birthdate05 != null)
+            if (DateTime.TryParse(filter.Birthdate05, out _))
             {
                 records = records.Where(x => x.Birthdate.Value >= Convert.ToDateTime(filter.Birthdate05)).AsQueryable();
             }
 
-            if (filter.Birthdate15 != null)
+            if (DateTime.TryParse(filter.Birthdate15, out _))
             {
                 records = records.Where(x => x.Birthdate.Value <= Convert.ToDateTime(filter.Birthdate15)).AsQueryable();
             }
@@ -243,12 +243,12 @@ namespace ipra.Controllers
                 records = records.Where(x => x.Address.ToLower().Contains(filter.PersonAddress5.ToLower())).AsQueryable();
             }
 
-            if (filter.Enddate05 != null)
+            if (DateTime.TryParse(filter.Enddate05, out _))
             {
                 records = records.Where(x => x.Enddate.Value >= Convert.ToDateTime(filter.Enddate05)).AsQueryable();
             }
 
-            if (filter.Enddate15 != null)
+            if (DateTime.TryParse(filter.Enddate15, out _))
             {
                 records = records.Where(x => x.Enddate.Value <= Convert.ToDateTime(filter.Enddate15)).AsQueryable();
             }
@@ -279,22 +279,22 @@ namespace ipra.Controllers
                 records = records.Where(x => x.Protocolnum.ToLower().Contains(filter.Protocolnum5.ToLower())).AsQueryable();
             }
 
-            if (filter.Protocoldate05 != null)
+            if (DateTime.TryParse(filter.Protocoldate05, out _))
             {
                 records = records.Where(x => x.Protocoldate.Value >= Convert.ToDateTime(filter.Protocoldate05)).AsQueryable();
             }
 
-            if (filter.Protocoldate15 != null)
+            if (DateTime.TryParse(filter.Protocoldate15, out _))
             {
                 records = records.Where(x => x.Protocoldate.Value <= Convert.ToDateTime(filter.Protocoldate15)).AsQueryable();
             }
 
-            if (filter.Createdate05 != null)
+            if (DateTime.TryParse(filter.Createdate05, out _))
             {
                 records = records.Where(x => x.ICreatedate.Value.Date >= Convert.ToDateTime(filter.Createdate05)).AsQueryable();
             }
 
-            if (filter.Createdate15 != null)
+            if (DateTime.TryParse(filter.Createdate15, out _))
             {
                 records = records.Where(x => x.ICreatedate.Value.Date <= Convert.ToDateTime(filter.Createdate15)).AsQueryable();
             }

@@ -19,6 +19,6 @@ namespace ipra.Controllers
 
     public partial class CompositionController : Controller
     {
-        public static PageLoadingTime loadingTime = new PageLoadingTime();
+        public PageLoadingTime loadingTime = new PageLoadingTime();
     }
 }

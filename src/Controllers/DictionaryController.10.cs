@@ -58,7 +58,7 @@ namespace ipra.Controllers
     [HttpPost]
     public IActionResult ReportSubjectRazdel3_0_edit(IEnumerable<ReportSubjectRazdel3_0_model> model)
     {
-        var check = Check_period(model.FirstOrDefault().Accountingperiod);
+        var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
         if (check != null)
             return check;
 
@@ -141,7 +141,7 @@ namespace ipra.Controllers
     [HttpPost]
     public IActionResult ReportSubjectRazdel4_0_edit(IEnumerable<ReportSubjectRazdel4_0_model> model)
     {
-        var check = Check_period(model.FirstOrDefault().Accountingperiod);
+        var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
         if (check != null)
             return check;
 
@@ -221,7 +221,7 @@ namespace ipra.Controllers
     [HttpPost]
     public IActionResult ReportSubjectRazdel4_1_edit(IEnumerable<ReportSubjectRazdel4_1_model> model)
     {
-        var check = Check_period(model.FirstOrDefault().Accountingperiod);
+        var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
         if (check != null)
             return check;
 
@@ -311,7 +311,7 @@ namespace ipra.Controllers
     [HttpPost]
     public IActionResult ReportSubjectRazdel4_2_edit(IEnumerable<ReportSubjectRazdel4_2_model> model)
     {
-        var check = Check_period(model.FirstOrDefault().Accountingperiod);
+        var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
         if (check != null)
             return check;
 

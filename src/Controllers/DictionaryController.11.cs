@@ -58,7 +58,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel4_3_edit(IEnumerable<ReportSubjectRazdel4_3_model> model)
         {
-            IActionResult error = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult error = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (error != null) { return error; }
 
             UserAuthInfo userInfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -135,7 +135,7 @@ namespace ipra.Controllers
         public IActionResult ReportSubjectRazdel4_3_1_edit(IEnumerable<ReportSubjectRazdel4_3_1_model> model)
         {
 
-            IActionResult error = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult error = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (error != null) { return error; }
 
             UserAuthInfo userInfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -210,7 +210,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel4_4_edit(IEnumerable<ReportSubjectRazdel4_4_model> model)
         {
-            IActionResult error = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult error = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (error != null)
             {
                 return error;
@@ -290,7 +290,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_0_edit(IEnumerable<ReportSubjectRazdel5_0_model> model)
         {
-            IActionResult error = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult error = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (error != null)
             {
                 return error;

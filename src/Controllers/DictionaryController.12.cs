@@ -44,7 +44,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_1_edit(IEnumerable<ReportSubjectRazdel5_1_model> model)
         {
-            IActionResult accessDenied = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult accessDenied = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (accessDenied != null) return accessDenied;
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -108,7 +108,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_2_edit(IEnumerable<ReportSubjectRazdel5_2_model> model)
         {
-            IActionResult accessDenied = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult accessDenied = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (accessDenied != null) return accessDenied;
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -174,7 +174,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_3_edit(IEnumerable<ReportSubjectRazdel5_3_model> model)
         {
-            IActionResult accessDenied = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult accessDenied = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (accessDenied != null) return accessDenied;
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -240,7 +240,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_4_edit(IEnumerable<ReportSubjectRazdel5_4_model> model)
         {
-            IActionResult accessDenied = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult accessDenied = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (accessDenied != null) return accessDenied;
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);

@@ -67,7 +67,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_5_edit(IEnumerable<ReportSubjectRazdel5_5_model> model){
             /*проверка периода*/
-                IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+                IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
                 if (ret != null) return ret;
             
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
@@ -148,7 +148,7 @@ namespace ipra.Controllers
         public IActionResult ReportSubjectRazdel5_5_1_edit(IEnumerable<ReportSubjectRazdel5_5_1_model> model)
         {
             /*проверка периода*/
-            IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (ret != null) return ret;
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
@@ -229,7 +229,7 @@ namespace ipra.Controllers
         public IActionResult ReportSubjectRazdel5_5_2_edit(IEnumerable<ReportSubjectRazdel5_5_2_model> model)
         {
             /*проверка периода*/
-            IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (ret != null) return ret;
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
@@ -309,7 +309,7 @@ namespace ipra.Controllers
         public IActionResult ReportSubjectRazdel5_5_3_edit(IEnumerable<ReportSubjectRazdel5_5_3_model> model)
         {
             /*проверка периода*/
-            IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (ret != null) return ret;
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);

@@ -47,7 +47,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel6_2_edit(IEnumerable<ReportSubjectRazdel6_2_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)
@@ -116,7 +116,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel7_0_edit(IEnumerable<ReportSubjectRazdel7_0_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)
@@ -183,7 +183,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel8_0_edit(IEnumerable<ReportSubjectRazdel8_0_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)
@@ -250,7 +250,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel9_0_edit(IEnumerable<ReportSubjectRazdel9_0_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)

@@ -11,7 +11,7 @@ namespace ipra.Controllers
 {
     public partial class DictionaryController : Controller
     {
-        public static Models.Pagination.PageLoadingTime loadingTime = new Models.Pagination.PageLoadingTime();
+        public Models.Pagination.PageLoadingTime loadingTime = new Models.Pagination.PageLoadingTime();
 
         public IActionResult Subject_report_form_all(int selected_period, int region_id)
         {

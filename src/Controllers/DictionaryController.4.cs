@@ -16,6 +16,8 @@ namespace ipra.Controllers
             if (id != null && id > 0)
             {
                 model = _db.DicExecutors.Where(x => x.Id == id).FirstOrDefault();
+                if (model == null)
+                    return PartialView(Models.Paths.DialogMessage, new Models.DialogMessage(Models.DialogMessage.TypeMessage.EditNothing, Models.DialogMessage.Reload.No));
                 model.Is_reports_exists = Report_executor_exists(model.Id);
             }
 
@@ -105,7 +107,7 @@ namespace ipra.Controllers
                     try
                     {
                         _db.SaveChanges();
-                        Executor_reports_unchecked_kinds_clear(_kinds);
+                        Executor_reports_unchecked_kinds_clear(_kinds, model.Id);
                     }
                     catch (Exception)
                     {
@@ -139,7 +141,8 @@ namespace ipra.Controllers
             return PartialView("DicExecutors/DicExecutor_edit", model);
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DicExecutor_remove(int id)
         {
             Models.DicExecutors model = _db.DicExecutors.Find(id);
@@ -190,11 +193,8 @@ namespace ipra.Controllers
         }
 
         // удаление строк отчетов организации по видам, с которых снята отметка
-        public void Executor_reports_unchecked_kinds_clear(List<Models.DicExecutorKinds> kinds)
+        public void Executor_reports_unchecked_kinds_clear(List<Models.DicExecutorKinds> kinds, int executor)
         {
-            if (kinds.Count == 0)
-                return;
-            int executor = kinds[0].Pid;
             int[] Checked(int form) => kinds.Where(x => x.Propertyform == form).Select(x => x.Organizationkind).ToArray();
             int[] med = Checked(1), soc = Checked(2), edu = Checked(3), cult = Checked(5), sport = Checked(6);
             _db.ReportRazdel3.RemoveRange(_db.ReportRazdel3.Where(x => x.Executor == executor && !med.Contains(x.Medicalorganizationkind)));

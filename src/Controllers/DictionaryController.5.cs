@@ -63,7 +63,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel10_0_edit(IEnumerable<ReportRazdel10_0_model> model)
         {
-            var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var test_result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (test_result != null)
                 return test_result;
 
@@ -102,7 +102,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel11_0_edit(IEnumerable<ReportRazdel11_0_model> model)
         {
-            var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var test_result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (test_result != null)
                 return test_result;
 
@@ -232,7 +232,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel12_0_edit(IEnumerable<ReportRazdel12_0_model> model)
         {
-            var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var test_result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (test_result != null)
                 return test_result;
 
@@ -315,7 +315,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel13_0_edit(IEnumerable<ReportRazdel13_0_model> model)
         {
-            var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var test_result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (test_result != null)
                 return test_result;
 
@@ -396,7 +396,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel14_0_edit(IEnumerable<ReportRazdel14_0_model> model)
         {
-            var test_result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var test_result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (test_result != null)
                 return test_result;
 

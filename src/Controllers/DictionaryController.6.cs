@@ -61,7 +61,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel2_edit(IEnumerable<ReportRazdel2_model> model)
         {
-            IActionResult result = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             var u = new UserAuthInfo(_db, User.Identity.Name);
@@ -109,7 +109,7 @@ namespace ipra.Controllers
 
             var dicExecutor = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (dicExecutor.Propertyform.Value == 2) //если МСУ
+            if (dicExecutor?.Propertyform == 2) //если МСУ
             {
                 var u = new UserAuthInfo(_db, User.Identity.Name);
                 //обновляем данные
@@ -157,7 +157,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_1_edit(IEnumerable<ReportRazdel3_1_model> model)
         {
-            IActionResult result = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             var u = new UserAuthInfo(_db, User.Identity.Name);
@@ -207,7 +207,7 @@ namespace ipra.Controllers
 
             var dicExecutor = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (dicExecutor.Propertyform.Value == 3) //если Образование
+            if (dicExecutor?.Propertyform == 3) //если Образование
             {
                 var u = new UserAuthInfo(_db, User.Identity.Name);
                 //обновляем данные
@@ -254,7 +254,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_2_edit(IEnumerable<ReportRazdel3_2_model> model)
         {
-            IActionResult result = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             var u = new UserAuthInfo(_db, User.Identity.Name);
@@ -304,7 +304,7 @@ namespace ipra.Controllers
 
             var dicExecutor = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (dicExecutor.Propertyform.Value == 4) //если Здравоохранение
+            if (dicExecutor?.Propertyform == 4) //если Здравоохранение
             {
                 var u = new UserAuthInfo(_db, User.Identity.Name);
                 //обновляем данные
@@ -351,7 +351,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_3_edit(IEnumerable<ReportRazdel3_3_model> model)
         {
-            IActionResult result = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             var u = new UserAuthInfo(_db, User.Identity.Name);

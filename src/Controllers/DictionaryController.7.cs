@@ -23,7 +23,7 @@ namespace ipra.Controllers
 
             var exec = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (exec.Propertyform.Value == 5)
+            if (exec?.Propertyform == 5)
             {
                 var info = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_4_form({info.User_id},{filter.Period_id},{filter.Executor_id},{0})");
@@ -60,7 +60,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_4_edit(IEnumerable<ReportRazdel3_4_model> model)
         {            
-            var per = Check_period(model.FirstOrDefault().Accountingperiod);
+            var per = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (per != null) return per;
 
             UserAuthInfo info = new UserAuthInfo(_db, User.Identity.Name);
@@ -98,7 +98,7 @@ namespace ipra.Controllers
 
             var exec = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (exec.Propertyform.Value == 6)
+            if (exec?.Propertyform == 6)
             {
                 var info = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_5_form({info.User_id},{filter.Period_id},{filter.Executor_id},{0})");
@@ -134,7 +134,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_5_edit(IEnumerable<ReportRazdel3_5_model> model)
         {
-            var per = Check_period(model.FirstOrDefault().Accountingperiod);
+            var per = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (per != null) return per;
 
             UserAuthInfo info = new UserAuthInfo(_db, User.Identity.Name);
@@ -170,7 +170,7 @@ namespace ipra.Controllers
 
             var exec = _db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault();
 
-            if (exec.Propertyform.Value == 1)
+            if (exec?.Propertyform == 1)
             {
                 var info = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_form({info.User_id},{filter.Period_id},{filter.Executor_id},{0})");
@@ -208,7 +208,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel3_edit(IEnumerable<ReportRazdel3_model> model)
         {
-            var per = Check_period(model.FirstOrDefault().Accountingperiod);
+            var per = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (per != null) return per;
 
             UserAuthInfo info = new UserAuthInfo(_db, User.Identity.Name);
@@ -282,7 +282,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel4_0_edit(IEnumerable<ReportRazdel4_0_model> model)
         {
-            var per = Check_period(model.FirstOrDefault().Accountingperiod);
+            var per = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (per != null) return per;
 
             UserAuthInfo info = new UserAuthInfo(_db, User.Identity.Name);

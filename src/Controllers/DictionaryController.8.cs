@@ -56,7 +56,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel4_1_edit(IEnumerable<ReportRazdel4_1_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
             var auth = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var item in model)
@@ -98,7 +98,7 @@ namespace ipra.Controllers
             var executors = _db.DicExecutors
                 .Where(x => x.Id == filter.Executor_id)
                 .FirstOrDefault();
-            if (executors.Propertyform.Value != 1 && executors.IsMedicallic)
+            if (executors?.Propertyform != 1 && executors?.IsMedicallic == true)
             {
                 var auth = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($@"select reportrazdel5_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},0)");
@@ -141,7 +141,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel5_0_edit(IEnumerable<ReportRazdel5_0_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
             var auth = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var item in model)
@@ -181,7 +181,7 @@ namespace ipra.Controllers
             var executors = _db.DicExecutors
                 .Where(x => x.Id == filter.Executor_id)
                 .FirstOrDefault();
-            if (executors.Propertyform.Value != 3 && executors.IsEducationlic)
+            if (executors?.Propertyform != 3 && executors?.IsEducationlic == true)
             {
                 var auth = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($@"select reportrazdel6_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},0)");
@@ -224,7 +224,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel6_0_edit(IEnumerable<ReportRazdel6_0_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
             var auth = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var item in model)
@@ -298,7 +298,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel7_0_edit(IEnumerable<ReportRazdel7_0_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
             var auth = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var item in model)

@@ -59,7 +59,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel8_0_edit(IEnumerable<ReportRazdel8_0_model> model)
         {
-            var result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             UserAuthInfo auth = new UserAuthInfo(_db, User.Identity.Name);
@@ -106,7 +106,7 @@ namespace ipra.Controllers
             var model = new ReportRazdel9_0_ViewModel { Filter = filter };
             loadingTime.ToStart();
 
-            if (new List<int> { 2, 3, 4, 6 }.Contains(_db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault().Propertyform.Value))
+            if (new List<int> { 2, 3, 4, 6 }.Contains(_db.DicExecutors.Where(x => x.Id == filter.Executor_id).FirstOrDefault()?.Propertyform ?? 0))
             {
                 UserAuthInfo auth = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel9_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},{0})");
@@ -143,7 +143,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportRazdel9_0_edit(IEnumerable<ReportRazdel9_0_model> model)
         {
-            var result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             UserAuthInfo auth = new UserAuthInfo(_db, User.Identity.Name);
@@ -250,7 +250,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel10_0_edit(IEnumerable<ReportSubjectRazdel10_0_model> model)
         {
-            var result = Check_period(model.FirstOrDefault().Accountingperiod);
+            var result = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (result != null) return result;
 
             UserAuthInfo auth = new UserAuthInfo(_db, User.Identity.Name);

@@ -21,7 +21,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel10_1_edit(IEnumerable<ReportSubjectRazdel10_1_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
 
             var auth = new UserAuthInfo(_db, User.Identity.Name);
@@ -117,7 +117,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel1_0_edit(IEnumerable<ReportSubjectRazdel1_0_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
 
             var auth = new UserAuthInfo(_db, User.Identity.Name);
@@ -198,7 +198,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel2_0_edit(IEnumerable<ReportSubjectRazdel2_0_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
 
             var auth = new UserAuthInfo(_db, User.Identity.Name);
@@ -282,7 +282,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel2_1_edit(IEnumerable<ReportSubjectRazdel2_1_model> model)
         {
-            var check = Check_period(model.FirstOrDefault().Accountingperiod);
+            var check = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (check != null) return check;
 
             var auth = new UserAuthInfo(_db, User.Identity.Name);

@@ -50,7 +50,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_6_edit(IEnumerable<ReportSubjectRazdel5_6_model> model)
         {
-            IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (ret != null) return ret;
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
@@ -121,7 +121,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel5_7_edit(IEnumerable<ReportSubjectRazdel5_7_model> model)
         {
-            IActionResult ret = Check_period(model.FirstOrDefault().Accountingperiod);
+            IActionResult ret = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (ret != null) return ret;
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);

@@ -47,7 +47,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel6_0_edit(IEnumerable<ReportSubjectRazdel6_0_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)
@@ -131,7 +131,7 @@ namespace ipra.Controllers
         [HttpPost]
         public IActionResult ReportSubjectRazdel6_1_edit(IEnumerable<ReportSubjectRazdel6_1_model> model)
         {
-            var chk = Check_period(model.FirstOrDefault().Accountingperiod);
+            var chk = Check_period(model.FirstOrDefault()?.Accountingperiod ?? 0);
             if (chk != null) return chk;
             var userData = new UserAuthInfo(_db, User.Identity.Name);
             foreach (var record in model)

@@ -20,7 +20,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.AccountingPeriods.AsQueryable();
 
@@ -86,8 +86,8 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "AccountingPeriods");
+            loadingTime.ToEnd();
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "AccountingPeriods");
 
             return View("AccountingPeriods/AccountingPeriods", model);
         }
@@ -131,7 +131,8 @@ namespace ipra.Controllers
             }
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AccountingPeriod_remove(int id)
         {
             AccountingPeriods model = _db.AccountingPeriods.Find(id);
@@ -159,7 +160,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.DicCitizenships.AsQueryable();
 
@@ -191,9 +192,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicCitizenships");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicCitizenships");
             return View("DicCitizenships/DicCitizenships", model);
         }
 
@@ -203,7 +204,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.DicDisabilityCauses.AsQueryable();
 
@@ -235,9 +236,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicDisabilityCauses");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicDisabilityCauses");
             return View("DicDisabilityCauses/DicDisabilityCauses", model);
         }
 
@@ -247,7 +248,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.DicDisabilityGroups.AsQueryable();
 
@@ -279,9 +280,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicDisabilityGroups");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicDisabilityGroups");
             return View("DicDisabilityGroups/DicDisabilityGroups", model);
         }
 
@@ -291,7 +292,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.DicDistricts.AsQueryable();
 
@@ -323,9 +324,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicDistricts");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicDistricts");
             return View("DicDistricts/DicDistricts", model);
         }
 
@@ -336,7 +337,7 @@ namespace ipra.Controllers
                 Filter = filter
             };
 
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             var items = _db.DicGradeLifeRestrictions.AsQueryable();
 
@@ -368,9 +369,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicGradeLifeRestrictions");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicGradeLifeRestrictions");
             return View("DicGradeLifeRestrictions/DicGradeLifeRestrictions", model);
         }
 
@@ -380,7 +381,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             IQueryable<DicGradeRehabResults> items = _db.DicGradeRehabResults.AsQueryable();
 
@@ -412,9 +413,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicGradeRehabResults");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicGradeRehabResults");
             return View("DicGradeRehabResults/DicGradeRehabResults", model);
         }
 
@@ -424,7 +425,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             IQueryable<DicGroupTsrs> items = _db.DicGroupTsrs.AsQueryable();
 
@@ -456,9 +457,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicGroupTsrs");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicGroupTsrs");
             return View("DicGroupTsrs/DicGroupTsrs", model);
         }
 
@@ -468,7 +469,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             IQueryable<DicHelpCategorys> items = _db.DicHelpCategorys.AsQueryable();
 
@@ -500,9 +501,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicHelpCategorys");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicHelpCategorys");
             return View("DicHelpCategorys/DicHelpCategorys", model);
         }
 
@@ -512,7 +513,7 @@ namespace ipra.Controllers
             {
                 Filter = filter
             };
-            DictionaryController.loadingTime.ToStart();
+            loadingTime.ToStart();
 
             IQueryable<DicLaborKinds> items = _db.DicLaborKinds.AsQueryable();
 
@@ -544,9 +545,9 @@ namespace ipra.Controllers
 
             model.Records = items.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
 
-            DictionaryController.loadingTime.ToEnd();
+            loadingTime.ToEnd();
 
-            model.SetProps(items.Count(), DictionaryController.loadingTime, model.Records.Count(), model.Filter.Page, "DicLaborKinds");
+            model.SetProps(items.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicLaborKinds");
             return View("DicLaborKinds/DicLaborKinds", model);
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -39,7 +40,7 @@ namespace ipra.Controllers
             _serviceScopeFactory = serviceScopeFactory;
         }
 
-        public static Models.Pagination.PageLoadingTime loadingTime = new Models.Pagination.PageLoadingTime();
+        public Models.Pagination.PageLoadingTime loadingTime = new Models.Pagination.PageLoadingTime();
 
         public IActionResult Upload(Models.Pagination.Uploaded_files_ViewFilter filter)
         {
@@ -105,11 +106,11 @@ namespace ipra.Controllers
             {
                 records = records.Where(x => x.Log.ToLower().Contains(filter.Log5.ToLower()));
             }
-            if (filter.Createdate05 != null)
+            if (DateTime.TryParse(filter.Createdate05, out _))
             {
                 records = records.Where(x => x.Createdate.Value.Date >= Convert.ToDateTime(filter.Createdate05));
             }
-            if (filter.Createdate15 != null)
+            if (DateTime.TryParse(filter.Createdate15, out _))
             {
                 records = records.Where(x => x.Createdate.Value.Date <= Convert.ToDateTime(filter.Createdate15));
             }
@@ -192,7 +193,7 @@ namespace ipra.Controllers
             c.Records = records.Skip((filter.Page - 1) * c.PageInfo.PageSize).Take(c.PageInfo.PageSize).ToList();
 
             loadingTime.ToEnd();
-            c.SetProps(records.Count(), FilesController.loadingTime, c.Records.Count(), c.Filter.Page, "Upload");
+            c.SetProps(records.Count(), loadingTime, c.Records.Count(), c.Filter.Page, "Upload");
 
             ViewBag.users = new SelectList(_db.DicUsers.Select(x => new { Id = x.Id, Name = x.Username}).ToList(), "Id", "Name");
 
@@ -224,6 +225,7 @@ namespace ipra.Controllers
         [HttpPost]
         public async Task<IActionResult> Upload_file() // загрузка файла
         {
+            List<int> ids = new List<int>();
             foreach (IFormFile formFile in Request.Form.Files)
             {
                 Xml_zag xml_zag1 = new Xml_zag();
@@ -247,7 +249,7 @@ namespace ipra.Controllers
                     _db.Xml_tmp.Add(xml_file);
                     await _db.SaveChangesAsync();
 
-                    string ext_file = formFile.FileName.Substring(formFile.FileName.Length - 3, 3);
+                    string ext_file = Path.GetExtension(formFile.FileName).TrimStart('.').ToLower();
                     if (ext_file == "xml")
                     {
                         _db.Database.ExecuteSqlRaw("select public.xml_to_table({0})", xml_file.Id);
@@ -257,9 +259,10 @@ namespace ipra.Controllers
                         _db.Database.ExecuteSqlRaw("select public.csv_to_table({0})", xml_file.Id);
                     }
                 }
-                
-                return Json("Файл был успешно загружен! ID:" + xml_file.Id);
+                ids.Add(xml_file.Id);
             }
+            if (ids.Any())
+                return Json("Файл был успешно загружен! ID:" + string.Join(", ", ids));
 
             return Json("Попробуйте загрузить файл снова.");
         }
@@ -305,7 +308,7 @@ namespace ipra.Controllers
             c.Records = records.OrderBy(x => x.Id).ToList();
             
             loadingTime.ToEnd();
-            c.SetProps(records.Count(), FilesController.loadingTime, c.Records.Count(), c.Filter.Page, "Log");
+            c.SetProps(records.Count(), loadingTime, c.Records.Count(), c.Filter.Page, "Log");
 
             return PartialView(c);
         }

@@ -23,7 +23,7 @@ namespace ipra.Controllers
         private readonly IServiceScopeFactory _serviceScopeFactory;
         private readonly IWebHostEnvironment Environment;
         private readonly IConfiguration Configuration;
-        public static PageLoadingTime loadingTime = new PageLoadingTime();
+        public PageLoadingTime loadingTime = new PageLoadingTime();
 
         public HomeController(IpraDbContext context, IWebHostEnvironment environment, IConfiguration configuration, IServiceScopeFactory serviceScopeFactory)
         {
@@ -224,7 +224,7 @@ namespace ipra.Controllers
             Type type = Nullable.GetUnderlyingType(typeof(K)) ?? typeof(K);
             foreach (var (text, lower) in new[] { (from, true), (to, false) })
             {
-                if (text == null) continue;
+                if (text == null || type == typeof(DateTime) && !DateTime.TryParse(text, out _)) continue;
                 object value = type == typeof(DateTime) ? Convert.ToDateTime(text)
                              : Convert.ChangeType(int.TryParse(text, out int number) ? number : 0, type);
                 Expression bound = Expression.Constant(value, typeof(K));

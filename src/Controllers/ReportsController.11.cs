@@ -23,7 +23,7 @@ namespace ipra.Controllers
             {
 
                 var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-                fileName = "ReportSub_" + region_id.ToString() + "_"+ accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+                fileName = "ReportSub_" + region_id.ToString() + "_"+ accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             var Regions = _db.DicRegions.Where(x => x.Id == region_id).AsQueryable();
             var listRegions = Regions.OrderBy(c => c.Id).ToList();
@@ -44,7 +44,7 @@ namespace ipra.Controllers
                         switch (worksheet.Name)
                         {
                             case "стр.1":
-                                Period = "за отчетный период с " + accountingPeriod.BeginDate.ToString("D") + " по " + accountingPeriod.EndDate.ToString("D");
+                                Period = "за отчетный период с " + accountingPeriod?.BeginDate.ToString("D") + " по " + accountingPeriod?.EndDate.ToString("D");
                                 worksheet.Cells[7, 27].Value = Period;
 
                                 foreach (var item in listRegions)
@@ -649,7 +649,7 @@ namespace ipra.Controllers
                                         }
                                         else
                                         {
-                                            int sportRow = rs.Sportorganizationkind + 18;
+                                            int sportRow = rs.Sportorganizationkind + 17;
                                             if (rs.Sportorganizationkind == 12)
                                                 sportRow = 26;
                                             worksheet.Cells[sportRow, 79].Value = rs.CntAdult;

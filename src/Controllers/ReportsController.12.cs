@@ -16,7 +16,7 @@ namespace ipra.Controllers
 {
     public partial class ReportsController : Controller
     {
-        public static ipra.Models.Pagination.PageLoadingTime loadingTime = new ipra.Models.Pagination.PageLoadingTime();
+        public ipra.Models.Pagination.PageLoadingTime loadingTime = new ipra.Models.Pagination.PageLoadingTime();
 
         //шаблон Журнала учета ЭСРН
         public IActionResult LogESRN(int pid)

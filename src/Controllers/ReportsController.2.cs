@@ -26,7 +26,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg2_" + executor_id + "_"+ accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg2_" + executor_id + "_"+ accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             using (ExcelPackage package = new ExcelPackage(template))
             {
@@ -62,7 +62,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg3_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg3_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -73,7 +73,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.04")
                     {
-                        if (execLogged.Propertyform.Value == 1) 
+                        if (execLogged?.Propertyform == 1) 
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel3.Where(x => x.Executor == executor_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
@@ -107,7 +107,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg31_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg31_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -118,7 +118,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.05")
                     {
-                        if (execLogged.Propertyform.Value == 2)
+                        if (execLogged?.Propertyform == 2)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_1_form({0},{1},{2},{3})", userLogged.User_id, period_id, executor_id, 1);
                             var list = _db.ReportRazdel31
@@ -166,7 +166,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg32_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg32_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -177,7 +177,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.05")
                     {
-                        if (execLogged.Propertyform.Value == 3)
+                        if (execLogged?.Propertyform == 3)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_2_form({0},{1},{2},{3})", userLogged.User_id, period_id, executor_id, 1);
                             var list = _db.ReportRazdel32
@@ -233,7 +233,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg33_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg33_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -244,7 +244,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.06")
                     {
-                        if (execLogged.Propertyform.Value == 4)
+                        if (execLogged?.Propertyform == 4)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_3_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel33
@@ -282,7 +282,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg34_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg34_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -293,7 +293,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.06 (2)")
                     {
-                        if (execLogged.Propertyform.Value == 5)
+                        if (execLogged?.Propertyform == 5)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_4_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel34

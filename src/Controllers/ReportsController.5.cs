@@ -42,7 +42,7 @@ namespace ipra.Controllers
                             foreach (ipra.Models.AccountingPeriods ap in acc_period_list)
                             {
                                 sheetname = sheetname + ap.BeginDate.ToString("D") + " по " + ap.EndDate.ToString("D");
-                                Report_name = "ReportOrg_" + executor_id + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
+                                Report_name = "ReportOrg_" + executor_id + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
                             }
                             sheet.Cells[16, 29].Value = sheetname;
                             sheetname = "Наименование отчитывающейся организации";
@@ -92,8 +92,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.04":
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 1)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 1)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_form({userinfo.User_id},{period_id},{executor_id})");
                                 var rztop_query = _db.ReportRazdel3.Where(x => x.Executor == executor_id)
@@ -117,8 +117,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.05":
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 2)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 2)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_1_form({userinfo.User_id},{period_id},{executor_id},1)");
                                 var rztop_query = _db.ReportRazdel31.Where(x => x.Executor == executor_id)
@@ -150,8 +150,8 @@ namespace ipra.Controllers
                                     }
                                 }
                             }
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 3)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 3)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_2_form({userinfo.User_id},{period_id},{executor_id},1)");
                                 var rztop_query = _db.ReportRazdel32.Where(x => x.Executor == executor_id)
@@ -190,8 +190,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.06":
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 4)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 4)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_3_form({userinfo.User_id},{period_id},{executor_id})");
                                 var rztop_query = _db.ReportRazdel33.Where(x => x.Executor == executor_id)
@@ -214,8 +214,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.06 (2)":
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 5)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 5)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_4_form({userinfo.User_id},{period_id},{executor_id})");
                                 var rztop_query = _db.ReportRazdel34.Where(x => x.Executor == executor_id)
@@ -232,8 +232,8 @@ namespace ipra.Controllers
                                     }
                                 }
                             }
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 6)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 6)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_5_form({userinfo.User_id},{period_id},{executor_id})");
                                 var rztop_query = _db.ReportRazdel35.Where(x => x.Executor == executor_id)
@@ -278,8 +278,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.09":
-                            codef = propertyform_q.Propertyform;
-                            if (codef != 1 && propertyform_q.IsMedicallic)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef != 1 && propertyform_q?.IsMedicallic == true)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel5_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel5_1_query =
@@ -296,8 +296,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.10":
-                            codef = propertyform_q.Propertyform;
-                            if (codef != 3 && propertyform_q.IsEducationlic)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef != 3 && propertyform_q?.IsEducationlic == true)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel6_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel6_query =
@@ -345,8 +345,8 @@ namespace ipra.Controllers
                             break;
                         case "стр.13":
                             var codes = new List<int>() { 2, 3, 4, 6 };
-                            codef = propertyform_q.Propertyform;
-                            if (codes.Contains(codef.Value))
+                            codef = propertyform_q?.Propertyform;
+                            if (codes.Contains(codef ?? 0))
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel9_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel9_query =
@@ -364,8 +364,8 @@ namespace ipra.Controllers
                             };
                             break;
                         case "стр.14":
-                            codef = propertyform_q.Propertyform;
-                            if (codef.Value == 1)
+                            codef = propertyform_q?.Propertyform;
+                            if (codef == 1)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel10_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel10_query =

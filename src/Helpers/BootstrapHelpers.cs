@@ -29,7 +29,7 @@ namespace ipra.Helpers
             bool isActive = currentController.Equals(controller) && currentAction.Equals(action);
             using (StringWriter writer = new StringWriter())
             {
-                htmlHelper.ActionLink(link, action, controller, null, new { @class="nav-link" + (isActive ? " active" : "") })
+                htmlHelper.ActionLink(link, action, controller, null, new { @class="nav-link" + (isActive ? " " + cssClass : "") })
                     .WriteTo(writer, HtmlEncoder.Default);
                 return new HtmlString(writer.ToString());
             }

@@ -22,7 +22,7 @@ namespace ipra.Models
 
             if (value == null) value = 0;
 
-            return new SelectList(arr, "Id", "Name", (IsChild)value);
+            return new SelectList(arr, "Id", "Name", value);
         }
 
     }

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 
 namespace ipra.Tests
 {
@@ -17,10 +18,10 @@ namespace ipra.Tests
         // Администратор входит заново в каждом тесте (прежний его клиент выходит)
         Task<HttpClient> Admin() => app.Login("admin", "admin");
 
-        static async Task<string> SaveUser(HttpClient c, int id, string name, int role, int region, object executor, string fullname = "Иванов И.И.")
+        static async Task<string> SaveUser(HttpClient c, int id, string name, int role, int region, object executor, string fullname = "Иванов И.И.", string password = "p")
         {
             string token = App.Token(await c.GetStringAsync("/Account/User_edit"));
-            var r = await App.Post(c, "/Account/User_edit", ("Id", id), ("Name", name), ("Fullname", fullname), ("Password", "p"), ("ConfirmPassword", "p"),
+            var r = await App.Post(c, "/Account/User_edit", ("Id", id), ("Name", name), ("Fullname", fullname), ("Password", password), ("ConfirmPassword", password),
                 ("RoleId", role), ("RegionId", region), ("OivId", 1), ("ExecutorId", executor), ("__RequestVerificationToken", token));
             Assert.Equal(HttpStatusCode.OK, r.StatusCode);
             return await App.Page(r);
@@ -39,14 +40,32 @@ namespace ipra.Tests
             int id = (int)app.Scalar("SELECT id FROM \"DicUsers\" WHERE username = 'org1' AND executor = 95002 AND role = 4");
             var form = await App.Page(await c.GetAsync("/Account/User_edit/" + id));
             Assert.Contains("value=\"org1\"", form);
-            Assert.Contains("value=\"p\"", form); // пароль сохраняется при правке
+            string stored = Regex.Match(form, "value=\"([^\"]*)\"[^>]*id=\"Password\"").Groups[1].Value;
+            Assert.StartsWith("AQAAAA", stored); // хранится хеш пароля, не пароль
             Assert.Contains("<td>org1</td>", await App.Page(await c.GetAsync("/Account/Users")));
 
-            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, id, "org1", 4, 64, 95002, "Петров П.П."));
+            // форма возвращает хеш без изменений: пароль сохраняется при правке
+            Assert.Contains("Изменение выполнено успешно", await SaveUser(c, id, "org1", 4, 64, 95002, "Петров П.П.", stored));
             Assert.Equal("Петров П.П.", app.Scalar($"SELECT fullname FROM \"DicUsers\" WHERE id = {id}"));
+            var org = app.Browser("org1");
+            Assert.Equal(HttpStatusCode.Redirect, (await app.LoginAs(org, "org1", "p")).StatusCode);
+            await org.GetAsync("/Account/Logout");
 
-            Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Account/User_remove/" + id)));
+            Assert.Equal(HttpStatusCode.MethodNotAllowed, (await c.GetAsync("/Account/User_remove/" + id)).StatusCode); // удаляет только POST с токеном
+            Assert.Contains("Удаление выполнено успешно", await App.Page(await App.PostFrom(c, "/Account/Users", "/Account/User_remove/" + id)));
             Assert.Equal(0L, app.Scalar($"SELECT count(*) FROM \"DicUsers\" WHERE id = {id}"));
+        }
+
+        [Fact]
+        public async Task Users_filter_narrows_the_list_and_is_remembered()
+        {
+            app.Sql("INSERT INTO \"DicUsers\" (username, userpass, fullname, role, region, oiv, executor) VALUES ('flt_org', 'p', 'Фильтров Ф.Ф.', 4, 64, 1, 95002)");
+            var c = await Admin();
+            var found = await App.Page(await App.Post(c, "/Account/Users", ("User", "фильтров"), ("RoleId", 4)));
+            Assert.Contains("<td>flt_org</td>", found);
+            Assert.DoesNotContain("<td>admin</td>", found);
+            Assert.DoesNotContain("<td>admin</td>", await App.Page(await c.GetAsync("/Account/Users?page=1")));
+            Assert.DoesNotContain("<td>flt_org</td>", await App.Page(await App.Post(c, "/Account/Users", ("Name", "flt"), ("RoleId", 1))));
         }
 
         [Fact]
@@ -82,9 +101,9 @@ namespace ipra.Tests
             Assert.DoesNotContain("<td>orguser</td>", year);
 
             var own = app.Scalar("SELECT \"Id\" FROM \"Users_sessions\" WHERE \"UserId\" = 1");
-            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Account/Users_session_remove/" + own)));
+            Assert.Contains("Ошибка при удалении", await App.Page(await App.PostFrom(c, "/Account/Users_sessions", "/Account/Users_session_remove/" + own)));
             var other = app.Scalar("SELECT s.\"Id\" FROM \"Users_sessions\" s JOIN \"DicUsers\" u ON u.id = s.\"UserId\" WHERE u.username = 'orguser'");
-            Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Account/Users_session_remove/" + other)));
+            Assert.Contains("Удаление выполнено успешно", await App.Page(await App.PostFrom(c, "/Account/Users_sessions", "/Account/Users_session_remove/" + other)));
             Assert.Equal(1L, app.Scalar("SELECT count(*) FROM \"Users_sessions\" s JOIN \"DicUsers\" u ON u.id = s.\"UserId\" WHERE u.username IN ('admin', 'orguser')"));
         }
 

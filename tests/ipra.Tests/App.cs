@@ -2,6 +2,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -77,8 +78,10 @@ namespace ipra.Tests
         }
 
         // Вход через форму Account/Login; возвращает ответ на POST.
+        // Тесты заводят пользователей SQL-ом с паролем в открытом виде: перед входом он заменяется хешем, как его хранит приложение.
         public async Task<HttpResponseMessage> LoginAs(HttpClient client, string name, string password)
         {
+            Sql($"UPDATE \"DicUsers\" SET userpass = '{new PasswordHasher<object>().HashPassword(null, password)}' WHERE username = '{name}' AND userpass = '{password}'");
             string token = Token(await client.GetStringAsync("/Account/Login"));
             return await client.PostAsync("/Account/Login", new FormUrlEncodedContent(new Dictionary<string, string>
             {
@@ -108,6 +111,10 @@ namespace ipra.Tests
         public static string Text(string html) => WebUtility.HtmlDecode(html);
 
         public static async Task<string> Page(HttpResponseMessage r) => Text(await r.Content.ReadAsStringAsync());
+
+        // POST с токеном страницы page (удаление из списка)
+        public static async Task<HttpResponseMessage> PostFrom(HttpClient c, string page, string url) =>
+            await Post(c, url, ("__RequestVerificationToken", Token(await c.GetStringAsync(page))));
 
         public static Task<HttpResponseMessage> Post(HttpClient c, string url, params (string, object)[] form) =>
             c.PostAsync(url, new FormUrlEncodedContent(form.Select(x => new KeyValuePair<string, string>(x.Item1, Convert.ToString(x.Item2, System.Globalization.CultureInfo.InvariantCulture)))));

@@ -84,7 +84,7 @@ namespace ipra.Tests
             var closed = await App.Page(await App.Post(c, "/Dictionary/AccountingPeriods", ("IsClose", true)));
             Assert.True(closed.Contains("<td>Год 2023</td>") && !closed.Contains("<td>2024 г.</td>"));
 
-            Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Dictionary/AccountingPeriod_remove/" + id)));
+            Assert.Contains("Удаление выполнено успешно", await App.Page(await App.PostFrom(c, "/Dictionary/AccountingPeriods", "/Dictionary/AccountingPeriod_remove/" + id)));
             Assert.Equal(0L, app.Scalar($"SELECT count(*) FROM \"AccountingPeriods\" WHERE id = {id}"));
         }
     }

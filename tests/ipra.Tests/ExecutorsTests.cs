@@ -109,11 +109,11 @@ namespace ipra.Tests
             app.Sql(@"INSERT INTO ""DicExecutors"" (id, pid, region, code, name, propertyform, is_ipra_basic, is_countryside, is_medicallic, is_educationlic, is_department, is_mpcentr, modifydate)
                 VALUES (1009, 1, 64, 'D', 'Удаляемая', 2, false, false, false, false, false, false, now());
                 INSERT INTO ""DicExecutorKinds"" (pid, propertyform, organizationkind) VALUES (1009, 2, 1), (1009, 2, 2)");
-            Assert.Contains("Удаление выполнено успешно", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1009")));
+            Assert.Contains("Удаление выполнено успешно", await App.Page(await App.PostFrom(c, "/Dictionary/DicExecutors", "/Dictionary/DicExecutor_remove?id=1009")));
             Assert.Equal(0L, app.Scalar("SELECT count(*) FROM \"DicExecutors\" WHERE id = 1009"));
             Assert.Equal(0L, app.Scalar("SELECT count(*) FROM \"DicExecutorKinds\" WHERE pid = 1009"));
-            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1002")));   // строки отчета
-            Assert.Contains("Ошибка при удалении", await App.Page(await c.GetAsync("/Dictionary/DicExecutor_remove?id=1")));
+            Assert.Contains("Ошибка при удалении", await App.Page(await App.PostFrom(c, "/Dictionary/DicExecutors", "/Dictionary/DicExecutor_remove?id=1002")));   // строки отчета
+            Assert.Contains("Ошибка при удалении", await App.Page(await App.PostFrom(c, "/Dictionary/DicExecutors", "/Dictionary/DicExecutor_remove?id=1")));
         }
 
         [Fact]

@@ -27,6 +27,12 @@ function postDialog(form) {
     fetch(form.action, { method: 'POST', body: new FormData(form) }).then(function (r) { return r.text(); }).then(showDialog);
     return false;
 }
+// POST url с токеном страницы в окно диалога (удаление)
+function postDialogUrl(url) {
+    var t = document.querySelector('input[name="__RequestVerificationToken"]');
+    fetch(url, { method: 'POST', body: new URLSearchParams({ __RequestVerificationToken: t.value }) }).then(function (r) { return r.text(); }).then(showDialog);
+    return false;
+}
 // GET url (или POST формы, или POST данных) в элемент страницы
 function loadInto(id, url, data) {
     var opt = {};
