@@ -28,7 +28,7 @@ namespace ipra.Controllers
             var filepath = "ReportSub80_" + region_id + ".xlsx";
             FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub80_" + region_id + "_" + accounting?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filepath = "ReportSub80_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
             using (var package = new ExcelPackage(fileInfo))
@@ -64,7 +64,7 @@ namespace ipra.Controllers
             var filepath = "ReportSub90_" + region_id + ".xlsx";
             FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub90_" + region_id + "_" + accounting?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filepath = "ReportSub90_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
             using (var package = new ExcelPackage(fileInfo))
@@ -105,7 +105,7 @@ namespace ipra.Controllers
             var filepath = "ReportSub100_" + region_id + ".xlsx";
             FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub100_" + region_id + "_" + accounting?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filepath = "ReportSub100_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
             using (var package = new ExcelPackage(fileInfo))
             {
@@ -143,7 +143,7 @@ namespace ipra.Controllers
             var filepath = "ReportSub101_" + region_id + ".xlsx";
             FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub101_" + region_id + "_" + accounting?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filepath = "ReportSub101_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
             using (var package = new ExcelPackage(fileInfo))
             {

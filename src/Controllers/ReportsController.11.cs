@@ -23,7 +23,7 @@ namespace ipra.Controllers
             {
 
                 var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-                fileName = "ReportSub_" + region_id.ToString() + "_"+ accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+                fileName = "ReportSub_" + region_id.ToString() + "_"+ accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             var Regions = _db.DicRegions.Where(x => x.Id == region_id).AsQueryable();
             var listRegions = Regions.OrderBy(c => c.Id).ToList();
@@ -44,7 +44,7 @@ namespace ipra.Controllers
                         switch (worksheet.Name)
                         {
                             case "стр.1":
-                                Period = "за отчетный период с " + accountingPeriod?.BeginDate.ToString("D") + " по " + accountingPeriod?.EndDate.ToString("D");
+                                Period = "за отчетный период с " + accountingPeriod.BeginDate.ToString("D") + " по " + accountingPeriod.EndDate.ToString("D");
                                 worksheet.Cells[7, 27].Value = Period;
 
                                 foreach (var item in listRegions)
@@ -876,8 +876,9 @@ namespace ipra.Controllers
 
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
 
                 return RedirectToAction("Subject_reports", "Dictionary");
             }

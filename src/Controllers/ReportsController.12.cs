@@ -141,8 +141,9 @@ namespace ipra.Controllers
                     return File(excelPackage.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Tsrs", "Composition");
             }
         }
@@ -204,8 +205,9 @@ namespace ipra.Controllers
                     return File(excelPackage.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Upload", "Files");
             }
         }

@@ -26,7 +26,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg2_" + executor_id + "_"+ accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg2_" + executor_id + "_"+ accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             using (ExcelPackage package = new ExcelPackage(template))
             {
@@ -62,7 +62,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg3_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg3_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -107,7 +107,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg31_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg31_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -166,7 +166,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg32_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg32_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -233,7 +233,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg33_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg33_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
@@ -282,7 +282,7 @@ namespace ipra.Controllers
             FileInfo template = new FileInfo(_paths.GetReportPath(path_to_xlsx_form));
 
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filename = "ReportOrg34_" + executor_id + "_" + accountingPeriod?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportOrg34_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
             var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))

@@ -20,7 +20,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg35_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg35_" + executor_id.ToString() + "_"+ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg35_" + executor_id.ToString() + "_"+ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -62,7 +62,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg40_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg40_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg40_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -95,7 +95,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg41_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg41_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg41_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -131,7 +131,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg50_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg50_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg50_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -167,7 +167,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg60_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg60_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg60_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -203,7 +203,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg70_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg70_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg70_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
@@ -244,7 +244,7 @@ namespace ipra.Controllers
             string attachmentname = "ReportOrg80_" + executor_id.ToString() + ".xlsx";
             var file = new FileInfo(_paths.GetReportPath(path));
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            attachmentname = "ReportOrg80_" + executor_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            attachmentname = "ReportOrg80_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
             var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 

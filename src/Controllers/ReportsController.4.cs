@@ -22,7 +22,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg90_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg90_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
@@ -70,7 +70,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg100_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg100_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
@@ -124,7 +124,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg110_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg110_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
@@ -170,7 +170,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg120_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg120_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
@@ -222,7 +222,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg130_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg130_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
@@ -268,7 +268,7 @@ namespace ipra.Controllers
 
             //считываем исходные данные в таблице накопительных данных
             ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
-            nameOfXLS = "ReportOrg140_" + executor_id + "_" + period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            nameOfXLS = "ReportOrg140_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
             DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();

@@ -42,7 +42,7 @@ namespace ipra.Controllers
                             foreach (ipra.Models.AccountingPeriods ap in acc_period_list)
                             {
                                 sheetname = sheetname + ap.BeginDate.ToString("D") + " по " + ap.EndDate.ToString("D");
-                                Report_name = "ReportOrg_" + executor_id + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+                                Report_name = "ReportOrg_" + executor_id + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
                             }
                             sheet.Cells[16, 29].Value = sheetname;
                             sheetname = "Наименование отчитывающейся организации";

@@ -23,7 +23,7 @@ namespace ipra.Controllers
 
             var per = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            strnamesaverep = "ReportSub10_" + region_id + "_" + per?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            strnamesaverep = "ReportSub10_" + region_id + "_" + per.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             //параметры запроса
             ///////////////////////////////////////
@@ -109,7 +109,7 @@ namespace ipra.Controllers
 
             var per = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            strnamesaverep = "ReportSub20_" + region_id + "_" + per?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            strnamesaverep = "ReportSub20_" + region_id + "_" + per.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             //параметры запроса
@@ -242,7 +242,7 @@ namespace ipra.Controllers
 
             var per21 = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            strnamesaverep = "ReportSub21_" + region_id + "_" + per21?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            strnamesaverep = "ReportSub21_" + region_id + "_" + per21.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             //параметры запроса
@@ -330,7 +330,7 @@ namespace ipra.Controllers
 
             var per30 = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            strnamesaverep = "ReportSub30_" + region_id + "_" + per30?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            strnamesaverep = "ReportSub30_" + region_id + "_" + per30.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             //параметры запроса
@@ -407,7 +407,7 @@ namespace ipra.Controllers
 
             var per40 = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            strnamesaverep = "ReportSub40_" + region_id + "_" + per40?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            strnamesaverep = "ReportSub40_" + region_id + "_" + per40.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             //параметры запроса

@@ -24,7 +24,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub41_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub41_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -86,7 +86,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub42_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub42_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -141,7 +141,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub43_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub43_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -190,7 +190,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub431_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub431_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -239,7 +239,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub44_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub44_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -295,7 +295,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub50_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub50_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 
@@ -346,7 +346,7 @@ namespace ipra.Controllers
 
             var ac_period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
 
-            outputFileName = "ReportSub51_" + region_id.ToString() + "_" + ac_period?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            outputFileName = "ReportSub51_" + region_id.ToString() + "_" + ac_period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
 

@@ -20,7 +20,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub52_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub52_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -64,7 +64,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub53_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub53_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -121,7 +121,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub54_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub54_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -170,7 +170,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub55_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub55_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -215,7 +215,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub551_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub551_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -259,7 +259,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub552_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub552_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -296,7 +296,7 @@ namespace ipra.Controllers {
             var file = new FileInfo(_paths.GetReportPath(f));
 
             AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub553_" + region_id.ToString() + "_" + date?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            fname = "ReportSub553_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);

@@ -26,7 +26,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub56_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub56_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -91,7 +91,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub57_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub57_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -178,7 +178,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub60_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub60_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -249,7 +249,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub61_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub61_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -305,7 +305,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub62_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub62_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);
@@ -359,7 +359,7 @@ namespace ipra.Controllers
             FileInfo templateFile = new FileInfo(_paths.GetReportPath(templateFileName));
 
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            resultFileName = "ReportSub70_" + region_id.ToString() + "_" + ap?.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            resultFileName = "ReportSub70_" + region_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             var ui = new UserAuthInfo(_db, this.User.Identity.Name);

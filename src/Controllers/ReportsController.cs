@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using OfficeOpenXml;
 
 namespace ipra.Controllers
@@ -108,8 +109,9 @@ namespace ipra.Controllers
                     return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", file_name);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Events", "Composition");
             }
         }
@@ -194,8 +196,9 @@ namespace ipra.Controllers
                     return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", file_name);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Helps", "Composition");
             }
         }
@@ -280,8 +283,9 @@ namespace ipra.Controllers
                     return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", file_name);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Index_orgs", "Home");
             }
         }
@@ -366,8 +370,9 @@ namespace ipra.Controllers
                     return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", file_name);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Log_error(e);
                 return RedirectToAction("Index", "Home");
             }
         }
@@ -383,6 +388,13 @@ namespace ipra.Controllers
             _serviceScopeFactory = serviceScopeFactory;
             _paths = new Paths(_environment, configuration);
         }
+        // ошибка формирования отчета в журнал (контроллер создают и другие контроллеры, поэтому журнал берется из служб)
+        private void Log_error(Exception e)
+        {
+            using (var scope = _serviceScopeFactory.CreateScope())
+                scope.ServiceProvider.GetRequiredService<ILogger<ReportsController>>().LogError(e, "Отчет Excel не сформирован");
+        }
+
         public IActionResult Test()
         {
             ViewBag.path = _paths.GetReportPath("1.txt");

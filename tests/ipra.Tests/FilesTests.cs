@@ -100,6 +100,23 @@ namespace ipra.Tests
             Assert.Equal(0L, app.Scalar($"SELECT count(*) FROM \"Inp2022\" WHERE pid = {bad}"));
         }
 
+        // Несколько файлов в одной отправке, расширение в любом регистре: каждый сохранен и разобран
+        [Fact]
+        public async Task Every_file_of_one_post_is_stored_and_parsed_whatever_the_case_of_its_extension()
+        {
+            var c = await User();
+            string row = Head + "Многофайлов;М;01.02.1980;00000000000;S01;1;E1;01.03.2026;15.03.2026;;;\n";
+            var form = new MultipartFormDataContent
+            {
+                { new ByteArrayContent(Encoding.UTF8.GetBytes(row)), "files", "first.csv" },
+                { new ByteArrayContent(Encoding.UTF8.GetBytes(row)), "files", "SECOND.CSV" }
+            };
+            var ids = Regex.Match(await (await c.PostAsync("/Files/Upload_file", form)).Content.ReadAsStringAsync(), @"ID:([\d, ]+)").Groups[1].Value.Split(", ").Select(int.Parse).ToArray();
+            Assert.Equal(2, ids.Length);
+            foreach (int id in ids)
+                Assert.Equal(0, Row(id, "Многофайлов", "res"));
+        }
+
         [Fact]
         public async Task Refusal_is_not_counted_as_executed_in_the_registry()
         {

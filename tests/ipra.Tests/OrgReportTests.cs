@@ -90,6 +90,22 @@ namespace ipra.Tests
             Assert.Matches($@"name=""\[0\]\.{field}""[^>]*{Regex.Escape(shown)}", page);
         }
 
+        // Исполнитель без формы собственности или уже удаленный: экраны разделов пусты, а не падают
+        [Fact]
+        public async Task Sections_of_an_executor_without_property_form_or_row_open_empty()
+        {
+            var c = await app.Login("org5", "p5");
+            int e = Executor(1);
+            app.Sql($"UPDATE \"DicExecutors\" SET propertyform = NULL WHERE id = {e}");
+            foreach (int exec in new[] { e, 999999 })
+                foreach (var sec in new[] { "3", "3_1", "3_2", "3_3", "3_4", "3_5", "5_0", "6_0", "9_0" })
+                {
+                    var r = await Open(c, sec, exec);
+                    Assert.Equal(System.Net.HttpStatusCode.OK, r.StatusCode);
+                    Assert.Equal(0, Rows(await App.Page(r)));
+                }
+        }
+
         [Fact]
         public async Task Closed_period_is_read_only_and_edit_is_refused()
         {

@@ -63,6 +63,13 @@ INSERT INTO ""DicUsers"" (username, userpass, fullname, role, region, oiv, execu
             Assert.Equal((a, b, c), (page.Contains(A), page.Contains(B), page.Contains(C)));
         }
 
+        // Список «Взрослый/Ребенок» фильтра отмечает выбранное значение
+        [Fact]
+        public void Child_filter_list_marks_the_chosen_value()
+        {
+            Assert.Equal("1", ipra.Models.Filter_helper.IsForChild_SelectList(1).Single(x => x.Selected).Value);
+        }
+
         [Fact]
         public async Task Reg_user_sees_its_region_and_filter_survives_get_until_cleared()
         {
