@@ -15,7 +15,7 @@ namespace ipra.Controllers
         // GET: DicPersonAddressTypes
         public IActionResult DicPersonAddressTypes(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -36,16 +36,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicPersonAddressTypes");
-            return View("DicPersonAddressTypes/DicPersonAddressTypes", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicPersonAddressTypes");
+            return View("DicPersonAddressTypes/DicPersonAddressTypes", model);
         }
 
         // GET: DicPersonDocTypes
         public IActionResult DicPersonDocTypes(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -66,16 +66,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicPersonDocTypes");
-            return View("DicPersonDocTypes/DicPersonDocTypes", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicPersonDocTypes");
+            return View("DicPersonDocTypes/DicPersonDocTypes", model);
         }
 
         // GET: DicPlaceKinds
         public IActionResult DicPlaceKinds(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -96,16 +96,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicPlaceKinds");
-            return View("DicPlaceKinds/DicPlaceKinds", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicPlaceKinds");
+            return View("DicPlaceKinds/DicPlaceKinds", model);
         }
 
         // GET: DicPlaceTypes
         public IActionResult DicPlaceTypes(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -126,21 +126,21 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicPlaceTypes");
-            return View("DicPlaceTypes/DicPlaceTypes", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicPlaceTypes");
+            return View("DicPlaceTypes/DicPlaceTypes", model);
         }
 
         // GET: DicRecipientTypеs
         public IActionResult DicRecipientTypеs(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
             loadingTime.ToStart();
-            var records = _db.DicRecipientTypеs.AsQueryable();
+            var records = _db.DicRecipientTypes.AsQueryable();
             var session = new WorkSession(HttpContext, "DicRecipientTypеs");
             if (HttpContext.Request.Method == "POST")
             {
@@ -156,16 +156,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicRecipientTypеs");
-            return View("DicRecipientTypеs/DicRecipientTypеs", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicRecipientTypеs");
+            return View("DicRecipientTypеs/DicRecipientTypеs", model);
         }
 
         // GET: DicRehabEventTypes
         public IActionResult DicRehabEventTypes(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -186,16 +186,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicRehabEventTypes");
-            return View("DicRehabEventTypes/DicRehabEventTypes", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicRehabEventTypes");
+            return View("DicRehabEventTypes/DicRehabEventTypes", model);
         }
 
         // GET: DicRehabPotentials
         public IActionResult DicRehabPotentials(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -216,16 +216,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicRehabPotentials");
-            return View("DicRehabPotentials/DicRehabPotentials", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicRehabPotentials");
+            return View("DicRehabPotentials/DicRehabPotentials", model);
         }
 
         // GET: DicRehabPrognozs
         public IActionResult DicRehabPrognozs(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -246,16 +246,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicRehabPrognozs");
-            return View("DicRehabPrognozs/DicRehabPrognozs", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicRehabPrognozs");
+            return View("DicRehabPrognozs/DicRehabPrognozs", model);
         }
 
         // GET: DicSectionTypes
         public IActionResult DicSectionTypes(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -276,16 +276,16 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicSectionTypes");
-            return View("DicSectionTypes/DicSectionTypes", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicSectionTypes");
+            return View("DicSectionTypes/DicSectionTypes", model);
         }
 
         // GET: DicTerritorySubjects
         public IActionResult DicTerritorySubjects(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -306,10 +306,10 @@ namespace ipra.Controllers
             if (filter.Id != null) { int number = 0; int.TryParse(filter.Id, out number); records = records.Where(x => x.Id == number); }
             if (filter.Value != null) { records = records.Where(x => x.Value.ToLower().Contains(filter.Value.ToLower())); }
                         
-            TMM.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c=>c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicTerritorySubjects");
-            return View("DicTerritorySubjects/DicTerritorySubjects", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicTerritorySubjects");
+            return View("DicTerritorySubjects/DicTerritorySubjects", model);
         }
 
         public DictionaryController(IpraDbContext db)
@@ -337,7 +337,7 @@ namespace ipra.Controllers
         // GET: DicTsrs
         public IActionResult DicTsrs(SimpleDic_ViewFilter filter)
         {
-            SimpleDic_ViewModel TMM = new ()
+            SimpleDic_ViewModel model = new ()
             {
                 Filter = filter
             };
@@ -364,10 +364,10 @@ namespace ipra.Controllers
             if (filter.Code != null) { records = records.Where(x => x.Code.ToLower().Contains(filter.Code.ToLower())); }
             if (filter.Name != null) { records = records.Where(x => x.Name.ToLower().Contains(filter.Name.ToLower())); }
 
-            TMM.Records = records.OrderBy(c => c.Id).Skip((filter.Page - 1) * TMM.PageInfo.PageSize).Take(TMM.PageInfo.PageSize).ToList();
+            model.Records = records.OrderBy(c => c.Id).Skip((filter.Page - 1) * model.PageInfo.PageSize).Take(model.PageInfo.PageSize).ToList();
             loadingTime.ToEnd();
-            TMM.SetProps(records.Count(), loadingTime, TMM.Records.Count(), TMM.Filter.Page, "DicTsrs");
-            return View("DicTsrs/DicTsrs", TMM);
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, "DicTsrs");
+            return View("DicTsrs/DicTsrs", model);
         }
     }
 }

@@ -5,9 +5,9 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace ipra.Models
 {
     [Table("DicRecipientTypеs")]
-    public class DicRecipientTypеs
+    public class DicRecipientTypes
     {
-        public DicRecipientTypеs()
+        public DicRecipientTypes()
         {
             RecipientOrgs = new HashSet<RecipientOrgs>();
         }

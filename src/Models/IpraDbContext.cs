@@ -34,7 +34,7 @@ namespace ipra.Models
         public virtual DbSet<DicPlaceTypes> DicPlaceTypes { get; set; }
         public virtual DbSet<DicPropertyFormOrgs> DicPropertyFormOrgs { get; set; }
         public virtual DbSet<DicPropertyForms> DicPropertyForms { get; set; }
-        public virtual DbSet<DicRecipientTypеs> DicRecipientTypеs { get; set; }
+        public virtual DbSet<DicRecipientTypes> DicRecipientTypes { get; set; }
         public virtual DbSet<DicRegions> DicRegions { get; set; }
         public virtual DbSet<DicRehabEventExecuteResults> DicRehabEventExecuteResults { get; set; }
         public virtual DbSet<DicRehabEventSubtypes> DicRehabEventSubtypes { get; set; }
@@ -482,7 +482,7 @@ namespace ipra.Models
                     .HasName("dic_property_forms_pk");
             });
 
-            modelBuilder.Entity<DicRecipientTypеs>(entity =>
+            modelBuilder.Entity<DicRecipientTypes>(entity =>
             {
                 entity.HasKey(e => e.Id)
                     .HasName("dic_recipient_types_pk");

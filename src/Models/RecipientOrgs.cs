@@ -24,7 +24,7 @@ namespace ipra.Models
         [Column("recipienttype")]
         public int? Recipienttype { get; set; }
 
-        public virtual DicRecipientTypеs RecipienttypeNavigation { get; set; }
+        public virtual DicRecipientTypes RecipienttypeNavigation { get; set; }
         public virtual ICollection<Ipra> Ipra { get; set; }
     }
 }
