@@ -36,9 +36,9 @@ namespace ipra.Models
                     result.Year = Convert.ToInt32(filter_date);
                     break;
                 case 7: //01.2019
-                    int[] arr2 = filter_date.Split('.').Select(int.Parse).ToArray();
-                    result.Month = arr2[0];
-                    result.Year = arr2[1];
+                    int[] monthYear = filter_date.Split('.').Select(int.Parse).ToArray();
+                    result.Month = monthYear[0];
+                    result.Year = monthYear[1];
                     break;
                 case 10: //01.01.2019
                     int[] dt = filter_date.Split('.').Select(int.Parse).ToArray();

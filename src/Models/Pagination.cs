@@ -1501,10 +1501,10 @@ namespace ipra.Models
             }
             public void ClearFilter(string prefix)
             {
-                var g = _context.Session.Keys.Where(x => x.StartsWith(prefix));
-                foreach (var s in g)
+                var keys = _context.Session.Keys.Where(x => x.StartsWith(prefix));
+                foreach (var key in keys)
                 {
-                    _context.Session.Remove(s);
+                    _context.Session.Remove(key);
                 }
             }
             public void Set(string name, string value)

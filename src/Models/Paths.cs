@@ -11,8 +11,8 @@ namespace ipra.Models
         private string ReportPath { get; set; }
         public Paths(IWebHostEnvironment Environment, IConfiguration configuration)
         {
-            var t = configuration.GetValue<string>("ReportDir");
-            ReportPath = Environment.WebRootPath + @"/reports/" + t + "/";
+            var reportDir = configuration.GetValue<string>("ReportDir");
+            ReportPath = Environment.WebRootPath + @"/reports/" + reportDir + "/";
         }
 
         public string GetReportPath(string nameTemplate)
