@@ -50,7 +50,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
                 records = records.Where(x => x.Id == val);
             }
 

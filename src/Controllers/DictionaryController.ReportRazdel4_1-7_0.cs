@@ -95,10 +95,10 @@ namespace ipra.Controllers
         {
             var model = new ReportRazdel5_0_ViewModel { Filter = filter };
             loadingTime.ToStart();
-            var executors = _db.DicExecutors
+            var executor = _db.DicExecutors
                 .Where(x => x.Id == filter.Executor_id)
                 .FirstOrDefault();
-            if (executors?.Propertyform != 1 && executors?.IsMedicallic == true)
+            if (executor?.Propertyform != 1 && executor?.IsMedicallic == true)
             {
                 var auth = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($@"select reportrazdel5_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},0)");
@@ -178,10 +178,10 @@ namespace ipra.Controllers
         {
             var model = new ReportRazdel6_0_ViewModel { Filter = filter };
             loadingTime.ToStart();
-            var executors = _db.DicExecutors
+            var executor = _db.DicExecutors
                 .Where(x => x.Id == filter.Executor_id)
                 .FirstOrDefault();
-            if (executors?.Propertyform != 3 && executors?.IsEducationlic == true)
+            if (executor?.Propertyform != 3 && executor?.IsEducationlic == true)
             {
                 var auth = new UserAuthInfo(_db, User.Identity.Name);
                 _db.Database.ExecuteSqlInterpolated($@"select reportrazdel6_0_form({auth.User_id},{filter.Period_id},{filter.Executor_id},0)");

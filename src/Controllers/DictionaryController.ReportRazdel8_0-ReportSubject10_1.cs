@@ -46,7 +46,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
                 records = records.Where(x => x.Id == val);
             }
 
@@ -130,7 +130,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
                 records = records.Where(x => x.Id == val);
             }
 
@@ -200,7 +200,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
             }
             loadingTime.ToEnd();
             return PartialView("Subject_reports/ReportSubjectAll_get", model);
@@ -237,7 +237,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
                 records = records.Where(x => x.Id == val);
             }
 
@@ -318,7 +318,7 @@ namespace ipra.Controllers
 
             if (filter.Id != null)
             {
-                var isNumber = int.TryParse(filter.Id, out var val);
+                int.TryParse(filter.Id, out var val);
                 records = records.Where(x => x.Id == val);
             }
 

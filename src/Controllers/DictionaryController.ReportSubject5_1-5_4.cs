@@ -22,21 +22,21 @@ namespace ipra.Controllers
 
             _db.Database.ExecuteSqlRaw($"select ReportSubjectRazdel5_1_Form({uInfo.User_id},{filter.Period_id},{filter.Region_id},{0})");
 
-            var orders = _db.ReportSubjectRazdel51.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
+            var records = _db.ReportSubjectRazdel51.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
 
             var s = new WorkSession(this.HttpContext, "report_subject_razdel5_1"); if (this.HttpContext.Request.Method != "POST") { filter.Id = s.Get("Id"); } else { s.Set("Id", filter.Id); }
-            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); orders = orders.Where(x => x.Id == n); }
+            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); records = records.Where(x => x.Id == n); }
 
             model.Filter.Period_close = _db.AccountingPeriods.Where(x => x.Id == model.Filter.Period_id).Where(x => x.IsClose).Any();
 
-            model.Records = orders
+            model.Records = records
                                 .OrderBy(d => d.Id)
                                 .Skip((filter.Page - 1) * model.PageInfo.PageSize)
                                 .Take(model.PageInfo.PageSize)
                                 .ToList();
 
             loadingTime.ToEnd();
-            model.SetProps(orders.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_1_get));
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_1_get));
 
             return PartialView("Subject_reports/ReportSubjectRazdel5_1_get", model);
         }
@@ -50,19 +50,19 @@ namespace ipra.Controllers
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
             foreach (ReportSubjectRazdel5_1_model item in model)
             {
-                ReportSubjectRazdel51 records = _db.ReportSubjectRazdel51.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
-                if (records != null)
+                ReportSubjectRazdel51 record = _db.ReportSubjectRazdel51.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
+                if (record != null)
                 {
-                    records.CntAllFact = item.CntAllFact;
-                    records.CntAllPlan = item.CntAllPlan;
-                    records.CntRegFact = item.CntRegFact;
-                    records.CntRegPlan = item.CntRegPlan;
-                    records.CntMunFact = item.CntMunFact;
-                    records.CntMunPlan = item.CntMunPlan;
-                    records.CntOtherFact = item.CntOtherFact;
-                    records.CntOtherPlan = item.CntOtherPlan;
-                    records.Modifydate = System.DateTime.Now;
-                    records.Modifyuser = uInfo.User_id;
+                    record.CntAllFact = item.CntAllFact;
+                    record.CntAllPlan = item.CntAllPlan;
+                    record.CntRegFact = item.CntRegFact;
+                    record.CntRegPlan = item.CntRegPlan;
+                    record.CntMunFact = item.CntMunFact;
+                    record.CntMunPlan = item.CntMunPlan;
+                    record.CntOtherFact = item.CntOtherFact;
+                    record.CntOtherPlan = item.CntOtherPlan;
+                    record.Modifydate = System.DateTime.Now;
+                    record.Modifyuser = uInfo.User_id;
                 }
             }
 
@@ -86,21 +86,21 @@ namespace ipra.Controllers
 
             _db.Database.ExecuteSqlRaw($"select ReportSubjectRazdel5_2_Form({uInfo.User_id},{filter.Period_id},{filter.Region_id},{0})");
 
-            var orders = _db.ReportSubjectRazdel52.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
+            var records = _db.ReportSubjectRazdel52.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
 
             var s = new WorkSession(this.HttpContext, "report_subject_razdel5_2"); if (this.HttpContext.Request.Method != "POST") { filter.Id = s.Get("Id"); } else { s.Set("Id", filter.Id); }
-            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); orders = orders.Where(x => x.Id == n); }
+            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); records = records.Where(x => x.Id == n); }
 
             model.Filter.Period_close = _db.AccountingPeriods.Where(x => x.Id == model.Filter.Period_id).Where(x => x.IsClose).Any();
 
-            model.Records = orders
+            model.Records = records
                                 .OrderBy(d => d.Id)
                                 .Skip((filter.Page - 1) * model.PageInfo.PageSize)
                                 .Take(model.PageInfo.PageSize)
                                 .ToList();
 
             loadingTime.ToEnd();
-            model.SetProps(orders.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_2_get));
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_2_get));
 
             return PartialView("Subject_reports/ReportSubjectRazdel5_2_get", model);
         }
@@ -114,21 +114,21 @@ namespace ipra.Controllers
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
             foreach (ReportSubjectRazdel5_2_model item in model)
             {
-                ReportSubjectRazdel52 records = _db.ReportSubjectRazdel52.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
-                if (records != null)
+                ReportSubjectRazdel52 record = _db.ReportSubjectRazdel52.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
+                if (record != null)
                 {
-                    records.CntAll = item.CntAll;
-                    records.CntRegAdult = item.CntRegAdult;
-                    records.CntRegChild = item.CntRegChild;
-                    records.CntRegAll = item.CntRegAll;
-                    records.CntMunAdult = item.CntMunAdult;
-                    records.CntMunChild = item.CntMunChild;
-                    records.CntMunAll = item.CntMunAll;
-                    records.CntOtherAdult = item.CntOtherAdult;
-                    records.CntOtherChild = item.CntOtherChild;
-                    records.CntOtherAll = item.CntOtherAll;
-                    records.Modifydate = System.DateTime.Now;
-                    records.Modifyuser = uInfo.User_id;
+                    record.CntAll = item.CntAll;
+                    record.CntRegAdult = item.CntRegAdult;
+                    record.CntRegChild = item.CntRegChild;
+                    record.CntRegAll = item.CntRegAll;
+                    record.CntMunAdult = item.CntMunAdult;
+                    record.CntMunChild = item.CntMunChild;
+                    record.CntMunAll = item.CntMunAll;
+                    record.CntOtherAdult = item.CntOtherAdult;
+                    record.CntOtherChild = item.CntOtherChild;
+                    record.CntOtherAll = item.CntOtherAll;
+                    record.Modifydate = System.DateTime.Now;
+                    record.Modifyuser = uInfo.User_id;
                 }
             }
 
@@ -152,21 +152,21 @@ namespace ipra.Controllers
 
             _db.Database.ExecuteSqlRaw($"select ReportSubjectRazdel5_3_Form({uInfo.User_id},{filter.Period_id},{filter.Region_id},{0})");
 
-            var orders = _db.ReportSubjectRazdel53.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
+            var records = _db.ReportSubjectRazdel53.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0);
 
             var s = new WorkSession(this.HttpContext, "report_subject_razdel5_3"); if (this.HttpContext.Request.Method != "POST") { filter.Id = s.Get("Id"); } else { s.Set("Id", filter.Id); }
-            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); orders = orders.Where(x => x.Id == n); }
+            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); records = records.Where(x => x.Id == n); }
 
             model.Filter.Period_close = _db.AccountingPeriods.Where(x => x.Id == model.Filter.Period_id).Where(x => x.IsClose).Any();
 
-            model.Records = orders
+            model.Records = records
                                 .OrderBy(d => d.Id)
                                 .Skip((filter.Page - 1) * model.PageInfo.PageSize)
                                 .Take(model.PageInfo.PageSize)
                                 .ToList();
 
             loadingTime.ToEnd();
-            model.SetProps(orders.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_3_get));
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_3_get));
 
             return PartialView("Subject_reports/ReportSubjectRazdel5_3_get", model);
         }
@@ -180,19 +180,19 @@ namespace ipra.Controllers
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
             foreach (ReportSubjectRazdel5_3_model item in model)
             {
-                ReportSubjectRazdel53 records = _db.ReportSubjectRazdel53.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
-                if (records != null)
+                ReportSubjectRazdel53 record = _db.ReportSubjectRazdel53.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
+                if (record != null)
                 {
-                    records.CntOrg = item.CntOrg;
-                    records.IsAvailability = System.Convert.ToInt16(item.IsAvailability);
-                    records.Cntbeds11 = item.Cntbeds11;
-                    records.Cntbeds12 = item.Cntbeds12;
-                    records.Cntbeds13 = item.Cntbeds13;
-                    records.Cntbeds21 = item.Cntbeds21;
-                    records.Cntbeds22 = item.Cntbeds22;
-                    records.Cntbeds23 = item.Cntbeds23;
-                    records.Modifydate = System.DateTime.Now;
-                    records.Modifyuser = uInfo.User_id;
+                    record.CntOrg = item.CntOrg;
+                    record.IsAvailability = System.Convert.ToInt16(item.IsAvailability);
+                    record.Cntbeds11 = item.Cntbeds11;
+                    record.Cntbeds12 = item.Cntbeds12;
+                    record.Cntbeds13 = item.Cntbeds13;
+                    record.Cntbeds21 = item.Cntbeds21;
+                    record.Cntbeds22 = item.Cntbeds22;
+                    record.Cntbeds23 = item.Cntbeds23;
+                    record.Modifydate = System.DateTime.Now;
+                    record.Modifyuser = uInfo.User_id;
                 }
             }
 
@@ -219,20 +219,20 @@ namespace ipra.Controllers
 
             _db.Database.ExecuteSqlRaw($"select ReportSubjectRazdel5_4_Form({uInfo.User_id},{filter.Period_id},{filter.Region_id},{0})");
 
-            var orders = _db.ReportSubjectRazdel54.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0)
+            var records = _db.ReportSubjectRazdel54.AsQueryable().Where(x => x.Accountingperiod == filter.Period_id && x.Region == filter.Region_id && x.Type == 0)
                 .Where(x => x.Socprotectorganizationkind != 6).Where(x => x.Socprotectorganizationkind != 13).Where(x => x.Socprotectorganizationkind != 15);
 
             var s = new WorkSession(this.HttpContext, "report_subject_razdel5_4"); if (this.HttpContext.Request.Method != "POST") { filter.Id = s.Get("Id"); } else { s.Set("Id", filter.Id); }
-            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); orders = orders.Where(x => x.Id == n); }
+            if (filter.Id != null) { int n = 0; int.TryParse(filter.Id, out n); records = records.Where(x => x.Id == n); }
 
             model.Filter.Period_close = _db.AccountingPeriods.Where(x => x.Id == model.Filter.Period_id).Where(x => x.IsClose).Any();
 
-            model.Records = orders
+            model.Records = records
                                 .OrderBy(d => d.Socprotectorganizationkind)
                                 .ToList();
 
             loadingTime.ToEnd();
-            model.SetProps(orders.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_4_get));
+            model.SetProps(records.Count(), loadingTime, model.Records.Count(), model.Filter.Page, nameof(ReportSubjectRazdel5_4_get));
 
             return PartialView("Subject_reports/ReportSubjectRazdel5_4_get", model);
         }
@@ -246,14 +246,14 @@ namespace ipra.Controllers
             UserAuthInfo uInfo = new UserAuthInfo(_db, this.User.Identity.Name);
             foreach (ReportSubjectRazdel5_4_model item in model)
             {
-                ReportSubjectRazdel54 records = _db.ReportSubjectRazdel54.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
-                if (records != null)
+                ReportSubjectRazdel54 record = _db.ReportSubjectRazdel54.Where(x => x.Type == 0).Where(x => x.Region == item.Region).Where(x => x.Accountingperiod == item.Accountingperiod).Where(x => x.Id == item.Id).FirstOrDefault();
+                if (record != null)
                 {
-                    records.CntAdult = item.CntAdult;
-                    records.CntChild = item.CntChild;
-                    records.CntAll = item.CntAll;
-                    records.Modifydate = System.DateTime.Now;
-                    records.Modifyuser = uInfo.User_id;
+                    record.CntAdult = item.CntAdult;
+                    record.CntChild = item.CntChild;
+                    record.CntAll = item.CntAll;
+                    record.Modifydate = System.DateTime.Now;
+                    record.Modifyuser = uInfo.User_id;
                 }
             }
 

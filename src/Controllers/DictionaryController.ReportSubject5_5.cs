@@ -30,7 +30,7 @@ namespace ipra.Controllers
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
             /*запуск таблицы*/
-            int result = _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, 0);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, 0);
             /*формирование запроса неотображённых*/
             var records = _db.ReportSubjectRazdel55.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)
@@ -111,7 +111,7 @@ namespace ipra.Controllers
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
             /*запуск таблицы*/
-            int result = _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_1_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_1_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
             /*формирование запроса неотображённых*/
             var records = _db.ReportSubjectRazdel551.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)
@@ -192,7 +192,7 @@ namespace ipra.Controllers
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
             /*запуск таблицы*/
-            int result = _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_2_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_2_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
             /*формирование запроса неотображённых*/
             var records = _db.ReportSubjectRazdel552.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)
@@ -272,7 +272,7 @@ namespace ipra.Controllers
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
             /*запуск таблицы*/
-            int result = _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_3_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_3_Create({0},{1},{2})", user.User_id, filter.Period_id, filter.Region_id);
             /*формирование запроса неотображённых*/
             var records = _db.ReportSubjectRazdel553.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)

@@ -15,7 +15,7 @@ namespace ipra.Controllers
         [HttpGet]
         public IActionResult Subject_reports_get(int selected_period, int region_id, string selected_report)
         {
-            var g = new UserAuthInfo(this._db, this.User.Identity.Name);
+            var user_info = new UserAuthInfo(this._db, this.User.Identity.Name);
             var model = new Subject_reports_model();
 
             var list_ap = _db.AccountingPeriods.Where(x => x.IsAccess)
@@ -60,15 +60,13 @@ namespace ipra.Controllers
 
             model.Regions_sl = new SelectList(_db.DicRegions.ToList(), "Id", "Name");
 
-            model.Region_id = g.User_region;
+            model.Region_id = user_info.User_region;
 
             var rt = _db.ReportSubjectRazdel431.Where(x => x.Region == model.Region_id)
                 .Where(x => x.Accountingperiod == model.Lastaccountingperiod)
                 .Where(x => x.Type == 0).FirstOrDefault();
 
-            int ret = rt == null ? 0 : rt.IsformAll;
-
-            short isformall = (short)ret;
+            int isformall = rt == null ? 0 : rt.IsformAll;
 
             var none_rep = new List<SelectListItem>();
 
@@ -268,63 +266,63 @@ namespace ipra.Controllers
         public IActionResult Subject_report_form(int selected_period, int region_id, string part)
         {
             UserAuthInfo user_info = new UserAuthInfo(this._db, this.User.Identity.Name);
-            int individual_id = 0;
+            int item_type = (int)EnumMtbContainer.PeriodItemType.Main;
 
             if (part == "2_0")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel2_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel2_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "4_0")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "4_1")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_0")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_1")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_2")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_2_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_2_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_3")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_3_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_3_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_4")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_4_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_4_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_5")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_6")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_6_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_6_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "5_7")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_7_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_7_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "6_0")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_0_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "6_1")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_1_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
             if (part == "6_2")
             {
-                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_2_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, individual_id);
+                _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel6_2_Form({0},{1},{2},{3})", user_info.User_id, selected_period, region_id, item_type);
             }
 
             return PartialView(Paths.DialogMessage, new DialogMessage(DialogMessage.TypeMessage.EditOk, DialogMessage.Reload.No, "Init_report()"));
