@@ -21,7 +21,7 @@ namespace ipra.Controllers
             var executor_list = executor_query.OrderBy(c => c.Id).ToList();
             UserAuthInfo userinfo = new UserAuthInfo(_db, User.Identity.Name);
             //Тип формы владения, в соответствии с которым формируется отчет
-            var propertyform_q = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage package = new ExcelPackage(template))
             {
@@ -64,8 +64,7 @@ namespace ipra.Controllers
                                 sheet.Cells[6, 79].Value = e.Website;
                                 sheet.Cells[7, 79].Value = e.Ogrn;
                                 sheet.Cells[8, 79].Value = e.Inn;
-                                DateTime? qDat = e.Ustavdate;
-                                sheetname = qDat?.ToString("D");
+                                sheetname = e.Ustavdate?.ToString("D");
                                 if (sheetname != null) sheetname = "Дата утверждения " + sheetname;
                                 sheet.Cells[9, 79].Value = sheetname;
                                 sheet.Cells[10, 79].Value = e.Opf;
@@ -92,7 +91,7 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.04":
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 1)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_form({userinfo.User_id},{period_id},{executor_id})");
@@ -117,7 +116,7 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.05":
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 2)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_1_form({userinfo.User_id},{period_id},{executor_id},1)");
@@ -150,7 +149,7 @@ namespace ipra.Controllers
                                     }
                                 }
                             }
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 3)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_2_form({userinfo.User_id},{period_id},{executor_id},1)");
@@ -190,7 +189,7 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.06":
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 4)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_3_form({userinfo.User_id},{period_id},{executor_id})");
@@ -214,7 +213,7 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.06 (2)":
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 5)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_4_form({userinfo.User_id},{period_id},{executor_id})");
@@ -232,7 +231,7 @@ namespace ipra.Controllers
                                     }
                                 }
                             }
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 6)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel3_5_form({userinfo.User_id},{period_id},{executor_id})");
@@ -278,8 +277,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.09":
-                            codef = propertyform_q?.Propertyform;
-                            if (codef != 1 && propertyform_q?.IsMedicallic == true)
+                            codef = executor?.Propertyform;
+                            if (codef != 1 && executor?.IsMedicallic == true)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel5_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel5_1_query =
@@ -296,8 +295,8 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.10":
-                            codef = propertyform_q?.Propertyform;
-                            if (codef != 3 && propertyform_q?.IsEducationlic == true)
+                            codef = executor?.Propertyform;
+                            if (codef != 3 && executor?.IsEducationlic == true)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel6_0_form({userinfo.User_id},{period_id},{executor_id})");
                                 var reportrazdel6_query =
@@ -345,7 +344,7 @@ namespace ipra.Controllers
                             break;
                         case "стр.13":
                             var codes = new List<int>() { 2, 3, 4, 6 };
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codes.Contains(codef ?? 0))
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel9_0_form({userinfo.User_id},{period_id},{executor_id})");
@@ -364,7 +363,7 @@ namespace ipra.Controllers
                             };
                             break;
                         case "стр.14":
-                            codef = propertyform_q?.Propertyform;
+                            codef = executor?.Propertyform;
                             if (codef == 1)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel10_0_form({userinfo.User_id},{period_id},{executor_id})");
@@ -447,8 +446,7 @@ namespace ipra.Controllers
                             break;
                     }
                 }
-                var bytes = package.GetAsByteArray();
-                return File(bytes, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", Report_name);
+                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", Report_name);
             }
         }
     }

@@ -64,7 +64,7 @@ namespace ipra.Controllers
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             filename = "ReportOrg3_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
-            var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
             {
                 for (var i = 0; i < package.Workbook.Worksheets.Count; i++)
@@ -73,7 +73,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.04")
                     {
-                        if (execLogged?.Propertyform == 1) 
+                        if (executor?.Propertyform == 1) 
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel3.Where(x => x.Executor == executor_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
@@ -109,7 +109,7 @@ namespace ipra.Controllers
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             filename = "ReportOrg31_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
-            var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
             {
                 for (var i = 0; i < package.Workbook.Worksheets.Count; i++)
@@ -118,7 +118,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.05")
                     {
-                        if (execLogged?.Propertyform == 2)
+                        if (executor?.Propertyform == 2)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_1_form({0},{1},{2},{3})", userLogged.User_id, period_id, executor_id, 1);
                             var list = _db.ReportRazdel31
@@ -168,7 +168,7 @@ namespace ipra.Controllers
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             filename = "ReportOrg32_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
-            var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
             {
                 for (var i = 0; i < package.Workbook.Worksheets.Count; i++)
@@ -177,7 +177,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.05")
                     {
-                        if (execLogged?.Propertyform == 3)
+                        if (executor?.Propertyform == 3)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_2_form({0},{1},{2},{3})", userLogged.User_id, period_id, executor_id, 1);
                             var list = _db.ReportRazdel32
@@ -235,7 +235,7 @@ namespace ipra.Controllers
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             filename = "ReportOrg33_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
-            var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
             {
                 for (var i = 0; i < package.Workbook.Worksheets.Count; i++)
@@ -244,7 +244,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.06")
                     {
-                        if (execLogged?.Propertyform == 4)
+                        if (executor?.Propertyform == 4)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_3_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel33
@@ -284,7 +284,7 @@ namespace ipra.Controllers
             var accountingPeriod = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             filename = "ReportOrg34_" + executor_id + "_" + accountingPeriod.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo userLogged = new UserAuthInfo(this._db, User.Identity.Name);
-            var execLogged = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
             using (ExcelPackage package = new ExcelPackage(template))
             {
                 for (var i = 0; i < package.Workbook.Worksheets.Count; i++)
@@ -293,7 +293,7 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.06 (2)")
                     {
-                        if (execLogged?.Propertyform == 5)
+                        if (executor?.Propertyform == 5)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_4_form({0},{1},{2})", userLogged.User_id, period_id, executor_id);
                             var list = _db.ReportRazdel34

@@ -22,7 +22,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg35_" + executor_id.ToString() + "_"+ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -31,13 +31,13 @@ namespace ipra.Controllers
                     var worksheet = pack.Workbook.Worksheets[w];
                     if (worksheet.Name == "стр.06 (2)")
                     {
-                        if (dex?.Propertyform == 6)
+                        if (executor?.Propertyform == 6)
                         {
                             _db.Database.ExecuteSqlRaw("select reportrazdel3_5_form({0},{1},{2})", authInfo.User_id, period_id, executor_id);
-                            var rref = _db.ReportRazdel35.Where(x => x.Executor == executor_id).
+                            var rows = _db.ReportRazdel35.Where(x => x.Executor == executor_id).
                                                                    Where(x => x.Accountingperiod == period_id).
                                                                    Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
-                            foreach (var item in rref)
+                            foreach (var item in rows)
                             {
                                 if (item.Sportorganizationkind > 1)
                                 {
@@ -50,8 +50,7 @@ namespace ipra.Controllers
                     }
                 }
         
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
              }
         }
 
@@ -64,7 +63,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg40_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -73,10 +72,10 @@ namespace ipra.Controllers
                     var worksheet = pack.Workbook.Worksheets[w];
                     if (worksheet.Name == "стр.07")
                     {
-                        var rref = _db.ReportRazdel40.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel40.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 0).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             worksheet.Cells[5, 94].Value = item.IsDostup;
                             worksheet.Cells[6, 94].Value = item.DatePass?.ToString("MM.yyyy");
@@ -84,8 +83,7 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
 
@@ -97,7 +95,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg41_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -106,10 +104,10 @@ namespace ipra.Controllers
                     var worksheet = pack.Workbook.Worksheets[w];
                     if (worksheet.Name == "стр.08")
                     {
-                        var rref = _db.ReportRazdel41.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel41.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 0).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             int i = item.Invalidcategory  + 4;
                             worksheet.Cells[i, 94].Value = item.IsStdost1;
@@ -120,8 +118,7 @@ namespace ipra.Controllers
                     }
                 }
 
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
 
@@ -133,7 +130,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg50_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -144,10 +141,10 @@ namespace ipra.Controllers
                     {
                         _db.Database.ExecuteSqlRaw("select reportrazdel5_0_form({0},{1},{2})", authInfo.User_id, period_id, executor_id);
 
-                        var rref = _db.ReportRazdel50.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel50.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             int i = item.Medicalactivitykind + 5;
                             worksheet.Cells[i, 79].Value = item.IsAdult;
@@ -155,8 +152,7 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
 
@@ -169,7 +165,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg60_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -181,18 +177,17 @@ namespace ipra.Controllers
                     {
                         _db.Database.ExecuteSqlRaw("select reportrazdel6_0_form({0},{1},{2})", authInfo.User_id, period_id, executor_id);
 
-                        var rref = _db.ReportRazdel60.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel60.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             int i = item.Educationlevel + 4;
                             worksheet.Cells[i, 109].Value = item.IsThere;
                         }
                     }
                 }
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
 
@@ -205,7 +200,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg70_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -217,10 +212,10 @@ namespace ipra.Controllers
                     {
                         _db.Database.ExecuteSqlRaw("select reportrazdel7_0_form({0},{1},{2})", authInfo.User_id, period_id, executor_id);
 
-                        var rref = _db.ReportRazdel70.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel70.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 1).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             int i = item.Rehabdirection + 5;
                             worksheet.Cells[i, 79].Value = item.CntpersServAdult + item.CntpersServChild;
@@ -232,8 +227,7 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
 
@@ -246,7 +240,7 @@ namespace ipra.Controllers
             var ap = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             attachmentname = "ReportOrg80_" + executor_id.ToString() + "_" + ap.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo authInfo = new UserAuthInfo(_db, User.Identity.Name);
-            var dex = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
+            var executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (var pack = new ExcelPackage(file))
             {
@@ -256,10 +250,10 @@ namespace ipra.Controllers
 
                     if (worksheet.Name == "стр.12")
                     {
-                        var rref = _db.ReportRazdel80.Where(x => x.Executor == executor_id).
+                        var rows = _db.ReportRazdel80.Where(x => x.Executor == executor_id).
                                                                 Where(x => x.Accountingperiod == period_id).
                                                                 Where(x => x.Type == 0).AsQueryable().OrderBy(c => c.Id).ToList();
-                        foreach (var item in rref)
+                        foreach (var item in rows)
                         {
                             int i = item.Activitykind + 5;
                             worksheet.Cells[i, 87].Value = item.IsSubdiv1;
@@ -269,8 +263,7 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                System.Byte[] content = pack.GetAsByteArray();
-                return File(content, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
+                return File(pack.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", attachmentname);
             }
         }
     }

@@ -357,8 +357,8 @@ namespace ipra.Controllers
 
                         _db.Database.ExecuteSqlInterpolated($"select reportsubjectrazdel3_0_form({UAI.User_id},{period_id},{region_id})");
 
-                        var record21 = _db.ReportSubjectRazdel30.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
-                        var record2 = record21.OrderBy(c => c.Id).ToList();
+                        var record30 = _db.ReportSubjectRazdel30.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var record2 = record30.OrderBy(c => c.Id).ToList();
                         foreach (var c in record2)
                         {
                             indexrepsubrazdel = c.Indexrepsubrazdel30 + 6;
@@ -434,8 +434,8 @@ namespace ipra.Controllers
 
                         _db.Database.ExecuteSqlInterpolated($"select reportsubjectrazdel4_0_form({UAI.User_id},{period_id},{region_id})");
 
-                        var record21 = _db.ReportSubjectRazdel40.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
-                        var record2 = record21.OrderBy(c => c.Id).ToList();
+                        var record40 = _db.ReportSubjectRazdel40.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var record2 = record40.OrderBy(c => c.Id).ToList();
                         foreach (var c in record2)
                         {
                             indexrepsubrazdel = c.Indexrepsubrazdel40 + 7;

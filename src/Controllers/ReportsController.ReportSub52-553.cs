@@ -19,8 +19,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub52_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub52_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -32,10 +32,10 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel52.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel52.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
-                        var rod = rodUMFlist.OrderBy(c => c.Id).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Id).ToList();
+                        foreach (var SelObject in rows) {
                             int v = SelObject.Indexrepsubrazdel52 + 6;
 
                             worksheet.Cells[v, 79].Value = SelObject.CntAll;
@@ -63,8 +63,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub53_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub53_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -76,10 +76,10 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel53.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel53.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
-                        var rod = rodUMFlist.OrderBy(c => c.Id).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Id).ToList();
+                        foreach (var SelObject in rows) {
                             int v1 = SelObject.Medicalorganizationkind + 5;
 
                             switch (v1) {
@@ -120,8 +120,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub54_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub54_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -133,11 +133,11 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel54.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel54.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
 
-                        var rod = rodUMFlist.OrderBy(c => c.Socprotectorganizationkind).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Socprotectorganizationkind).ToList();
+                        foreach (var SelObject in rows) {
                             int v2;
                             if (SelObject.Socprotectorganizationkind < 6) {
                                 v2 = SelObject.Socprotectorganizationkind + 5;
@@ -169,8 +169,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub55_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub55_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -179,11 +179,11 @@ namespace ipra.Controllers {
                     ExcelWorksheet worksheet = package.Workbook.Worksheets[i];
                     if (worksheet.Name == "стр.17") {
                         _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_5_form({0},{1},{2})", authinfo.User_id, period_id, region_id);
-                        var rodUMFlist = _db.ReportSubjectRazdel55.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel55.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
 
-                        var rod = rodUMFlist.OrderBy(c => c.Educationorganizationkind).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Educationorganizationkind).ToList();
+                        foreach (var SelObject in rows) {
                             int v = SelObject.Educationorganizationkind + 5;
 
                             switch (v) {
@@ -214,8 +214,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub551_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub551_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -227,10 +227,10 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel551.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel551.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
-                        var rod = rodUMFlist.OrderBy(c => c.Id).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Id).ToList();
+                        foreach (var SelObject in rows) {
                             int v = SelObject.Indexrepsubrazdel551 + 5;
 
                             switch (v) {
@@ -258,8 +258,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub552_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub552_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -271,10 +271,10 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel552.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel552.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
-                        var rod = rodUMFlist.OrderBy(c => c.Id).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Id).ToList();
+                        foreach (var SelObject in rows) {
                             int v = SelObject.Indexrepsubrazdel552 + 5;
 
                             worksheet.Cells[v, 119].Value = SelObject.CntPprAll;
@@ -295,8 +295,8 @@ namespace ipra.Controllers {
 
             var file = new FileInfo(_paths.GetReportPath(f));
 
-            AccountingPeriods date = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            fname = "ReportSub553_" + region_id.ToString() + "_" + date.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
+            fname = "ReportSub553_" + region_id.ToString() + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
 
 
             UserAuthInfo authinfo = new UserAuthInfo(_db, User.Identity.Name);
@@ -308,11 +308,11 @@ namespace ipra.Controllers {
 
 
 
-                        var rodUMFlist = _db.ReportSubjectRazdel553.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
+                        var query = _db.ReportSubjectRazdel553.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
 
 
-                        var rod = rodUMFlist.OrderBy(c => c.Id).ToList();
-                        foreach (var SelObject in rod) {
+                        var rows = query.OrderBy(c => c.Id).ToList();
+                        foreach (var SelObject in rows) {
                             int v = SelObject.Indexrepsubrazdel553 + 4;
 
                             worksheet.Cells[v, 72].Value = SelObject.CntAll;

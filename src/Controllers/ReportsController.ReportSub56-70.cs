@@ -46,13 +46,13 @@ namespace ipra.Controllers
                         int totalAll = 0;
                        
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_6_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_6_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub56 = _db.ReportSubjectRazdel56.Where(x => x.Region == region_id).Where(x=>x.Accountingperiod==period_id).Where(x=>x.Type==1).AsQueryable();
                         var subs56 = sub56.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel56 s56 in subs56)
                         {
 
-                            row = (int)(s56.Cultureorganizationkind) + 5;
+                            row = s56.Cultureorganizationkind + 5;
 
                             if (s56.Cultureorganizationkind > 1)
                             {
@@ -113,13 +113,13 @@ namespace ipra.Controllers
                         int totalChildSports = 0;
                         int totalAllSports = 0;
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_7_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel5_7_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub57 = _db.ReportSubjectRazdel57.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 0).AsQueryable();
                         var subs57 = sub57.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel57 s57 in subs57)
                         {
 
-                            row = (int)(s57.Sportorganizationkind) + 5;
+                            row = s57.Sportorganizationkind + 5;
 
                             if (s57.Sportorganizationkind > 1)
                             {
@@ -195,13 +195,13 @@ namespace ipra.Controllers
                         int row = 0;
                     
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_0_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_0_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub60 = _db.ReportSubjectRazdel60.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
                         var subs60 = sub60.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel60 s60 in subs60)
                         {
 
-                            row = (int)(s60.Specialistpost) + 6;
+                            row = s60.Specialistpost + 6;
 
                             sheet.Cells[row, 58].Value = s60.CntpersAdultPlan + s60.CntpersChildPlan + s60.CntpersAllPlan;
                             sheet.Cells[row, 59].Value = s60.CntpersAdultEmployed + s60.CntpersChildEmployed + s60.CntpersAllEmployed;
@@ -266,13 +266,13 @@ namespace ipra.Controllers
                         int row = 0;
 
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_1_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_1_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub61 = _db.ReportSubjectRazdel61.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
                         var subs61 = sub61.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel61 s61 in subs61)
                         {
 
-                            row = (int)(s61.Specialistpost) + 5;
+                            row = s61.Specialistpost + 5;
 
                             sheet.Cells[row, 79].Value = s61.CntpersAdultNeed + s61.CntpersChildNeed + s61.CntpersAllNeed;
                             sheet.Cells[row, 80].Value = s61.CntpersAdultCentrNeed + s61.CntpersChildCentrNeed + s61.CntpersAllCentrNeed;
@@ -322,13 +322,13 @@ namespace ipra.Controllers
                         int row = 0;
 
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_2_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel6_2_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub62 = _db.ReportSubjectRazdel62.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
                         var subs62 = sub62.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel62 s62 in subs62)
                         {
 
-                            row = (int)(s62.Specialistpost) + 6;
+                            row = s62.Specialistpost + 6;
 
                             sheet.Cells[row, 79].Value = s62.CntpersKvalif + s62.CntpersProf;
                             sheet.Cells[row, 80].Value = s62.CntpersCentrKvalif + s62.CntpersCentrProf;
@@ -376,13 +376,13 @@ namespace ipra.Controllers
                         int row = 0;
 
 
-                        var ds1 = _db.Database.ExecuteSqlRaw("select reportsubjectrazdel7_0_form({0},{1},{2})", ui.User_id, period_id, region_id);
+                        _db.Database.ExecuteSqlRaw("select reportsubjectrazdel7_0_form({0},{1},{2})", ui.User_id, period_id, region_id);
                         var sub70 = _db.ReportSubjectRazdel70.Where(x => x.Region == region_id).Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1).AsQueryable();
                         var subs70 = sub70.OrderBy(c => c.Id).ToList();
                         foreach (ReportSubjectRazdel70 s70 in subs70)
                         {
 
-                            row = (int)(s70.Indexrepsubrazdel70) + 4;
+                            row = s70.Indexrepsubrazdel70 + 4;
 
                             sheet.Cells[row, 79].Value = s70.CntMean + s70.CntHigher + s70.CntExtra;
                             sheet.Cells[row, 80].Value = s70.CntMean;

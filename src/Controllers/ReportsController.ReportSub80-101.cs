@@ -40,8 +40,8 @@ namespace ipra.Controllers
                     if (sheetInWork.Name == "стр.26")
                     {
                         _db.Database.ExecuteSqlRaw("select reportsubjectrazdel8_0_form({0},{1},{2})", uai.User_id, period_id, region_id);
-                        var transaction = _db.ReportSubjectRazdel80.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
-                        var answers = transaction.OrderBy(c => c.Id).ToList();
+                        var query = _db.ReportSubjectRazdel80.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
+                        var answers = query.OrderBy(c => c.Id).ToList();
 
                         foreach (var answer in answers)
                         { 
@@ -76,8 +76,8 @@ namespace ipra.Controllers
                     if (sheetInWork.Name == "стр.27")
                     {
                         _db.Database.ExecuteSqlRaw("select reportsubjectrazdel9_0_form({0},{1},{2})", uai.User_id, period_id, region_id);
-                        var transaction = _db.ReportSubjectRazdel90.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
-                        var answers = transaction.OrderBy(c => c.Id).ToList();
+                        var query = _db.ReportSubjectRazdel90.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
+                        var answers = query.OrderBy(c => c.Id).ToList();
 
                         foreach (var answer in answers)
                         {
@@ -116,8 +116,8 @@ namespace ipra.Controllers
                     if (sheetInWork.Name == "стр.28")
                     {
                         _db.Database.ExecuteSqlRaw("select reportsubjectrazdel10_0_form({0},{1},{2})", uai.User_id, period_id, region_id);
-                        var transaction = _db.ReportSubjectRazdel100.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
-                        var answers = transaction.OrderBy(c => c.Id).ToList();
+                        var query = _db.ReportSubjectRazdel100.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
+                        var answers = query.OrderBy(c => c.Id).ToList();
 
                         foreach (var answer in answers)
                         {
@@ -154,8 +154,8 @@ namespace ipra.Controllers
                     if (sheetInWork.Name == "стр.29")
                     {
                         _db.Database.ExecuteSqlRaw("select reportsubjectrazdel10_1_form({0},{1},{2})", uai.User_id, period_id, region_id);
-                        var transaction = _db.ReportSubjectRazdel101.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
-                        var answers = transaction.OrderBy(c => c.Id).ToList();
+                        var query = _db.ReportSubjectRazdel101.AsQueryable().Where(x => x.Region == region_id && x.Accountingperiod == period_id && x.Type == 1);
+                        var answers = query.OrderBy(c => c.Id).ToList();
 
                         foreach (var answer in answers)
                         {
