@@ -135,16 +135,16 @@ namespace ipra.Controllers
             }
             if (model.Name != null)
             {//Проверяем не является ли имя уникальным
-                bool temp = false;
+                bool loginExists = false;
                 if (model.Id == 0)
                 {
-                    temp = _db.DicUsers.Where(x => x.Username == model.Name).Any();
+                    loginExists = _db.DicUsers.Where(x => x.Username == model.Name).Any();
                 }
                 else
                 {
-                    temp = _db.DicUsers.Where(x => x.Username == model.Name).Where(x => x.Id != model.Id).Any();
+                    loginExists = _db.DicUsers.Where(x => x.Username == model.Name).Where(x => x.Id != model.Id).Any();
                 }
-                if (temp)
+                if (loginExists)
                     ModelState.AddModelError("", "Пользователь с таким логином уже существует");
             }
             if (model.RegionId == 0)
