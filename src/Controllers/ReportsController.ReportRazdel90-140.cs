@@ -21,11 +21,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg90_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
@@ -69,11 +69,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg100_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
@@ -123,11 +123,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg110_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
@@ -169,11 +169,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg120_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
@@ -221,11 +221,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg130_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
@@ -267,11 +267,11 @@ namespace ipra.Controllers
             var templateFileInfo = new FileInfo(_paths.GetReportPath(nameOfXLSTemplate)); //получаем доступ к хранилищу шаблонов
 
             //считываем исходные данные в таблице накопительных данных
-            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault<AccountingPeriods>();
+            ipra.Models.AccountingPeriods period = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
             nameOfXLS = "ReportOrg140_" + executor_id + "_" + period.EndDate.ToString("yyyyMMdd") + ".xlsx";
             int user_id = (new UserAuthInfo(_db, User.Identity.Name)).User_id;
 
-            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault<DicExecutors>();
+            DicExecutors executor = _db.DicExecutors.Where(x => x.Id == executor_id).FirstOrDefault();
 
             using (ExcelPackage dataPack = new ExcelPackage(templateFileInfo)) //открываем шаблон для заполнения из буфера
             {
