@@ -263,11 +263,11 @@ namespace ipra.Controllers
                             }
                             break;
                         case "стр.08":
-                            var reportrazdel5_query = _db.ReportRazdel41.Where(x => x.Executor == executor_id)
+                            var reportrazdel4_1_query = _db.ReportRazdel41.Where(x => x.Executor == executor_id)
                                 .Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 0)
                                 .AsQueryable();
-                            var reportrazdel5_list = reportrazdel5_query.OrderBy(c => c.Id).ToList();
-                            foreach (ipra.Models.ReportRazdel41 rz in reportrazdel5_list)
+                            var reportrazdel4_1_list = reportrazdel4_1_query.OrderBy(c => c.Id).ToList();
+                            foreach (ipra.Models.ReportRazdel41 rz in reportrazdel4_1_list)
                             {
                                 rownum = rz.Invalidcategory + 4;
                                 sheet.Cells[rownum, 94].Value = rz.IsStdost1;
@@ -281,12 +281,12 @@ namespace ipra.Controllers
                             if (codef != 1 && executor?.IsMedicallic == true)
                             {
                                 _db.Database.ExecuteSqlInterpolated($"select reportrazdel5_0_form({userinfo.User_id},{period_id},{executor_id})");
-                                var reportrazdel5_1_query =
+                                var reportrazdel5_query =
                                     _db.ReportRazdel50.Where(x => x.Executor == executor_id)
                                         .Where(x => x.Accountingperiod == period_id).Where(x => x.Type == 1)
                                         .AsQueryable();
-                                var reportrazdel5_1_list = reportrazdel5_1_query.OrderBy(c => c.Id).ToList();
-                                foreach (ipra.Models.ReportRazdel50 rz in reportrazdel5_1_list)
+                                var reportrazdel5_list = reportrazdel5_query.OrderBy(c => c.Id).ToList();
+                                foreach (ipra.Models.ReportRazdel50 rz in reportrazdel5_list)
                                 {
                                     rownum = rz.Medicalactivitykind + 5;
                                     sheet.Cells[rownum, 79].Value = rz.IsAdult;

@@ -24,11 +24,11 @@ namespace ipra.Controllers
     {
         public IActionResult ReportSub80(int? region_id,int? period_id)
         {
-            var rt = "ReportSub80.xlsx";
-            var filepath = "ReportSub80_" + region_id + ".xlsx";
-            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
+            var templateName = "ReportSub80.xlsx";
+            var filename = "ReportSub80_" + region_id + ".xlsx";
+            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(templateName));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub80_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportSub80_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
             using (var package = new ExcelPackage(fileInfo))
@@ -54,17 +54,17 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filepath);
+                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filename);
             }
         }
 
         public IActionResult ReportSub90(int? region_id, int? period_id)
         {
-            var rt = "ReportSub90.xlsx";
-            var filepath = "ReportSub90_" + region_id + ".xlsx";
-            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
+            var templateName = "ReportSub90.xlsx";
+            var filename = "ReportSub90_" + region_id + ".xlsx";
+            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(templateName));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub90_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportSub90_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
             using (var package = new ExcelPackage(fileInfo))
@@ -95,17 +95,17 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filepath);
+                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filename);
             }
         }
 
         public IActionResult ReportSub100(int? region_id, int? period_id)
         {
-            var rt = "ReportSub100.xlsx";
-            var filepath = "ReportSub100_" + region_id + ".xlsx";
-            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
+            var templateName = "ReportSub100.xlsx";
+            var filename = "ReportSub100_" + region_id + ".xlsx";
+            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(templateName));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub100_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportSub100_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
             using (var package = new ExcelPackage(fileInfo))
             {
@@ -133,17 +133,17 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filepath);
+                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filename);
             }
         }
 
         public IActionResult ReportSub101(int? region_id, int? period_id)
         {
-            var rt = "ReportSub101.xlsx";
-            var filepath = "ReportSub101_" + region_id + ".xlsx";
-            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(rt));
+            var templateName = "ReportSub101.xlsx";
+            var filename = "ReportSub101_" + region_id + ".xlsx";
+            FileInfo fileInfo = new FileInfo(_paths.GetReportPath(templateName));
             var accounting = _db.AccountingPeriods.Where(x => x.Id == period_id).FirstOrDefault();
-            filepath = "ReportSub101_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
+            filename = "ReportSub101_" + region_id + "_" + accounting.EndDate.ToString("yyyyMMdd") + ".xlsx";
             UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
             using (var package = new ExcelPackage(fileInfo))
             {
@@ -200,7 +200,7 @@ namespace ipra.Controllers
                         }
                     }
                 }
-                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filepath);
+                return File(package.GetAsByteArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", filename);
             }
         }
     }
