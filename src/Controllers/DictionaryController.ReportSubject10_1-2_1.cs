@@ -167,7 +167,7 @@ namespace ipra.Controllers
             //Пересчет
             var auth = new UserAuthInfo(_db, User.Identity.Name);
             string sql = "select ReportSubjectRazdel2_0_Form({0},{1},{2},{3})";
-            _db.Database.ExecuteSqlRaw(sql, auth.User_id, filter.Period_id, filter.Region_id, 0);
+            _db.Database.ExecuteSqlRaw(sql, auth.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
 
             var records = _db.ReportSubjectRazdel20
                 .Where(x => x.Accountingperiod == filter.Period_id)

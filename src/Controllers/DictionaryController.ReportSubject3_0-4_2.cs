@@ -23,7 +23,7 @@ namespace ipra.Controllers
         loadingTime.ToStart();
         UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
-        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel3_0_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, 0);
+        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel3_0_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
         IQueryable<ReportSubjectRazdel30> records = (from x in _db.ReportSubjectRazdel30
                                         where ((x.Accountingperiod == filter.Period_id) && (x.Region == filter.Region_id)) && (x.Type == 0)
                                                      select x).AsQueryable();
@@ -105,7 +105,7 @@ namespace ipra.Controllers
         loadingTime.ToStart();
         UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
-        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_0_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, 0);
+        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_0_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
         IQueryable<ReportSubjectRazdel40> records = (from x in _db.ReportSubjectRazdel40
                                         where ((x.Accountingperiod == filter.Period_id) && (x.Region == filter.Region_id)) && (x.Type == 0)
                                                      select x).AsQueryable();
@@ -185,7 +185,7 @@ namespace ipra.Controllers
         loadingTime.ToStart();
         UserAuthInfo uai = new UserAuthInfo(_db, User.Identity.Name);
 
-        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_1_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, 0);
+        _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel4_1_Form({0},{1},{2},{3})", uai.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
         IQueryable<ReportSubjectRazdel41> records = (from x in _db.ReportSubjectRazdel41
                                         where ((x.Accountingperiod == filter.Period_id) && (x.Region == filter.Region_id)) && (x.Type == 0)
                                                      select x).AsQueryable();

@@ -30,7 +30,7 @@ namespace ipra.Controllers
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
             /*запуск таблицы*/
-            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, 0);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_5_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
             /*формирование запроса неотображённых*/
             var records = _db.ReportSubjectRazdel55.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)

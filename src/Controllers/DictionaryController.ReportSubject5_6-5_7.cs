@@ -19,7 +19,7 @@ namespace ipra.Controllers
             loadingTime.ToStart();
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
-            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_6_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, 0);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_6_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
 
             var records = _db.ReportSubjectRazdel56.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)
@@ -90,7 +90,7 @@ namespace ipra.Controllers
             loadingTime.ToStart();
 
             UserAuthInfo user = new UserAuthInfo(_db, User.Identity.Name);
-            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_7_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, 0);
+            _db.Database.ExecuteSqlRaw("select ReportSubjectRazdel5_7_Form({0},{1},{2},{3})", user.User_id, filter.Period_id, filter.Region_id, (int)EnumMtbContainer.PeriodItemType.Main);
 
             var records = _db.ReportSubjectRazdel57.Where(x => x.Accountingperiod == filter.Period_id)
                                                 .Where(x => x.Region == filter.Region_id)
